@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class AssetBundleManager : MonoBehaviour
+{
+    public Text output;
+    public Slider slider;
+    private WWW www;
+    private string url = "http://www.bundles.example/clients/studio/menus";
+    private int version = 2;
+
+    void Start()
+    {
+        StartCoroutine(LoadBundle());
+    }
+
+    void Update()
+    {
+        if (www == null) return;
+
+        slider.value = www.progress;
+    }
+
+    public IEnumerator LoadBundle()
+    {
+        www = WWW.LoadFromCacheOrDownload(url, version);
+        yield return www;
+        Debug.Log("Ending Download");
+        AssetBundle bundle = www.assetBundle;
+
+        foreach (string path in bundle.GetAllScenePaths())
+        {
+            Debug.Log(path);
+        }
+
+        SceneManager.LoadScene("Title Screen");
+    }
+
+
+}

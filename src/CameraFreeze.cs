@@ -1,0 +1,104 @@
+using BlackfireStudio;
+using UnityEngine;
+
+public class CameraFreeze : MonoBehaviour
+{
+    /// <summary>
+    /// OFF stops the coverage from changing, though the last value stays on screen.
+    /// </summary>
+    private enum FrostState
+    {
+        OFF,
+        FROST,
+        DEFROST
+    }
+
+    private float timer;
+    private float totalTime;
+    private CaptainWizard wizard;
+
+    private Frost frostScript;
+    private FrostState frostState;
+
+    public bool IsFreezing
+    {
+        get
+        {
+            return this.frostState == FrostState.FROST ? true : false;
+        }
+    }
+
+    void Awake()
+    {
+        frostScript = GetComponent<Frost>();
+    }
+
+    void Start()
+    {
+        timer = 0.0f;
+    }
+
+	/// <summary>
+	/// Coverage moves only while the wizard is in WizardFrost and the game is not paused.
+	/// </summary>
+	void Update()
+	{
+        if (!GameSceneManager.GameIsPaused)
+        {
+            if (wizard != null && wizard.CurrentState is WizardFrost)
+            {
+                if (frostState == FrostState.FROST)
+                {
+                    timer += Time.deltaTime;
+                    // Coverage is timer / totalTime, so with total 4 it reaches 1 after 4 seconds.
+                    // The player dies on the frame after coverage reaches 1.0.
+                    if (frostScript.coverage < 1.0f)
+                    {
+                        frostScript.coverage = timer / totalTime;
+                    }
+                    else
+                    {
+                        Gameover();
+                    }
+                }
+                else if (frostState == FrostState.DEFROST)
+                {
+                    timer -= Time.deltaTime;
+                    // Defrost winds the same timer down, so coverage falls back at the same rate.
+                    frostScript.coverage = timer / totalTime;
+                }
+            }
+        }
+	}
+
+    /// <summary>
+    /// total is the time in seconds for the screen to freeze completely. It should not be zero,
+    /// since the coverage divides by it.
+    /// </summary>
+    public void Init(CaptainWizard Wizard, float total)
+    {
+        wizard = Wizard;
+        totalTime = total;
+    }
+
+    public void DisableFrost()
+    {
+        frostState = FrostState.OFF;
+    }
+
+    public void Frost()
+    {
+        frostState = FrostState.FROST;
+    }
+
+    public void Defrost()
+    {
+        frostState = FrostState.DEFROST;
+    }
+
+    private void Gameover()
+    {
+        var player = GameSceneManager.Instance.Player as Player;
+        Eve.TriggerEvent(new E_PlayerDied(player));
+    }
+}

@@ -1,0 +1,15 @@
+public class CanDamageID {
+
+	/// <summary>
+	/// Shared static default of Player (0).
+	/// </summary>
+	public static ID Owner = 0;
+
+	public enum ID 
+	{
+		Player = 0,
+		Enemy  = 1,
+		Trap   = 2,
+		Boss   = 3,
+	}
+}

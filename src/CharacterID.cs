@@ -1,0 +1,38 @@
+/// <summary>
+/// ALL_ENEMIES and BOSSES name groups, not single characters; NONE is zero, the default value.
+/// </summary>
+public enum CharacterID
+{
+    NONE,
+    ALL_ENEMIES,
+    NORMAL_CHICKEN,
+    GOLD_CHICKEN,
+    BLUE_THUG,
+    RED_THUG,
+    GREEN_THUG,
+    ILLUMINATI_ASSASIN,
+    EVIL_NURSE,
+    EVIL_DOCTOR,
+    MUTATED_CHICKEN,
+    MAKEUP_MONKEY,
+
+    HOBO,
+    HOBO_JOUSTER,
+    POO_MONSTER,
+    CRAZY_CAT_LADY,
+    SEWER_MUTANT,
+    SECURITY_GUARD,
+    COSPLAY_CREEPER,
+    COSPLAY_THUG,
+    FOOTBALLER,
+    INTERNET_TROLL,
+    MASTER_CHEF,
+    PROFFESOR_PROBE,
+    POOPY_PIE,
+    CAPTAIN_WIZARD,
+    CAPTAIN_FOOTBALL,
+    CAPTAIN_ANIME,
+
+    PLAYER,
+    BOSSES,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// this event is triggered when back button is clicked
+/// </summary>
+public class E_BackButtonClicked : BaseEvent
+{
+
+}

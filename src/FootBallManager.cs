@@ -1,0 +1,45 @@
+using UnityEngine;
+using Kit;
+
+/// <summary>
+/// Forwards round and pause events to every cannon below it, including inactive ones.
+/// </summary>
+public class FootBallManager : MonoBehaviour, EventListener {
+
+	private FootBallCannon[] cannons;
+
+	private void Awake() {
+		cannons = GetComponentsInChildren<FootBallCannon>(true);
+		Eve.Listen<E_RoundState>(RoundCompleted, this);
+		Eve.Listen<E_GameIsPaused>(GameIsPaused, this);
+	}
+	
+	private void GameIsPaused (BaseEvent bEvent)
+	{
+		var paused = bEvent as E_GameIsPaused;
+		
+		foreach (FootBallCannon cannon in cannons) {
+			cannon.Pause(paused.PauseGame);
+		}
+	}
+	
+	private void RoundCompleted(BaseEvent bEvent) {
+		var roundState = bEvent as E_RoundState;
+		switch (roundState.State) {
+		// Cannons only shoot from round start, and stop on either win or loss.
+		case RoundState.GAME_STARTED: {
+				foreach (FootBallCannon cannon in cannons) {
+					cannon.Init();
+				}
+				break;
+			}
+		case RoundState.GAME_COMPLETED:
+		case RoundState.GAME_LOST: {
+				foreach (FootBallCannon cannon in cannons) {
+					cannon.Finish();
+				}
+				break;
+			}
+		}
+	}
+}

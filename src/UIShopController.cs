@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses only the base panel setup and start flow.
+/// </summary>
+public class UIShopController : UIController 
+{
+
+}

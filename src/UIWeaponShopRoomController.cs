@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Inherits all the title-screen behaviour without changes.
+/// </summary>
+public class UIWeaponShopRoomController : UITitleController
+{
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Sprites for one beast node, chosen by ID.
+/// </summary>
+[System.Serializable]
+public class WeaponPointsRenderData{
+	public BeastType ID;
+	public Sprite BeastSprite;
+	public Sprite NameSprite;
+}
