@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Parse;
 using UnityEngine;
 
 public class AdCategories

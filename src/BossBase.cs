@@ -1,7 +1,5 @@
-using P31RestKit;
 using UnityEngine;
 using System.Collections;
-using Rewired;
 
 public class BossBase : CharacterEntity 
 {

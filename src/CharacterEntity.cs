@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
 
 /// <summary>
 /// Base for fighters and bosses: runs a state machine only while active and not paused, and reacts

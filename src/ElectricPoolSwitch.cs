@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Kit;
 
 /// <summary>
 /// Switch that turns the puddle on for a set time; touches while the puddle is live are ignored so

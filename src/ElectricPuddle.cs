@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Hurts enemies once on entry and players repeatedly while they stand in it, only while its

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
 
 /// <summary>
 /// Schedules reminders while the app is in the background and cancels them when it returns to the

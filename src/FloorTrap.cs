@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Spike that hurts a player who stays on it for at least delay seconds, then again every delay

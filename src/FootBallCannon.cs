@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Fires pooled balls in turn while a player is inside its trigger; the trigger is off until the

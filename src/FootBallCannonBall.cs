@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Pooled ball that falls straight down, hurts the first player or enemy it hits and returns to its

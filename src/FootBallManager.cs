@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Forwards round and pause events to every cannon below it, including inactive ones.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Eve.Cord;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Eve.Cord;
 
 public class GamesConIntro : MonoBehaviour, EventListener
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Eve.Cord;
 
 public class MainMenuTabNavigation : MonoSingleton<MainMenuTabNavigation>
 {

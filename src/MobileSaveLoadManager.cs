@@ -5,7 +5,6 @@
 
 using UnityEngine;
 using System.IO;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Stores files as "&lt;persistentDataPath&gt;/Data/&lt;name&gt;.obrotra" through the encrypted XML

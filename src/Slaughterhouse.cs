@@ -1,9 +1,7 @@
 using UnityEngine;
-using Parse;
 using UnityEngine.UI;
 using Facebook.Unity;
 using System;
-using Normeno.BurgerTime;
 using System.Collections.Generic;
 using LorbeNia;
 using NormenoFacebook;

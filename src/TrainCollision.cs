@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Train hitbox that does 100 damage to players and enemies in its lane only while canDamage is

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Cycles wait, warn, send: after a random wait a sign counts down three seconds, then a train runs

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Shows the countdown sign for the chosen corner and keeps it pinned to the camera's left or right

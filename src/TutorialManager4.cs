@@ -1,5 +1,4 @@
 using UnityEngine;
-using I2.Loc;
 
 #region Tutorial Part 4
 

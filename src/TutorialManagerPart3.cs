@@ -1,5 +1,3 @@
-using I2.Loc;
-using Prime31;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using NormenoFacebook;
 using System.Xml.Serialization;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Title screen: shows boot progress, plays the intro once boot finishes with or without internet,

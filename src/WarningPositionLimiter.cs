@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Clamps this object inside the camera bounds, with a margin of xOffset and yOffset.

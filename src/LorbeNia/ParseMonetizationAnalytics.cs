@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Linq;
 using Parse;
 using UnityEngine;
-using P31RestKit;
 
 namespace LorbeNia
 {
