@@ -96,6 +96,7 @@ namespace UnityEngine
             SceneManager.Reset();
             Input.Reset();
             Physics2D.Reset();
+            AssetLoader.Clear();
         }
 
         private static IEnumerable<MonoBehaviour> Live()

@@ -31,10 +31,4 @@ namespace UnityEngine
             return op;
         }
     }
-
-    /// <summary>Not Unity's: reads one asset file. The format is written down in the README.</summary>
-    internal static class AssetLoader
-    {
-        internal static Object Load(string path, string file, Type type) { return null; }
-    }
 }
