@@ -482,3 +482,25 @@ public class ScreenNames
         }
     }
 }
+
+/// <summary>
+/// Sends the game's analytics: events, screens and transactions. Here each one is printed as it
+/// would be sent.
+/// </summary>
+public static class AnalyticsManager
+{
+    public static void logEvent(string category, string action, string label, long value)
+    {
+        Debug.Log("[Analytics] event " + category + " / " + action + " / " + label + " / " + value);
+    }
+
+    public static void logScreen(string screen)
+    {
+        Debug.Log("[Analytics] screen " + screen);
+    }
+
+    public static void logTransaction(string transactionId, string affiliation, double revenue, string name, string sku, string currencyCode)
+    {
+        Debug.Log("[Analytics] transaction " + transactionId + " / " + affiliation + " / " + name + " / " + sku + " / " + revenue + " " + currencyCode);
+    }
+}

@@ -27,10 +27,13 @@ namespace UnityEngine.Events
             IEnumerable<Component> receivers = target is GameObject go ? go.components : new[] { (Component)target };
             foreach (Component c in receivers)
             {
-                var method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
+                // One argument at most, as the inspector binds; further parameters must be optional.
+                var method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Skip(1).All(p => p.IsOptional));
                 if (method == null) continue;
-                object arg = method.GetParameters().Length == 0 ? null : value ?? ConvertArgument(method.GetParameters()[0].ParameterType);
-                method.Invoke(c, method.GetParameters().Length == 0 ? null : new[] { arg });
+                var parameters = method.GetParameters();
+                object[] args = parameters.Select(p => p.DefaultValue).ToArray();
+                if (args.Length > 0 && (value != null || argument != null || !parameters[0].IsOptional)) args[0] = value ?? ConvertArgument(parameters[0].ParameterType);
+                method.Invoke(c, args);
                 return;
             }
             Debug.LogError("UnityEvent: no method " + methodName + " on " + target.name);

@@ -1,0 +1,58 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Shows one popup at a time from Resources, over everything else.
+/// </summary>
+public class PopUpManager : PrefabMonoSingleton<PopUpManager>
+{
+    const string popUpsPath = "Prefabs/UI/PopUps/";
+    public static bool isPopUpOn { get; private set; }
+
+    PopUp lastPopUp;
+
+    /// <summary>
+    /// Popup prefabs live under Resources, e.g. "Internet Error Popup" loads
+    /// Prefabs/UI/PopUps/Internet Error Popup. A popup already open is replaced.
+    /// </summary>
+    public void LoadPopUp(string popUpName, string title = "", string message = "", Action closeAction = null, Action yesAction = null)
+    {
+        if (lastPopUp != null)
+        {
+            Destroy(lastPopUp.gameObject);
+        }
+
+        PopUp prefab = Resources.Load<PopUp>(popUpsPath + popUpName);
+        if (prefab == null)
+        {
+            Debug.Log(popUpName + " could not be loaded");
+            return;
+        }
+
+        lastPopUp = Instantiate(prefab);
+        lastPopUp.Init(transform);
+        isPopUpOn = true;
+        lastPopUp.Open(popUpName, title, message, closeAction, yesAction);
+    }
+
+    /// <summary>
+    /// Closes the open popup, then calls its close action.
+    /// </summary>
+    public void ClosePopUp()
+    {
+        Action closeAction = null;
+        if (lastPopUp != null)
+        {
+            closeAction = lastPopUp.popupCloseAction;
+            Destroy(lastPopUp.gameObject);
+        }
+
+        lastPopUp = null;
+        isPopUpOn = false;
+
+        if (closeAction != null)
+        {
+            closeAction();
+        }
+    }
+}

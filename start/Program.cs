@@ -1,0 +1,126 @@
+// The start: the host's part that Unity plays for a built game. It sets the engine stand-in's
+// paths, builds each scene's root objects with the game's classes when the scene loads, loads the
+// first scene and runs frames, feeding the user's actions from standard input:
+//   tap <button name> | press <input> | release <input> | axis <name> <value> | wait <seconds> | look | quit
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    private static bool quit;
+
+    public static int Main(string[] args)
+    {
+        Application.DataRoot = Environment.GetEnvironmentVariable("BRAWLER_DATA") ?? Application.DataRoot;
+        Application.Quitting += () => quit = true;
+        SceneManager.sceneLoaded += (scene, mode) => Scenes.Build(scene.name);
+        SceneManager.LoadScene("Title Screen");
+        EngineLoop.Step(EngineLoop.FrameTime);
+
+        string line;
+        while (!quit && (line = Console.ReadLine()) != null)
+        {
+            Run(line.Trim());
+        }
+
+        if (!quit)
+        {
+            EngineLoop.Run(3f);
+        }
+
+        return 0;
+    }
+
+    /// <summary>Carries out one action of the user.</summary>
+    public static void Run(string action)
+    {
+        string[] words = action.Split(' ', 2);
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "":
+            case "#":
+                break;
+            case "tap":
+                Tap(rest);
+                break;
+            case "press":
+                UnityEngine.Input.SetButton(rest, true);
+                break;
+            case "release":
+                UnityEngine.Input.SetButton(rest, false);
+                break;
+            case "axis":
+                string[] axis = rest.Split(' ');
+                UnityEngine.Input.SetAxis(axis[0], float.Parse(axis[1], CultureInfo.InvariantCulture));
+                break;
+            case "wait":
+                EngineLoop.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                break;
+            case "look":
+                Console.Write(Look());
+                break;
+            case "quit":
+                quit = true;
+                break;
+            default:
+                Console.WriteLine("? " + action);
+                break;
+        }
+    }
+
+    /// <summary>Taps the active button of that name that was made last (the one on top).</summary>
+    public static bool Tap(string name)
+    {
+        Button button = Object.FindObjectsOfType<Button>().LastOrDefault(b => string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase));
+        if (button == null)
+        {
+            Console.WriteLine("> no button " + name);
+            return false;
+        }
+
+        Console.WriteLine("> tap " + button.name);
+        button.Press();
+        return true;
+    }
+
+    /// <summary>The screen: the active scene and its active objects that show a text or a button.</summary>
+    public static string Look()
+    {
+        var text = new StringBuilder("== " + SceneManager.GetActiveScene().name + "\n");
+        foreach (GameObject root in Object.FindObjectsOfType<Transform>().Select(t => t.root.gameObject).Distinct())
+        {
+            Describe(root.transform, 0, text);
+        }
+
+        return text.ToString();
+    }
+
+    private static bool Describe(Transform t, int depth, StringBuilder text)
+    {
+        var own = new StringBuilder();
+        foreach (Component c in t.GetComponents<Component>())
+        {
+            if (c is Button b) own.Append(b.interactable ? " [button]" : " [button, off]");
+            else if (c is Text label && label.text.Length > 0) own.Append(" \"" + label.text + "\"");
+            else if (c is TMPro.TextMeshProUGUI tmp && !string.IsNullOrEmpty(tmp.text)) own.Append(" \"" + tmp.text + "\"");
+        }
+
+        var children = new StringBuilder();
+        foreach (Transform child in t)
+        {
+            if (child.gameObject.activeSelf) Describe(child, depth + 1, children);
+        }
+
+        if (own.Length == 0 && children.Length == 0) return false;
+        text.Append(new string(' ', depth * 2) + t.name + own + "\n").Append(children);
+        return true;
+    }
+}
