@@ -41,7 +41,7 @@ public class MobileSaveLoadManager {
     /// 
     /// </summary>
 
-    public static void SaveData<T>(string filename, object value) where T : class
+    public static void SaveData<T>(string filename, T value) where T : class
     {
         ValidateMobileSaveLoadManager();
 
