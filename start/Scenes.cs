@@ -1,0 +1,68 @@
+// The start (the host's part): builds each scene's root objects with the game's classes when the
+// scene loads, as Unity would from the scene file. The screens themselves are prefabs in
+// src/Resources/Prefabs.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>Builds the root objects of the scene that has just loaded.</summary>
+    public static void Build(string scene)
+    {
+        switch (scene)
+        {
+            case "Title Screen":
+                TitleScreen();
+                break;
+            case "Loading":
+                Loading();
+                break;
+            case "Main Menu":
+                MainMenu();
+                break;
+            default:
+                Debug.Log("[Start] no scene " + scene);
+                break;
+        }
+    }
+
+    /// <summary>An object with the given components, made active once they are all added, as a scene object wakes.</summary>
+    public static GameObject Root(string name, params System.Type[] components)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        foreach (System.Type type in components)
+        {
+            go.AddComponent(type);
+        }
+        go.SetActive(true);
+        return go;
+    }
+
+    /// <summary>A copy of a prefab of src/Resources as a root of the scene.</summary>
+    public static GameObject Place(string prefab)
+    {
+        GameObject go = Object.Instantiate(Resources.Load<GameObject>(prefab));
+        go.name = go.name.Replace("(Clone)", "");
+        return go;
+    }
+
+    private static void TitleScreen()
+    {
+        Root("Main Camera", typeof(Camera)).tag = "MainCamera";
+        Root("BootManager", typeof(BootManager));
+        Place("Prefabs/UI/Title Screen");
+    }
+
+    private static void Loading()
+    {
+        Root("Main Camera", typeof(Camera)).tag = "MainCamera";
+        Place("Prefabs/UI/Loading Panel");
+        Root("LoadingManager", typeof(LoadingManager));
+    }
+
+    private static void MainMenu()
+    {
+        Root("Main Camera", typeof(Camera)).tag = "MainCamera";
+        Place("Prefabs/UI/Main Menu");
+    }
+}
