@@ -13,17 +13,23 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
-    /// <summary>A call bound in the asset: the method of that name on the target object (a component, or a GameObject's first component that has it).</summary>
+    /// <summary>A call bound in the asset: the method of that name on the target object (a component, or a GameObject's first component that has it); a target outside the prefab is the scene's object of targetType.</summary>
     [Serializable]
     public class PersistentCall
     {
         public Object target;
+        public string targetType;
         public string methodName;
         public string argument;
 
         internal void Invoke(object value)
         {
-            if (target == null) return;
+            Object target = this.target ?? (targetType != null ? Object.FindObjectOfType(AssetLoader.FindType(targetType)) : null);
+            if (target == null)
+            {
+                Debug.LogError("UnityEvent: no " + targetType + " for " + methodName);
+                return;
+            }
             IEnumerable<Component> receivers = target is GameObject go ? go.components : new[] { (Component)target };
             foreach (Component c in receivers)
             {
