@@ -91,7 +91,7 @@ public class Adzone
 	/// zone delegates before ShowAD, because the handler copies their invocation lists when it
 	/// subscribes.
 	/// </summary>
-	public void showAd(System.Action onAdComplete)
+	public void showAd(System.Action onAdComplete = null)
 	{
 		if (dailyCap == 0)
 		{

@@ -28,5 +28,6 @@ public enum AnimationEvents
     SHAKE,
     FLASH,
     START,
-    STOP
+    STOP,
+    MELEE_ATTACK
 }

@@ -11,5 +11,8 @@ public class CanDamageID {
 		Enemy  = 1,
 		Trap   = 2,
 		Boss   = 3,
+		// The player's own attacks: enemies check Weapon, bosses PLAYER, items Player.
+		Weapon = Player,
+		PLAYER = Player,
 	}
 }

@@ -134,7 +134,7 @@ public class EnergySystemManager : MonoBehaviour
     /// <summary>
     /// Returns false and shows the out-of-energy popup when no unit is left.
     /// </summary>
-    public static bool SpendOrWarn(bool mainMenuOnFail)
+    public static bool SpendOrWarn(bool allowSpend = false)
     {
         // If we have energy points, spend and return
         if (EnergySystemManager.Instance.HasEnergy())

@@ -7,5 +7,6 @@ public enum RoundState
     GAME_STARTED,
     ALL_ENEMIES_DIED,
     GAME_COMPLETED,
-    GAME_LOST
+    GAME_LOST,
+    SPAWNING_MAIN_ENEMIES
 }

@@ -6,4 +6,5 @@ public enum SwarmStatus
     ATTACKING,
     SWARMING,
     PENDING,
+    OPEN,
 }

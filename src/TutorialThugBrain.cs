@@ -1,0 +1,74 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// The tutorial's thug: walks to its place and waits there until the tutorial lets it attack;
+/// then it fights as a thug. The tutorial can also send it to a point or beat it at once.
+/// </summary>
+public class TutorialThugBrain : EnemyBase, IDamageable
+{
+    public bool showPopup;
+
+    public TutorialEnemyGoToPosition GoToPosition;
+    public TutorialEnemyWaitAtPosition WaitAtPosition;
+    public MeleeSwarmState SwarmState;
+    public EnemyGoToMeleeAttackPosition GoToMeleeAttack;
+    public EnemyMeleeAttackState MeleeState;
+    public EnemyIdleState IdleState;
+    public EnemyDeadState DeadState;
+    public EnemyDamageState DamageState;
+    public DecisionState decision;
+
+    protected override void CreateStateMachine()
+    {
+        stateMachine = new StateMachine();
+
+        Dictionary<string, int> decisions = new Dictionary<string, int>()
+        {
+            { TransitionTo.EnemyGoToMeleeAttackPosition, 80 },
+            { TransitionTo.EnemyIdleState, 20 }
+        };
+
+        GoToPosition.Init(stateMachine, this, TransitionTo.TutorialEnemyWaitAtPosition);
+        WaitAtPosition.Init(stateMachine, this, TransitionTo.SwarmDecision);
+        SwarmState.Init(stateMachine, this, TransitionTo.EnemyGoToMeleeAttackPosition);
+        GoToMeleeAttack.Init(stateMachine, this, TransitionTo.EnemyMeleeAttackState);
+        MeleeState.Init(stateMachine, this, TransitionTo.SwarmDecision);
+        IdleState.Init(stateMachine, this, TransitionTo.SwarmDecision);
+        DeadState.Init(stateMachine, this, TransitionTo.EnemyIdleState);
+        DamageState.Init(stateMachine, this, TransitionTo.SwarmDecision);
+        decision.Init(stateMachine, decisions);
+
+        stateMachine.AddState<TutorialEnemyGoToPosition>(GoToPosition);
+        stateMachine.AddState<TutorialEnemyWaitAtPosition>(WaitAtPosition);
+        stateMachine.AddState<MeleeSwarmState>(SwarmState);
+        stateMachine.AddState<EnemyGoToMeleeAttackPosition>(GoToMeleeAttack);
+        stateMachine.AddState<EnemyMeleeAttackState>(MeleeState);
+        stateMachine.AddState<EnemyIdleState>(IdleState);
+        stateMachine.AddState<EnemyDeadState>(DeadState);
+        stateMachine.AddState<EnemyDamageState>(DamageState);
+        stateMachine.AddState<SwarmDecision>(new SwarmDecision(stateMachine, this, TransitionTo.DecisionState, TransitionTo.MeleeSwarmState));
+        stateMachine.AddState<DecisionState>(decision);
+
+        stateMachine.SetState<TutorialEnemyGoToPosition>();
+    }
+
+    /// <summary>
+    /// Lets the waiting thug attack.
+    /// </summary>
+    public void SetAttackState()
+    {
+        WaitAtPosition.changeState = true;
+    }
+
+    public void KillTutorialThug()
+    {
+        TakeDamage(life, DamageType.NORMAL);
+    }
+
+    public void GoToRandomPoint(Vector3 point)
+    {
+        GoToPosition.targetPosition = point;
+        stateMachine.ChangeState<TutorialEnemyGoToPosition>();
+    }
+}
