@@ -35,24 +35,14 @@ public class PopUpManager : PrefabMonoSingleton<PopUpManager>
         lastPopUp.Open(popUpName, title, message, closeAction, yesAction);
     }
 
-    /// <summary>
-    /// Closes the open popup, then calls its close action.
-    /// </summary>
     public void ClosePopUp()
     {
-        Action closeAction = null;
         if (lastPopUp != null)
         {
-            closeAction = lastPopUp.popupCloseAction;
             Destroy(lastPopUp.gameObject);
         }
 
         lastPopUp = null;
         isPopUpOn = false;
-
-        if (closeAction != null)
-        {
-            closeAction();
-        }
     }
 }

@@ -39,6 +39,7 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
         public bool applyRootMotion;
+        public bool isInitialized { get { return runtimeAnimatorController != null; } }
 
         [NonSerialized] private Dictionary<string, float> floats = new Dictionary<string, float>();
         [NonSerialized] private Dictionary<string, int> ints = new Dictionary<string, int>();

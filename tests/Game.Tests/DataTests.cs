@@ -10,7 +10,7 @@ using Xunit;
 /// lists read by a shared index keep one order. Then the progress of weapons, levels, missions,
 /// beasts and challenges across runs, and the rules it rests on.
 /// </summary>
-public class DataTests : LoaderTest
+public class DataTests : GameTest
 {
     #region Asset files
 

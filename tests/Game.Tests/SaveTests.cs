@@ -8,7 +8,7 @@ using Xunit;
 /// The save through the game's own loaders: what one run writes the next run reads, encrypted at
 /// rest under persistentDataPath/Data; without a save each loader starts from its defaults.
 /// </summary>
-public class SaveTests : LoaderTest
+public class SaveTests : GameTest
 {
     private static string SaveFile(string key)
     {
