@@ -278,6 +278,7 @@ namespace UnityEngine
             copy.layer = source.layer;
             map[source] = copy;
             map[source.ownTransform] = copy.ownTransform;
+            copy.ownTransform.CopyFrom(source.ownTransform);
             foreach (Component c in source.components)
             {
                 if (c is Transform) continue;
@@ -299,7 +300,7 @@ namespace UnityEngine
         {
             foreach (KeyValuePair<object, object> pair in map.ToArray())
             {
-                if (pair.Key is Component src) Serialization.CopyFields(src, (Component)pair.Value, map);
+                if (pair.Key is Component src && !(src is Transform)) Serialization.CopyFields(src, (Component)pair.Value, map);
             }
             foreach (object value in map.Values.ToArray())
             {

@@ -1,0 +1,19 @@
+// The start: the story round scenes ("Lab_Round_1", ...). Every round is laid out alike: the
+// camera, the area with its spawn points, the scene manager, the player and the round's UI. The
+// round's own enemies come from its asset (Levels/Rounds/<scene>), which the swarm manager reads.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>Builds the root objects of a story round scene, in the order their Awakes look for each other.</summary>
+    public static void Round(string scene)
+    {
+        GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraFollow), typeof(CameraOverlayEffects));
+        camera.tag = "MainCamera";
+        Place("Prefabs/Game/Area");
+        Place("Prefabs/Game/Spawn Points");
+        Place("Prefabs/Game/GameSceneManager");
+        Place("Prefabs/Playerforms/OBROTRA");
+        Place("Prefabs/UI/UILevelController");
+    }
+}

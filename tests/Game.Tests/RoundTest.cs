@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// A test in a story round, reached as the program reaches it: the boot's persistent services
+/// (ad zones, the analytics object), then from the main menu through the Loading scene into
+/// Lab_Round_1, built by the start's round scene. The user plays through Input, as the start
+/// feeds it.
+/// </summary>
+public abstract class RoundTest : LoaderTest
+{
+    protected const string Round = "Lab_Round_1";
+
+    protected RoundTest()
+    {
+        SceneManager.sceneLoaded += (scene, mode) => BuildScene(scene.name);
+        AdsConfig.Init();
+        GameObject persistent = new GameObject("Persistant Data", typeof(LorbeNia.ParseMonetizationAnalytics));
+        UnityEngine.Object.DontDestroyOnLoad(persistent);
+    }
+
+    private static void BuildScene(string scene)
+    {
+        if (scene == "Loading")
+        {
+            Scenes.Root("LoadingManager", typeof(LoadingManager));
+        }
+        else if (scene.Contains("Round"))
+        {
+            Scenes.Round(scene);
+        }
+    }
+
+    protected static Player Player
+    {
+        get { return GameSceneManager.Instance.Player as Player; }
+    }
+
+    protected static SwarmManager Swarm
+    {
+        get { return GameSceneManager.Instance.SwarmManager; }
+    }
+
+    /// <summary>From the main menu into the round, which starts at once.</summary>
+    protected static void EnterRound()
+    {
+        SceneManager.LoadScene("Main Menu");
+        EngineLoop.Step(EngineLoop.FrameTime);
+        LoadingManager.LoadScene(Round);
+        EngineLoop.Run(1f);
+    }
+
+    /// <summary>Runs frames until the condition holds, and fails if it does not within the time.</summary>
+    protected static void RunUntil(Func<bool> condition, float seconds)
+    {
+        for (float t = 0f; !condition(); t += EngineLoop.FrameTime)
+        {
+            Assert.True(t < seconds, "timed out");
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+    }
+
+    /// <summary>Taps the active button of that name made last, as the start's "tap" does.</summary>
+    protected static void Tap(string name)
+    {
+        Button button = UnityEngine.Object.FindObjectsOfType<Button>().LastOrDefault(b => b.name == name);
+        Assert.True(button != null, "no button " + name);
+        button.Press();
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    /// <summary>Presses and releases a button over two frames.</summary>
+    protected static void Press(string name)
+    {
+        UnityEngine.Input.SetButton(name, true);
+        EngineLoop.Step(EngineLoop.FrameTime);
+        UnityEngine.Input.SetButton(name, false);
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    protected static void Stick(float x, float y)
+    {
+        UnityEngine.Input.SetAxis("Horizontal", x);
+        UnityEngine.Input.SetAxis("Vertical", y);
+    }
+
+    /// <summary>
+    /// Plays as a user would: walks onto dropped illumi, else up to the nearest enemy, turns to it
+    /// and punches, until done or the time is up.
+    /// </summary>
+    protected static void Fight(Func<bool> done, float seconds)
+    {
+        float end = Time.time + seconds;
+        while (!done() && Time.time < end)
+        {
+            Vector3 me = Player.transform.position;
+            IllumiPickUp illumi = UnityEngine.Object.FindObjectsOfType<IllumiPickUp>().FirstOrDefault();
+            EnemyBase enemy = Swarm.ActiveEntities.OfType<EnemyBase>().Where(e => e.life > 0)
+                .OrderBy(e => Vector2.Distance(e.transform.position, me)).FirstOrDefault();
+            Component goal = illumi != null ? (Component)illumi : enemy;
+            if (goal == null)
+            {
+                EngineLoop.Run(0.2f);
+                continue;
+            }
+
+            Vector3 to = goal.transform.position - me;
+            bool close = goal == enemy ? Mathf.Abs(to.x) < 3f && Mathf.Abs(to.y) < 1f : to.magnitude < 0.5f;
+            if (!close)
+            {
+                Stick(Mathf.Clamp(to.x, -1f, 1f), Mathf.Clamp(to.y, -1f, 1f));
+                EngineLoop.Step(EngineLoop.FrameTime);
+                continue;
+            }
+
+            Stick(Mathf.Sign(to.x) * 0.05f, 0f);
+            EngineLoop.Step(EngineLoop.FrameTime);
+            Stick(0f, 0f);
+            Press("Attack");
+            EngineLoop.Run(0.4f);
+        }
+
+        Stick(0f, 0f);
+    }
+}
