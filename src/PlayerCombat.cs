@@ -115,9 +115,11 @@ public class PlayerCombat : MonoBehaviour, ICanDamage {
 
         if (MonoSingleton<GameSceneManager>.Instance.SwarmManager != null)
         {
-            for (int i = 0; i < MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities.Count; i++)
+            // A copy: an enemy killed by this hit leaves ActiveEntities at once.
+            Entity[] entities = MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities.ToArray();
+            for (int i = 0; i < entities.Length; i++)
             {
-                Entity entity = MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities[i];
+                Entity entity = entities[i];
 
                 if (entity != null)
                 {
@@ -218,9 +220,10 @@ public class PlayerCombat : MonoBehaviour, ICanDamage {
             MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities != null && 
             MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities.Count > 0)
 		{
-			for (int i = 0; i < MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities.Count; i++)
+			Entity[] entities = MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities.ToArray();
+			for (int i = 0; i < entities.Length; i++)
 			{
-				Entity entity =  MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities[i];
+				Entity entity = entities[i];
 				if(entity != null)
 				{
                     float distance = AIHelper.GetDistance(player.transform.position, entity.transform.position);
