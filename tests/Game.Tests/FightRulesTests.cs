@@ -111,6 +111,25 @@ public class FightRulesTests : RoundTest
     }
 
     [Fact]
+    public void ASwappedInBrickIsThrownAndHitsTheFirstThugInItsLane()
+    {
+        GameDataLoader.EquipedWeapon("BRICK", 0);
+        EnterRound();
+        Press("Swap");
+        Assert.Equal("BRICK", Player.weaponManager.CurrentWeapon.weaponName);
+
+        EnemyBase[] thugs = Swarm.ActiveEntities.OfType<EnemyBase>().ToArray();
+        RunUntil(() => thugs.Any(t => Mathf.Abs(t.transform.position.y - Player.transform.position.y) < 1f && Vector2.Distance(t.transform.position, Player.transform.position) < 12f), 10f);
+        EnemyBase target = thugs.OrderBy(t => Vector2.Distance(t.transform.position, Player.transform.position)).First();
+        Stick(Mathf.Sign(target.transform.position.x - Player.transform.position.x) * 0.05f, 0f);
+        EngineLoop.Step(EngineLoop.FrameTime);
+        Stick(0f, 0f);
+        Press("Attack");
+        RunUntil(() => target.life < 30f, 2f);
+        Assert.Equal(15f, target.life);
+    }
+
+    [Fact]
     public void PickupsGiveTheirValueUpToFullHealthAndGoBackToTheirPool()
     {
         EnterRound();
