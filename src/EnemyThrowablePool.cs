@@ -43,8 +43,9 @@ public class EnemyThrowablePool
             return null;
         }
 
+        ThrowingWeapon projectile = projectiles[next];
         next = (next + 1) % projectiles.Count;
-        return projectiles[next];
+        return projectile;
     }
 
     public void DestroyPoolAndProjectiles()

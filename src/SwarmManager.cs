@@ -35,9 +35,9 @@ public class SwarmManager : MonoBehaviour, EventListener
 
     #region Properties
 
-    public List<Entity> ActiveEntities { get; private set; }
-    public List<EnemyBase> SwarmingEnemies { get; private set; }
-    public List<EnemyBase> ChargingEnemies { get; private set; }
+    public List<Entity> ActiveEntities { get; private set; } = new List<Entity>();
+    public List<EnemyBase> SwarmingEnemies { get; private set; } = new List<EnemyBase>();
+    public List<EnemyBase> ChargingEnemies { get; private set; } = new List<EnemyBase>();
 
     #endregion
 
@@ -45,10 +45,6 @@ public class SwarmManager : MonoBehaviour, EventListener
 
     void Awake()
     {
-        ActiveEntities = new List<Entity>();
-        SwarmingEnemies = new List<EnemyBase>();
-        ChargingEnemies = new List<EnemyBase>();
-
         Eve.Listen<E_EnemyDied>(EnemyDied, this);
         Eve.Listen<E_EnemyRequestsAgro>(AgroRequested, this);
     }
