@@ -132,6 +132,7 @@ public class BootManager : MonoSingleton<BootManager>
     void ConfigurationLoader_Event_Configuration_Updated()
     {
         ADManager.init(false, true, false, false, true, true);
+        AdsConfig.Init();
 
         InitializedData();
 

@@ -20,7 +20,14 @@ public static partial class Scenes
                 MainMenu();
                 break;
             default:
-                Debug.Log("[Start] no scene " + scene);
+                if (scene.Contains("_Round_"))
+                {
+                    Round(scene);
+                }
+                else
+                {
+                    Debug.Log("[Start] no scene " + scene);
+                }
                 break;
         }
     }
@@ -49,6 +56,9 @@ public static partial class Scenes
     private static void TitleScreen()
     {
         Root("Main Camera", typeof(Camera)).tag = "MainCamera";
+        Root("Persistant Data", typeof(GeoLocation), typeof(AnalyticsHelper), typeof(LorbeNia.ParseConfiguration),
+            typeof(LorbeNia.ParseFacebook), typeof(LorbeNia.ParseLeaderboardsManager), typeof(LorbeNia.ParseMonetizationAnalytics),
+            typeof(LorbeNia.ParseUserSaves));
         Root("BootManager", typeof(BootManager));
         Place("Prefabs/UI/Title Screen");
     }

@@ -88,8 +88,8 @@ public class MenuTests : GameTest
         Assert.False(Shown("Back"));
 
         Tap("SEWERS");
-        Assert.True(Shown("Unlock This By Popup"));
+        Assert.True(Shown("Unlock This By Popup(Clone)"));
         Tap("Close");
-        Assert.False(Shown("Unlock This By Popup"));
+        Assert.False(Shown("Unlock This By Popup(Clone)"));
     }
 }
