@@ -4,10 +4,12 @@
 //   tap <button name> | press <input> | release <input> | axis <name> <value> | wait <seconds> | look | quit
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -33,7 +35,7 @@ public static class Program
 
         if (!quit)
         {
-            EngineLoop.Run(3f);
+            Wait(3f);
         }
 
         return 0;
@@ -63,7 +65,7 @@ public static class Program
                 UnityEngine.Input.SetAxis(axis[0], float.Parse(axis[1], CultureInfo.InvariantCulture));
                 break;
             case "wait":
-                EngineLoop.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                Wait(float.Parse(rest, CultureInfo.InvariantCulture));
                 break;
             case "look":
                 Console.Write(Look());
@@ -74,6 +76,18 @@ public static class Program
             default:
                 Console.WriteLine("? " + action);
                 break;
+        }
+    }
+
+    /// <summary>Runs frames for the given seconds at the pace of the clock, as the device would.</summary>
+    private static void Wait(float seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int frame = 1; frame * EngineLoop.FrameTime <= seconds + 0.0001f && !quit; frame++)
+        {
+            EngineLoop.Step(EngineLoop.FrameTime);
+            int ahead = (int)(frame * EngineLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) Thread.Sleep(ahead);
         }
     }
 
