@@ -11,6 +11,7 @@ public class LevelDataLoader
     #region Constants
     private const string levelsDataPath = "Levels/LevelList";
     private const string levelsImagesPath = "Levels/LevelListImages";
+    private const string levelsResourcesPath = "Levels/LevelListResources";
     #endregion
 
     #region Properties
@@ -84,6 +85,21 @@ public class LevelDataLoader
             return null;
         }
         return images.levelImages[index].roundImageBackground;
+    }
+
+    /// <summary>
+    /// The round's enemies; the resources asset follows the order of the level list. Null for an
+    /// unknown scene or a round with no entry.
+    /// </summary>
+    public static LevelDataResources GetLevelResources(string sceneName)
+    {
+        int index = LevelList.FindIndex(item => item.sceneName == sceneName);
+        LevelListResources resources = Resources.Load<LevelListResources>(levelsResourcesPath);
+        if (index == -1 || resources == null || index >= resources.resourcesList.Count)
+        {
+            return null;
+        }
+        return resources.resourcesList[index];
     }
     #endregion
 

@@ -10,7 +10,7 @@ public static class OneSignalHandler {
 	
 	public enum handledTags {
 		AD_WATCHER, GEM_PURCHASES, ROUND_COMPLETE, WEAPON_PURCHASERS, 
-		DEAL_PURCHASERS, TUTORIAL_COMPLETE, NOTIFICATION_OPENER, TESTER, round_reach_number
+		DEAL_PURCHASERS, TUTORIAL_COMPLETE, NOTIFICATION_OPENER, TESTER
 	}
 
 	private static List<BaseEvent> eventsToTrigger;

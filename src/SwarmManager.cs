@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Holds the fight's entities and runs the enemies in waves: a wave comes in when the one before
 /// it is down, a few of its enemies attack while the rest swarm around the player, and a swarming
 /// enemy that is hit (or charges) joins the attack. In a story round the enemies come from the
-/// round's asset (Levels/Rounds/&lt;scene&gt;, a null entry parting the waves); when all are down
+/// round's entry in the level resources (a separator parting the waves); when all are down
 /// the round is won roundEndDelay seconds later.
 /// </summary>
 public class SwarmManager : MonoBehaviour, EventListener
@@ -20,8 +20,6 @@ public class SwarmManager : MonoBehaviour, EventListener
     #endregion
 
     #region Fields
-
-    private const string roundsPath = "Levels/Rounds/";
 
     public int maxAttackingEnemies = 2;
 
@@ -59,7 +57,7 @@ public class SwarmManager : MonoBehaviour, EventListener
             return;
         }
 
-        LevelDataResources round = Resources.Load<LevelDataResources>(roundsPath + GameSceneManager.LevelInfo.sceneName);
+        LevelDataResources round = LevelDataLoader.GetLevelResources(GameSceneManager.LevelInfo.sceneName);
         if (round != null)
         {
             List<EnemyBase> enemies = new List<EnemyBase>();

@@ -136,7 +136,7 @@ public class UILevelController : UIController, EventListener
 				// The round-reached tag is sent only the first time a level is completed, before
 				// RoundCompleted records that it is done.
 				if(!GameSceneManager.LevelInfo.completed){
-                    OneSignalHandler.handledTags tag = OneSignalHandler.handledTags.round_reach_number;
+                    OneSignalHandler.handledTags tag = OneSignalHandler.handledTags.ROUND_COMPLETE;
                     int roundnumber = AnalyticsHelper.GetRoundNumber(GameSceneManager.LevelInfo.sceneName);
                     OneSignalHandler.RegisterTag(tag, roundnumber.ToString());
 				}

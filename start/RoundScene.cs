@@ -1,6 +1,6 @@
 // The start: the story round scenes ("Lab_Round_1", ...). Every round is laid out alike: the
 // camera, the area with its spawn points, the scene manager, the player and the round's UI. The
-// round's own enemies come from its asset (Levels/Rounds/<scene>), which the swarm manager reads.
+// round's own enemies come from the level resources asset, which the swarm manager reads.
 using UnityEngine;
 
 public static partial class Scenes

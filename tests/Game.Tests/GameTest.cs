@@ -37,6 +37,7 @@ public abstract class GameTest : IDisposable
         EngineLoop.Reset();
         ForgetStatics();
         if (Directory.Exists(dataFolder)) Directory.Delete(dataFolder, true);
+        Assert.True(exceptions.Count == 0, "the game threw: " + string.Join("\n", exceptions));
     }
 
     /// <summary>
