@@ -106,7 +106,7 @@ public static class Program
         return true;
     }
 
-    /// <summary>The screen: the active scene and its active objects that show a text or a button.</summary>
+    /// <summary>The screen: the active scene and its active objects that show a text, a button or a bar.</summary>
     public static string Look()
     {
         var text = new StringBuilder("== " + SceneManager.GetActiveScene().name + "\n");
@@ -125,6 +125,7 @@ public static class Program
         {
             if (c is Button b) own.Append(b.interactable ? " [button]" : " [button, off]");
             else if (c is Text label && label.text.Length > 0) own.Append(" \"" + label.text + "\"");
+            else if (c is Image bar && bar.type == Image.Type.Filled) own.Append(" [" + Mathf.RoundToInt(bar.fillAmount * 100) + "%]");
             else if (c is TMPro.TextMeshProUGUI tmp && !string.IsNullOrEmpty(tmp.text)) own.Append(" \"" + tmp.text + "\"");
         }
 

@@ -59,8 +59,8 @@ public static partial class Scenes
         Root("Persistant Data", typeof(GeoLocation), typeof(AnalyticsHelper), typeof(LorbeNia.ParseConfiguration),
             typeof(LorbeNia.ParseFacebook), typeof(LorbeNia.ParseLeaderboardsManager), typeof(LorbeNia.ParseMonetizationAnalytics),
             typeof(LorbeNia.ParseUserSaves));
-        Root("BootManager", typeof(BootManager));
         Place("Prefabs/UI/Title Screen");
+        Root("BootManager", typeof(BootManager));
     }
 
     private static void Loading()
