@@ -79,7 +79,7 @@ public class ChallengeCard : MonoBehaviour {
     }
 
     /// <summary>
-    /// An unfinished card starts its challenge; a completed card claims the reward.
+    /// An unfinished card starts its challenge; a completed card claims the reward and leaves the tab.
     /// </summary>
     public void ChooseChallenge()
     {
@@ -109,6 +109,7 @@ public class ChallengeCard : MonoBehaviour {
             GameDataLoader.IllumiTopUp(illumiReward);
 
             Eve.TriggerEvent(new E_PlayerCollectedIllumi(illumiReward));
+            gameObject.SetActive(false);
         }
     }
 

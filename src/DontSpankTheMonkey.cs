@@ -32,7 +32,7 @@ public class DontSpankTheMonkey : DailyChallenge
     {
         foreach (var soldiers in GameSceneManager.Instance.SwarmManager.ActiveEntities)
         {
-            if (soldiers.Name != "Makeup Monkey")
+            if (soldiers is EnemyBase && ((EnemyBase)soldiers).Name != "Makeup Monkey")
             {
                 enemiesToKill++;
             }

@@ -215,8 +215,8 @@ public class UIWeaponEquip : MonoBehaviour
         }
         else
         {
-            MonoSingleton<UIController>.Instance.StartGame();
             PanelManager.Instance.ClosePanel();
+            MonoSingleton<UIController>.Instance.StartGame();
         }
 
         // The temporary third-slot unlock lasts for one fight only.

@@ -20,11 +20,17 @@ public abstract class RoundTest : GameTest
     {
         GameDataLoader.LoadDatabase();
         GameDataLoader.TutorialCompleted();
+        BeforeStart();
         Restart();
         StartGame();
         EngineLoop.Run(3f);
         Tap("Start Button");
         EngineLoop.Run(2f);
+    }
+
+    /// <summary>What the player's earlier runs left in the save, written before the program starts.</summary>
+    protected virtual void BeforeStart()
+    {
     }
 
     protected static Player Player

@@ -1,0 +1,19 @@
+// The start: the "Challenges" scene, where today's picked challenge is fought. Laid out like a
+// story round, with the challenge scene manager, which makes the challenge, its timer and its
+// enemies, and the challenge controller, which opens the challenge panel before the fight.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>Builds the root objects of the "Challenges" scene, in the order their Awakes look for each other.</summary>
+    public static void Challenges()
+    {
+        GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraFollow), typeof(CameraOverlayEffects));
+        camera.tag = "MainCamera";
+        Place("Prefabs/Game/Area");
+        Place("Prefabs/Game/Spawn Points");
+        Place("Prefabs/Game/ChallengeSceneManager");
+        Place("Prefabs/Playerforms/OBROTRA");
+        Place("Prefabs/UI/UIChallengeController");
+    }
+}
