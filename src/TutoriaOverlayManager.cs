@@ -36,7 +36,7 @@ public class TutoriaOverlayManager : MonoSingleton<TutoriaOverlayManager>
 
 	public void ButtonPressed(OverlayID id)
 	{
-		overlayBehavior.OverlayButtonPressed (id);
+		overlayBehavior.overlayAnimator.DoAction ();
 	}
 
 	public void OpenOverlay(OverlayID id)

@@ -14,7 +14,7 @@ public class UIDailyDealPanel : MonoBehaviour
     public Text buttonPrice; //This is the text in the button, where it shows amount of gems. 
     public Image gemsImage; //Might use this, use a non-interactable gem.
     public Button purchaseButton;
-    public UIWeaponMediumCard mediumCard;
+    public UIWeaponShopBigCard mediumCard;
 
     private int discountPrice;
     private string weaponName;

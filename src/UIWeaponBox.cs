@@ -82,7 +82,7 @@ public class UIWeaponBox : MonoBehaviour, EventListener
 
             if (GameDataLoader.GameData.firstTimeWeaponBox)
             {
-                EventBuilder.Build(AdCategories.IS.WEAPONS_TAB_MM, AdActions.IS.WEAPON_BOX_FIRST_RECEIVED, AdLabels.IS.LAST_ROUND);
+                EventBuilder.Build(AdCategories.IS.WEAPONS_TAB_MM, AdActions.IS.WEAPON_BOX_FIRST_RECEIVED, AdLabels.IS.LAST_ROUND, AdValues.IS.UNIT);
 
                 // Set false after logging so the first-box event fires once per save.
                 GameDataLoader.GameData.firstTimeWeaponBox = false;
