@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ChargeAttack : MonoBehaviour, ICanDamage
 {
-    public float damage = 20f;
+    public float damage = 10f;
     public DamageType _damageType = DamageType.CHARGE_ATTACK;
     public CanDamageID.ID _ownerId = CanDamageID.ID.Enemy;
 

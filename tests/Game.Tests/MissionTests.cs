@@ -1,0 +1,43 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Job 18 in the main menu: the three active missions on the fight tab, claimed or skipped by an ad.
+/// </summary>
+public class MissionTests : RoundTest
+{
+    private static UIMission[] Cards
+    {
+        get { return Object.FindObjectsOfType<UIMission>().OrderByDescending(c => c.rectTrans.anchoredPosition.y).ToArray(); }
+    }
+
+    [Fact]
+    public void TheFightTabSlidesInThreeMissionsASkipByAdReplacesOneAndCompletesTheVideoMissionForItsClaim()
+    {
+        EngineLoop.Run(1f);
+        Assert.Equal(new[] { "A1", "A2", "A3" }, Cards.Select(c => c.Mission.reference));
+        Assert.Equal(new[] { new Vector2(0f, 300f), new Vector2(0f, 0f), new Vector2(0f, -300f) }, Cards.Select(c => c.rectTrans.anchoredPosition));
+        Assert.Equal("Watch a video", Cards[0].description.text);
+        Assert.True(Cards.All(c => c.watchVideo.activeSelf && !c.claimVideo.activeSelf));
+        int illumi = GameDataLoader.GameData.currentIllumi;
+
+        Cards[1].watchVideo.GetComponent<Button>().Press();
+        EngineLoop.Run(1f);
+        Assert.Equal(new[] { "A1", "A4", "A3" }, Cards.Select(c => c.Mission.reference));
+        Assert.Equal("0 / 10", Cards[1].remaining.text);
+        Assert.Equal(illumi, GameDataLoader.GameData.currentIllumi);
+        Assert.True(Cards.All(c => !c.watchVideo.activeSelf), "one skip a day");
+
+        Tap("Weapons");
+        Tap("Fight");
+        Assert.True(Cards[0].claimVideo.activeSelf);
+        Cards[0].claimVideo.GetComponent<Button>().Press();
+        Assert.Equal(illumi + 50, GameDataLoader.GameData.currentIllumi);
+        Assert.Equal(new[] { "A2", "A4", "A3" }, Cards.Select(c => c.Mission.reference));
+
+        Restart();
+        Assert.Equal(new[] { "A2", "A4", "A3" }, MissionDataLoader.ActiveMissions.Select(m => m.reference));
+    }
+}
