@@ -19,6 +19,9 @@ public static partial class Scenes
             case "Main Menu":
                 MainMenu();
                 break;
+            case "Challenges":
+                Challenges();
+                break;
             default:
                 if (scene.Contains("_Round_"))
                 {

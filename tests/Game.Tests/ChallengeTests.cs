@@ -34,7 +34,6 @@ public class ChallengeTests : RoundTest
     /// <summary>The first card of the Challenges tab, into its scene, up to the challenge panel.</summary>
     private static void EnterChallenge()
     {
-        SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Challenges") Scenes.Challenges(); };
         Tap("Challenges");
         Tap("Card 1");
         EngineLoop.Run(1f);
