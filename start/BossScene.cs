@@ -1,0 +1,26 @@
+// The start: the boss round scenes ("GamesCon_Round_10"). A boss round is laid out as a story
+// round, with its boss standing in it from the start and the intro manager that starts the round
+// when the boss's dialog ends.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>Builds the root objects of a boss round scene.</summary>
+    public static void Boss(string scene)
+    {
+        Round(scene);
+        BossObjects(scene);
+    }
+
+    /// <summary>The boss round's own objects, beside the story round's.</summary>
+    public static void BossObjects(string scene)
+    {
+        switch (scene)
+        {
+            case "GamesCon_Round_10":
+                Place("Prefabs/Game/Boss/Capt.Anime");
+                Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = DialogIDs.GamesConBoss;
+                break;
+        }
+    }
+}
