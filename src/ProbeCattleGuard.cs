@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The guard at the front of the professor's ride: while its collider is on, it hurts the player
-/// it runs into, once for each time it is turned on.
+/// it runs into.
 /// </summary>
 public class ProbeCattleGuard : MonoBehaviour, ICanDamage
 {
@@ -34,7 +34,6 @@ public class ProbeCattleGuard : MonoBehaviour, ICanDamage
             if (target != null)
             {
                 target.OnHit(_ownerId, _damageValue, _damageType);
-                myCollider.enabled = false;
             }
         }
     }

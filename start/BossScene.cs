@@ -1,6 +1,6 @@
-// The start: the boss round scenes ("GamesCon_Round_10"). A boss round is laid out as a story
-// round, with its boss standing in it from the start and the intro manager that starts the round
-// when the boss's dialog ends.
+// The start: the boss round scenes ("Lab_Round_10", "GamesCon_Round_10"). A boss round is laid
+// out as a story round, with its boss standing in it from the start and the intro manager that
+// starts the round when the boss's dialog ends.
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,6 +17,10 @@ public static partial class Scenes
     {
         switch (scene)
         {
+            case "Lab_Round_10":
+                Place("Prefabs/Game/Boss/Prof. Probe");
+                Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = DialogIDs.LabsBoss;
+                break;
             case "GamesCon_Round_10":
                 Place("Prefabs/Game/Boss/Capt.Anime");
                 Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = DialogIDs.GamesConBoss;

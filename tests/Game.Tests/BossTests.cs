@@ -17,7 +17,7 @@ public class BossTests : RoundTest
         // The boss round's own objects, until the start builds them itself.
         SceneManager.sceneLoaded += (scene, mode) =>
         {
-            if (scene.name == BossRound && Object.FindObjectOfType<BossBase>() == null)
+            if (Object.FindObjectOfType<BossBase>() == null)
             {
                 Scenes.BossObjects(scene.name);
             }
@@ -30,37 +30,46 @@ public class BossTests : RoundTest
     }
 
     /// <summary>
-    /// From the main menu into the boss round of a player who has beaten it before, so its intro
-    /// is skipped.
+    /// From the main menu into a boss round of a player who has beaten every round up to it, so
+    /// its intro is skipped.
     /// </summary>
-    private static void EnterBossRound()
+    private static void EnterBossRound(string stage, string round)
     {
-        LevelDataLoader.RoundCompleted("Sewers_Round_10", 0);
-        LevelDataLoader.RoundCompleted("GamesCon_Round_9", 0);
-        LevelDataLoader.RoundCompleted(BossRound, 0);
-        Tap("GAMES CONVENTION");
+        foreach (LevelData level in LevelDataLoader.LevelList.ToArray())
+        {
+            LevelDataLoader.RoundCompleted(level.sceneName, 0);
+            if (level.sceneName == round)
+            {
+                break;
+            }
+        }
+
+        Tap(stage);
         EngineLoop.Run(1f);
-        Tap(BossRound);
+        Tap(round);
         EngineLoop.Run(0.5f);
         Tap("Fight");
         EngineLoop.Run(0.5f);
     }
 
-    /// <summary>Walks up to the boss, turns to it and punches, until done or the time is up.</summary>
-    private static void FightBoss(Func<bool> done, float seconds)
+    /// <summary>
+    /// Keeps to the boss's height and within reach of it, turns to it and punches when it is
+    /// close, until done or the time is up.
+    /// </summary>
+    private static void FightBoss(BossBase boss, Func<bool> done, float seconds)
     {
         float end = Time.time + seconds;
         while (!done() && Time.time < end)
         {
-            Vector3 to = Boss.transform.position - Player.transform.position;
+            Vector3 to = boss.transform.position - Player.transform.position;
             if (Mathf.Abs(to.x) < 1f)
             {
                 Stick(Player.transform.position.x > 0f ? -1f : 1f, 0f);
                 EngineLoop.Run(0.2f);
             }
-            else if (Mathf.Abs(to.x) > 2.5f || Mathf.Abs(to.y) > 1f)
+            else if (Mathf.Abs(to.x) > 6f || Mathf.Abs(to.y) > 0.5f)
             {
-                Stick(Mathf.Clamp(to.x, -1f, 1f), Mathf.Clamp(to.y, -1f, 1f));
+                Stick(Mathf.Abs(to.x) > 6f ? Mathf.Sign(to.x) : 0f, Mathf.Clamp(to.y, -1f, 1f));
                 EngineLoop.Step(EngineLoop.FrameTime);
             }
             else
@@ -68,8 +77,11 @@ public class BossTests : RoundTest
                 Stick(Mathf.Sign(to.x) * 0.05f, 0f);
                 EngineLoop.Step(EngineLoop.FrameTime);
                 Stick(0f, 0f);
-                Press("Attack");
-                EngineLoop.Run(0.3f);
+                if (Mathf.Abs(to.x) < 2.5f)
+                {
+                    Press("Attack");
+                    EngineLoop.Run(0.3f);
+                }
             }
         }
 
@@ -79,18 +91,108 @@ public class BossTests : RoundTest
     [Fact]
     public void CaptAnimeFightsInItsRoundAndBeatingItWinsTheRound()
     {
-        EnterBossRound();
+        EnterBossRound("GAMES CONVENTION", BossRound);
         Assert.Equal(BossRound, SceneManager.GetActiveScene().name);
         Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
         CaptainSailorMoon boss = Boss;
         Assert.True(boss.isActive);
         Assert.Contains(boss, Swarm.ActiveEntities);
 
-        FightBoss(() => boss.life <= 0, 120f);
+        FightBoss(boss, () => boss.life <= 0, 120f);
         Assert.True(boss.life <= 0);
+        Assert.True(Player.LifeValue < 100, "the boss hits back");
+        Assert.IsType<CaptainCosplayDead>(boss.CurrentState);
         EngineLoop.Run(4f);
         Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
         Assert.True(Object.FindObjectOfType<LevelCompletePanel>() != null);
+    }
+
+    [Fact]
+    public void CaptAnimeTakesOnlyThePlayersHitsInItsOpeningsAndEachQuarterLostBringsASpecialMove()
+    {
+        EnterBossRound("GAMES CONVENTION", BossRound);
+        CaptainSailorMoon boss = Boss;
+        Assert.IsType<CaptainAnimeGoToAttack>(boss.CurrentState);
+        boss.OnHit(CanDamageID.ID.Trap, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(100f, boss.life);
+        boss.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 50f, new[] { CharacterID.BLUE_THUG });
+        Assert.Equal(90f, boss.life);
+        boss.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 50f, new[] { CharacterID.BOSSES });
+        Assert.Equal(75f, boss.life);
+
+        // A quarter lost: the tentacle, and no hits while it is summoned.
+        Assert.IsType<CaptainAnimeSummonTentacle>(boss.CurrentState);
+        boss.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(75f, boss.life);
+        RunUntil(() => !(boss.CurrentState is CaptainAnimeSummonTentacle), 2f);
+        CaptainTentacle tentacle = Object.FindObjectsOfType<CaptainTentacle>().Single();
+        Assert.IsType<CaptainAnimeGoToAttack>(boss.CurrentState);
+
+        // Half lost: the bubble, then a dash at where the player stood, then the attack.
+        boss.OnHit(CanDamageID.ID.PLAYER, 25f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<CaptainAnimeBlowBubble>(boss.CurrentState);
+        Assert.False(boss.CanBeDamaged);
+        RunUntil(() => !(boss.CurrentState is CaptainAnimeBlowBubble), 2f);
+        Assert.IsType<CaptainAnimeDash>(boss.CurrentState);
+        Vector3 stood = Player.transform.position;
+        Stick(-1f, 0f);
+        RunUntil(() => boss.CurrentState is CaptainAnimeAttack, 2f);
+        Stick(0f, 0f);
+        Assert.True(Vector2.Distance(boss.transform.position, stood) <= boss.DashState.playerDistance + 0.5f);
+        Assert.True(boss.CanBeDamaged);
+    }
+
+    [Fact]
+    public void ProfProbeRidesOutAndBackDroppingBarrelsAndBeatingItWinsTheRound()
+    {
+        EnterBossRound("LABS", "Lab_Round_10");
+        ProffesorProbe probe = Object.FindObjectOfType<ProffesorProbe>();
+        Assert.Contains(probe, Swarm.ActiveEntities);
+        Stick(0f, 1f);
+        EngineLoop.Run(0.3f);
+        Stick(0f, 0f);
+
+        // Out past the right of the view, then back toward the player at the player's height.
+        RunUntil(() => probe.Direction == Vector3.left, 5f);
+        Assert.Equal(Player.transform.position.y, probe.transform.position.y, 3);
+        ExplodingBarrel barrel = Object.FindObjectsOfType<ExplodingBarrel>().Single();
+        Assert.InRange(barrel.transform.position.x, 0f, GameSceneManager.Instance.CamFollow.Max.x);
+        float life = Player.LifeValue;
+        RunUntil(() => probe.transform.position.x < Player.transform.position.x - 3f, 5f);
+        Assert.Equal(life - 10f, Player.LifeValue);
+
+        FightBoss(probe, () => probe.life <= 0, 120f);
+        Assert.False(probe.isActive);
+        EngineLoop.Run(4f);
+        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
+    }
+    [Fact]
+    public void WithABossManagerTheRoundIsWonOnlyOnceEveryBossHasDied()
+    {
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "Lab_Round_10")
+            {
+                BossManager manager = Scenes.Root("Boss Manager", typeof(BossManager)).GetComponent<BossManager>();
+                manager.bosses = new BossBase[] { Object.FindObjectOfType<ProffesorProbe>(), Scenes.Place("Prefabs/Game/Boss/Capt.Anime").GetComponent<BossBase>() };
+            }
+        };
+        EnterBossRound("LABS", "Lab_Round_10");
+        ProffesorProbe probe = Object.FindObjectOfType<ProffesorProbe>();
+        CaptainSailorMoon anime = Boss;
+
+        anime.OnHit(CanDamageID.ID.PLAYER, 80f, DamageType.NORMAL, 0f, null);
+        RunUntil(() => anime.CanBeDamaged, 3f);
+        anime.OnHit(CanDamageID.ID.PLAYER, 20f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<CaptainCosplayDead>(anime.CurrentState);
+        // Hit again while down, it reports its death again: it still counts once.
+        anime.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        EngineLoop.Run(4f);
+        Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
+
+        probe.OnHit(CanDamageID.ID.PLAYER, 60f, DamageType.NORMAL, 0f, null);
+        EngineLoop.Run(4f);
+        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
     }
 
     [Fact]
