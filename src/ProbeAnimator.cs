@@ -7,8 +7,8 @@ public class ProbeAnimator : AnimatorBase
 {
     private const string walk = "Walk";
 
-    public void Walk(bool walk)
+    public void Walk(bool walking)
     {
-        SetBool(ProbeAnimator.walk, walk);
+        SetBool(walk, walking);
     }
 }

@@ -6,7 +6,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 9 and 10: the Capt.Anime fight of GamesCon_Round_10, and the hazards in a round.
+/// Jobs 9 and 10: the boss rounds (Prof. Probe in Lab_Round_10, Capt.Anime in GamesCon_Round_10),
+/// a round with several bosses, and a train in a story round.
 /// </summary>
 public class BossTests : RoundTest
 {
