@@ -164,7 +164,7 @@ public class UILevelController : UIController, EventListener
 
 				if (GameSceneManager.LevelInfo.isBossRound)
 				{
-					switch(GameSceneManager.LevelInfo.LevelName)
+					switch(GameSceneManager.LevelInfo.sceneName)
 					{
 						// Each world's tenth boss round is reported as overall round 10, 20 or 30.
 						case "Lab_Round_10":

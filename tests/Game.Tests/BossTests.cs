@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -103,9 +104,14 @@ public class BossTests : RoundTest
         Assert.True(boss.life <= 0);
         Assert.True(Player.LifeValue < 100, "the boss hits back");
         Assert.IsType<CaptainCosplayDead>(boss.CurrentState);
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
         EngineLoop.Run(4f);
+        Console.SetOut(console);
         Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
         Assert.True(Object.FindObjectOfType<LevelCompletePanel>() != null);
+        Assert.Contains("AppsFlyer: event gamecomplete_round30", log.ToString());
     }
 
     [Fact]
