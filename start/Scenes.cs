@@ -22,6 +22,10 @@ public static partial class Scenes
             case "Challenges":
                 Challenges();
                 break;
+            case "Lab_Round_10":
+            case "GamesCon_Round_10":
+                Boss(scene);
+                break;
             default:
                 if (scene.Contains("_Round_"))
                 {
