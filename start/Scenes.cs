@@ -67,6 +67,7 @@ public static partial class Scenes
             typeof(LorbeNia.ParseFacebook), typeof(LorbeNia.ParseLeaderboardsManager), typeof(LorbeNia.ParseMonetizationAnalytics),
             typeof(LorbeNia.ParseUserSaves));
         Place("Prefabs/UI/Title Screen");
+        Root("ForceUpdate", typeof(ForceUpdate));
         Root("BootManager", typeof(BootManager));
     }
 

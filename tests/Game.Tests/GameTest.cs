@@ -31,8 +31,14 @@ public abstract class GameTest : IDisposable
         UnityEngine.Random.InitState(1);
     }
 
+    /// <summary>What a test holds beyond the run (a server) is let go first.</summary>
+    protected virtual void Close()
+    {
+    }
+
     public void Dispose()
     {
+        Close();
         Debug.ExceptionLogged -= exceptions.Add;
         EngineLoop.Reset();
         ForgetStatics();
