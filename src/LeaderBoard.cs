@@ -95,6 +95,7 @@ public class LeaderBoard : MonoBehaviour {
 	{
 		var clone = Instantiate(leaderBoardEntryPrefab);
 		clone.transform.SetParent(content,false);
+		clone.UpdateEntry(entry);
 
 		Vector2 sizeDelta = content.sizeDelta;
 		sizeDelta.y += entrySize;

@@ -30,14 +30,13 @@ public class Slaughterhouse : Panel, EventListener
 
         if (player != null)
         {
-            // The player's rank is their index in the global list, counted from zero.
-            int indexPosition = ParseLeaderboardsManager.ArenaGlobalLeaderboard.IndexOf(player);
-            playerHighScore.SetPlayerHighScore(indexPosition, player.Score);
+            // The player's rank is their place in the global list, counted from one.
+            int indexPosition = ParseLeaderboardsManager.ArenaGlobalLeaderboard.IndexOf(player) + 1;
+            playerHighScore.SetPlayerHighScore(player.Score, indexPosition);
         }
         else
         {
-            // When the player is not on the board, the saved arena score is passed in the first
-            // argument and 0 in the second, the reverse of the branch above.
+            // When the player is not on the board, the saved arena score is shown with no rank.
             playerHighScore.SetPlayerHighScore(GameDataLoader.GameData.arenaScore, 0);
         }
 
@@ -249,8 +248,8 @@ public class Slaughterhouse : Panel, EventListener
 
             if (player != null)
             {
-                int indexPosition = list.IndexOf(player);
-                playerHighScore.SetPlayerHighScore(indexPosition, player.Score);
+                int indexPosition = list.IndexOf(player) + 1;
+                playerHighScore.SetPlayerHighScore(player.Score, indexPosition);
             }
             else
             {

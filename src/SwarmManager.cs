@@ -7,7 +7,8 @@ using System.Collections.Generic;
 /// it is down, a few of its enemies attack while the rest swarm around the player, and a swarming
 /// enemy that is hit (or charges) joins the attack. In a story round the enemies come from the
 /// round's entry in the level resources (a separator parting the waves); when all are down
-/// the round is won roundEndDelay seconds later.
+/// the round is won roundEndDelay seconds later, and an arena fight (Battle Lab, SlaughterHouse)
+/// at once. A challenge's own rules end it.
 /// </summary>
 public class SwarmManager : MonoBehaviour, EventListener
 {
@@ -279,6 +280,10 @@ public class SwarmManager : MonoBehaviour, EventListener
                 if (GameSceneManager.LevelInfo != null)
                 {
                     StartCoroutine(RoundWon(GameSceneManager.LevelInfo.roundEndDelay));
+                }
+                else if (LoadingManager.ActiveScene == "Battlelab" || LoadingManager.ActiveScene == "SlaughterHouse")
+                {
+                    StartCoroutine(RoundWon(0f));
                 }
             }
         }

@@ -195,6 +195,7 @@ public class UIRoundEnd : Panel
 		if(score > -1)
         {
 		    LevelData levelDetails = LevelDataLoader.GetLevelDetailsbySceneName (LoadingManager.ActiveScene);
+            sceneName = levelDetails.sceneName;
 
             if (FB.IsLoggedIn)
             {

@@ -181,7 +181,7 @@ namespace LorbeNia
             ParseQuery<ParseObject> LevelsQuery = ParseObject.GetQuery(_levelClass);
             yield return StartCoroutine
             (
-            GetParseObjectsCoroutine(LevelsQuery.WhereNotEqualTo(_name, "Arena"), delegate (IEnumerable<ParseObject> _objects)
+            GetParseObjectsCoroutine(LevelsQuery.WhereNotEqualTo(_name, "SlaughterHouse"), delegate (IEnumerable<ParseObject> _objects)
             {
                 if (_objects != null)
                 {
@@ -204,14 +204,14 @@ namespace LorbeNia
             ParseQuery<ParseObject> LevelsQuery = ParseObject.GetQuery(_levelClass);
             yield return StartCoroutine
             (
-            GetParseObjectsCoroutine(LevelsQuery.WhereEqualTo(_name, "Arena"), delegate (IEnumerable<ParseObject> _objects)
+            GetParseObjectsCoroutine(LevelsQuery.WhereEqualTo(_name, "SlaughterHouse"), delegate (IEnumerable<ParseObject> _objects)
             {
                 if (_objects != null)
                 {
                     List<ParseObject> levelsList = _objects.ToList<ParseObject>();
                     if (levelsList.Count > 0)
                     {
-                        // Only the first level named "Arena" is used if more than one exists.
+                        // Only the first level named "SlaughterHouse" is used if more than one exists.
                         string levelName = levelsList[0].Get<string>(_name);
                         ParseRelation<ParseObject> relation = levelsList[0].GetRelation<ParseObject>(_leaderboardClass);
                         if (isfriendsLeaderboard)

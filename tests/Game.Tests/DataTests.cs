@@ -73,7 +73,8 @@ public class DataTests : GameTest
             Assert.Equal(id, dialog.id);
             Assert.NotEmpty(dialog.dialogs);
         }
-        Assert.Equal(Resources.Load<ArenaList>("Arena/ArenaList").enemiesList.Count, ArenaDataLoader.ArenaItemList.Count);
+        Assert.NotEmpty(ArenaDataLoader.ArenaItemList);
+        Assert.All(ArenaDataLoader.ArenaItemList, item => Assert.Equal(item.enemy.name, item.Name));
         Assert.NotEmpty(TipsDataLoader.TipList);
     }
 

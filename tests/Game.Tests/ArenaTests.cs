@@ -1,0 +1,139 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// A test that may go from the main menu into the arena scenes, which start/ArenaScene.cs builds.
+/// </summary>
+public abstract class ArenaTest : RoundTest
+{
+    protected ArenaTest()
+    {
+        // Until the start dispatches them, the arena scenes are built here when they load.
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "Battlelab") Scenes.Battlelab();
+            if (scene.name == "SlaughterHouse") Scenes.SlaughterHouse();
+        };
+    }
+
+    protected static T Find<T>() where T : Object
+    {
+        return Object.FindObjectOfType<T>();
+    }
+
+    protected static string[] EnemyNames()
+    {
+        return Swarm.ActiveEntities.OfType<EnemyBase>().Select(e => e.Name).OrderBy(n => n).ToArray();
+    }
+}
+
+/// <summary>
+/// Jobs 12 and 13 from the program's start: the fight tab's Battle Lab and SlaughterHouse, through
+/// the loadout into their scenes, as a user taps and fights.
+/// </summary>
+public class ArenaTests : ArenaTest
+{
+    private void EnterBattleLab()
+    {
+        Tap("BATTLE LAB");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+    }
+
+    [Fact]
+    public void BattleLabFightsThePickedEnemiesAndOffersANewPickAfterTheWin()
+    {
+        int energy = GameDataLoader.GameData.energy_system_units;
+        EnterBattleLab();
+        Assert.Equal("Battlelab", SceneManager.GetActiveScene().name);
+        Assert.Equal(energy - 1, GameDataLoader.GameData.energy_system_units);
+        Assert.False(Find<BattleLab>().nextButton.gameObject.activeSelf);
+
+        Tap("Right");
+        Tap("Right");
+        Assert.Equal("Blue Thug", Find<BattleLab>().nameText.text);
+        Tap("Add");
+        Tap("Add");
+        UIEnemyEntry row = Find<UIEnemyEntry>();
+        Assert.Equal(("Blue Thug", "x 2"), (row.EnemyName, row.countText.text));
+
+        Tap("Next");
+        EngineLoop.Run(0.5f);
+        Assert.Null(Find<BattleLab>());
+        Assert.Equal(new[] { "Blue Thug", "Blue Thug" }, EnemyNames());
+        Fight(() => GameSceneManager.GameState == RoundState.GAME_COMPLETED, 60f);
+        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
+        EngineLoop.Run(0.5f);
+        Assert.NotNull(Find<BattleLab>());
+        Assert.Null(Find<UIEnemyEntry>());
+    }
+
+    [Fact]
+    public void BattleLabTakesAtMostFifteenAndRemoveOrClearEmptiesThePick()
+    {
+        EnterBattleLab();
+        for (int i = 0; i < 16; i++)
+        {
+            Tap("Add");
+        }
+        Tap("Left");
+        Tap("Add");
+        Assert.Equal("x 15", Find<UIEnemyEntry>().countText.text);
+
+        Tap("Clear");
+        Assert.Null(Find<UIEnemyEntry>());
+        Assert.False(Find<BattleLab>().nextButton.gameObject.activeSelf);
+
+        Tap("Add");
+        Tap("Right");
+        Tap("Add");
+        Tap("Remove");
+        EngineLoop.Run(0.1f);
+        Assert.Single(Object.FindObjectsOfType<UIEnemyEntry>());
+        Tap("Remove");
+        EngineLoop.Run(0.1f);
+        Assert.Null(Find<UIEnemyEntry>());
+        Assert.False(Find<BattleLab>().nextButton.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SlaughterHouseSpendsEnergySendsInTheArenaAndScoresUntilThePlayerFalls()
+    {
+        int energy = GameDataLoader.GameData.energy_system_units;
+        Tap("SLAUGHTERHOUSE");
+        EngineLoop.Run(0.5f);
+        Tap("Play");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Assert.Equal("SlaughterHouse", SceneManager.GetActiveScene().name);
+        Assert.Equal(energy - 1, GameDataLoader.GameData.energy_system_units);
+        Assert.Equal(ArenaDataLoader.ArenaItemList.Select(a => a.Name).OrderBy(n => n), EnemyNames());
+
+        Fight(() => false, 10f);
+        Assert.True(UIGamePlay.Instance.GetScore() > 0, "hits score");
+        Assert.True(Player.LifeValue > 0);
+        RunUntil(() => Find<UIGameOver>() != null, 90f);
+        Assert.Equal(RoundState.GAME_LOST, GameSceneManager.GameState);
+        Tap("Home");
+        EngineLoop.Run(1f);
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void WithoutEnergyTheArenaIsNotEntered()
+    {
+        GameDataLoader.GameData.energy_system_units = 0;
+        GameDataLoader.GameData.energy_system_LastUse = System.DateTime.UtcNow;
+        Tap("SLAUGHTERHOUSE");
+        Tap("Play");
+        Assert.True(Find<UIWeaponEquip>().gameObject.activeInHierarchy);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, GameDataLoader.GameData.energy_system_units);
+    }
+}
