@@ -22,6 +22,12 @@ public static partial class Scenes
             case "Challenges":
                 Challenges();
                 break;
+            case "Battlelab":
+                Battlelab();
+                break;
+            case "SlaughterHouse":
+                SlaughterHouse();
+                break;
             case "Lab_Round_10":
             case "GamesCon_Round_10":
                 Boss(scene);

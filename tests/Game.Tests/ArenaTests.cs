@@ -8,16 +8,6 @@ using Xunit;
 /// </summary>
 public abstract class ArenaTest : RoundTest
 {
-    protected ArenaTest()
-    {
-        // Until the start dispatches them, the arena scenes are built here when they load.
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == "Battlelab") Scenes.Battlelab();
-            if (scene.name == "SlaughterHouse") Scenes.SlaughterHouse();
-        };
-    }
-
     protected static T Find<T>() where T : Object
     {
         return Object.FindObjectOfType<T>();
