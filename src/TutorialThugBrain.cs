@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The tutorial's thug: walks to its place and waits there until the tutorial lets it attack;
-/// then it fights as a thug. The tutorial can also send it to a point or beat it at once.
+/// then it fights as a thug. The tutorial can also send it to a point or beat it at once. In tutorial
+/// part 1 the first hit the player takes brings up the health info, whose closing hands the player
+/// the fight controls.
 /// </summary>
 public class TutorialThugBrain : EnemyBase, IDamageable
 {
@@ -61,6 +63,16 @@ public class TutorialThugBrain : EnemyBase, IDamageable
         WaitAtPosition.changeState = true;
     }
 
+    void OnEnable()
+    {
+        Player.Event_PlayerGot_Hit_By_Damage_Type += Player_Event_PlayerGot_Hit_By_Damage_Type;
+    }
+
+    void OnDisable()
+    {
+        Player.Event_PlayerGot_Hit_By_Damage_Type -= Player_Event_PlayerGot_Hit_By_Damage_Type;
+    }
+
     public void KillTutorialThug()
     {
         TakeDamage(life, DamageType.NORMAL);
@@ -70,5 +82,14 @@ public class TutorialThugBrain : EnemyBase, IDamageable
     {
         GoToPosition.targetPosition = point;
         stateMachine.ChangeState<TutorialEnemyGoToPosition>();
+    }
+
+    private void Player_Event_PlayerGot_Hit_By_Damage_Type(DamageType damageType)
+    {
+        if (TutorialManager.Instance != null && !TutorialManager.showedHealthMessage)
+        {
+            TutorialManager.showedHealthMessage = true;
+            PrefabMonoSingleton<PopUpManager>.Instance.LoadPopUp("Tutorial Health info Popup", string.Empty, string.Empty, null, null);
+        }
     }
 }

@@ -1,0 +1,171 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class TutorialTests : GameTest
+{
+    private void Start()
+    {
+        StartGame();
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name.StartsWith("Tutorial Part") && Object.FindObjectOfType<Camera>() == null) Scenes.Tutorial(scene.name);
+        };
+        EngineLoop.Run(3f);
+        Tap("Start Button");
+        EngineLoop.Run(2f);
+    }
+
+    private static void Tap(string name)
+    {
+        Assert.True(Program.Tap(name), "no button " + name);
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    private static bool Shown(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go != null && go.activeInHierarchy;
+    }
+
+    /// <summary>The text of that object, when it is shown and its text is enabled.</summary>
+    private static string Text(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Text text = go != null ? go.GetComponent<Text>() : null;
+        return text != null && text.enabled ? text.text : null;
+    }
+
+    /// <summary>The control layout the player sees.</summary>
+    private static UIMobileControls Controls
+    {
+        get { return UIControlsManager.Instance.CurrentControls; }
+    }
+
+    private static void RunUntil(Func<bool> condition, float seconds)
+    {
+        for (float t = 0f; !condition(); t += EngineLoop.FrameTime)
+        {
+            Assert.True(t < seconds, "timed out");
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+    }
+
+    private static Player Player { get { return GameSceneManager.Instance.Player as Player; } }
+
+    private static void Stick(float x, float y)
+    {
+        UnityEngine.Input.SetAxis("Horizontal", x);
+        UnityEngine.Input.SetAxis("Vertical", y);
+    }
+
+    private static void Press(string name)
+    {
+        UnityEngine.Input.SetButton(name, true);
+        EngineLoop.Step(EngineLoop.FrameTime);
+        UnityEngine.Input.SetButton(name, false);
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    private static void WalkTo(Vector3 point)
+    {
+        for (float t = 0f; Vector2.Distance(Player.transform.position, point) > 0.5f; t += EngineLoop.FrameTime)
+        {
+            Assert.True(t < 5f, "did not get there");
+            Vector3 to = point - Player.transform.position;
+            Stick(Mathf.Clamp(to.x, -1f, 1f), Mathf.Clamp(to.y, -1f, 1f));
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        Stick(0f, 0f);
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    private static void Fight(Func<bool> done, float seconds)
+    {
+        float end = Time.time + seconds;
+        while (!done() && Time.time < end)
+        {
+            Vector3 me = Player.transform.position;
+            EnemyBase enemy = Object.FindObjectsOfType<EnemyBase>().Where(e => e.life > 0 && e.isActive)
+                .OrderBy(e => Vector2.Distance(e.transform.position, me)).FirstOrDefault();
+            if (enemy == null)
+            {
+                EngineLoop.Run(0.2f);
+                continue;
+            }
+            Vector3 to = enemy.transform.position - me;
+            if (Mathf.Abs(to.x) < 1f)
+            {
+                Stick(me.x > 0f ? -1f : 1f, 0f);
+                EngineLoop.Run(0.2f);
+                continue;
+            }
+            if (!(Mathf.Abs(to.x) < 3f && Mathf.Abs(to.y) < 1f))
+            {
+                Stick(Mathf.Clamp(to.x, -1f, 1f), Mathf.Clamp(to.y, -1f, 1f));
+                EngineLoop.Step(EngineLoop.FrameTime);
+                continue;
+            }
+            Stick(Mathf.Sign(to.x) * 0.05f, 0f);
+            EngineLoop.Step(EngineLoop.FrameTime);
+            Stick(0f, 0f);
+            Press("Attack");
+            EngineLoop.Run(0.4f);
+        }
+        Stick(0f, 0f);
+    }
+
+    [Fact]
+    public void ANewPlayerLearnsToMoveAndFightThenEntersTheShopAndARestartResumesAtPartTwo()
+    {
+        Start();
+        Assert.Equal("Tutorial Part 1", SceneManager.GetActiveScene().name);
+        Assert.Equal("Tutorial, part 2.", Text("Left Text"));
+        Tap("Next");
+        Assert.True(Shown("Tutorial Joystick use Popup(Clone)"));
+        Assert.True(Controls.joystick.enabled);
+        Assert.False(Controls.attack.enabled);
+
+        // Walking closes the joystick hint; crossing into the street brings the green thug.
+        Stick(1f, 0f);
+        RunUntil(() => !Controls.joystick.enabled, 3f);
+        Stick(0f, 0f);
+        Assert.False(Shown("Tutorial Joystick use Popup(Clone)"));
+        RunUntil(() => Text("Left Text") == "Tutorial, part 3.", 3f);
+        Tap("Next");
+
+        // The thug's first hit shows the health info, whose closing hands over the fight controls.
+        RunUntil(() => Shown("Tutorial Health info Popup(Clone)"), 5f);
+        Assert.True(Player.LifeValue < 100f);
+        Assert.True(GameSceneManager.GameIsPaused);
+        Tap("OK");
+        Assert.False(GameSceneManager.GameIsPaused);
+        Assert.True(Controls.attack.enabled && Controls.action.enabled && Controls.joystick.enabled);
+
+        // The green thug, then three waves of four; then the shop opens and dialogue 4 follows.
+        int downed = 0;
+        EnemyBase.Event_Enemy_Died_By_Damage_Type += (enemy, damage) => downed++;
+        Fight(() => Shown("Shop"), 150f);
+        Assert.True(Shown("Shop"));
+        Assert.True(GameObject.Find("Shop").GetComponent<Animator>().enabled);
+        Assert.Equal(13, downed);
+        RunUntil(() => Text("Left Text") == "Tutorial, part 4.", 3f);
+        Tap("Next");
+        Assert.False(TutorialDataLoader.TutorialData.tutorialPartOneCompleted);
+
+        WalkTo(GameObject.Find("Shop").transform.position);
+        Assert.Equal(InteractableAreas.CHICKEN_SHOP_TUTORIAL, Player.IsInInteractableArea);
+        Press("Action");
+        EngineLoop.Run(2f);
+        Assert.Equal("Tutorial Part 2", SceneManager.GetActiveScene().name);
+        Assert.True(TutorialDataLoader.TutorialData.tutorialPartOneCompleted);
+
+        Restart();
+        Start();
+        Assert.Equal("Tutorial Part 2", SceneManager.GetActiveScene().name);
+    }
+}
