@@ -90,10 +90,11 @@ public class SwarmManager : MonoBehaviour, EventListener
 
     /// <summary>
     /// Queues the spawned enemies as waves (a null parts them) and brings in the first when no wave
-    /// is on.
+    /// is on, or at once beside the wave that is on when none waits (the tutorial's spawns).
     /// </summary>
     public void InitializeEnemy(List<EnemyBase> enemies)
     {
+        bool join = waveEnemies.Count > 0 && waves.Count == 0;
         List<EnemyBase> wave = new List<EnemyBase>();
         foreach (EnemyBase enemy in enemies)
         {
@@ -115,7 +116,7 @@ public class SwarmManager : MonoBehaviour, EventListener
 
         AddWave(wave);
 
-        if (waveEnemies.Count == 0)
+        if (waveEnemies.Count == 0 || join)
         {
             NextWave();
         }

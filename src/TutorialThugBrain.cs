@@ -78,10 +78,16 @@ public class TutorialThugBrain : EnemyBase, IDamageable
         TakeDamage(life, DamageType.NORMAL);
     }
 
+    /// <summary>
+    /// A thug that has not started yet begins in GoToPosition anyway, with this target.
+    /// </summary>
     public void GoToRandomPoint(Vector3 point)
     {
         GoToPosition.targetPosition = point;
-        stateMachine.ChangeState<TutorialEnemyGoToPosition>();
+        if (stateMachine != null)
+        {
+            stateMachine.ChangeState<TutorialEnemyGoToPosition>();
+        }
     }
 
     private void Player_Event_PlayerGot_Hit_By_Damage_Type(DamageType damageType)

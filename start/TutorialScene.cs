@@ -15,6 +15,9 @@ public static partial class Scenes
                 // The scene opens on OBROTRA's first lines, as its intro ends.
                 PrefabMonoSingleton<UIDialogs>.Instance.StartDialog(DialogIDs.TutorialPart2);
                 break;
+            case "Tutorial Part 3":
+                TutorialFight("Prefabs/Game/Tutorial/Tutorial Part 3");
+                break;
         }
     }
 

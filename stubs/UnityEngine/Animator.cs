@@ -2,7 +2,8 @@
 // keeps its parameters; Play, or a trigger or a true bool named like one of its controller's
 // states, plays that state; each frame the state's clip events are sent at their times to the
 // object's scripts (SendMessage with the function and argument), as Unity's clip events are.
-// Without a controller nothing plays and no event fires. Not Unity's code.
+// A controller that names its default state plays it whenever the animator becomes active, as
+// Unity's entry state. Without a controller nothing plays and no event fires. Not Unity's code.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,8 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         public Dictionary<string, AnimatorStateData> states = new Dictionary<string, AnimatorStateData>();
+        /// <summary>Not Unity's: the state played when the animator becomes active, or null.</summary>
+        public string defaultState;
     }
 
     /// <summary>Not Unity's: one state of a controller asset.</summary>
@@ -94,10 +97,14 @@ namespace UnityEngine
         private bool HasState(string name) { return runtimeAnimatorController != null && runtimeAnimatorController.states.ContainsKey(name); }
 
         [NonSerialized] private float firedUpTo;
+        [NonSerialized] private bool wasActive;
 
         /// <summary>Advances the state and sends the events whose time has come.</summary>
         private void Tick(float dt)
         {
+            bool active = isActiveAndEnabled;
+            if (active && !wasActive && runtimeAnimatorController != null && runtimeAnimatorController.defaultState != null) Play(runtimeAnimatorController.defaultState);
+            wasActive = active;
             if (currentState == null || !isActiveAndEnabled || speed == 0f || dt == 0f) return;
             if (!runtimeAnimatorController.states.TryGetValue(currentState, out AnimatorStateData state)) return;
             string playing = currentState;

@@ -168,4 +168,44 @@ public class TutorialTests : GameTest
         Start();
         Assert.Equal("Tutorial Part 2", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void PartThreeWearsOutTheGuitarThenHandsOverTheSpecialWeaponAndItsVictims()
+    {
+        TutorialDataLoader.TutorialPartOneCompleted();
+        TutorialDataLoader.TutorialPartTwoCompleted();
+        Restart();
+        Start();
+        Assert.Equal("Tutorial Part 3", SceneManager.GetActiveScene().name);
+        EngineLoop.Run(0.5f);
+        Assert.Equal("GUITAR", Player.weaponManager.CurrentWeapon.weaponName);
+        Assert.True(Controls.attack.enabled && !Controls.weaponSwap.enabled);
+
+        // Thugs keep coming while the guitar wears out: a warning at 3 hits left, then it breaks.
+        Fight(() => Shown("OK"), 60f);
+        Assert.True(Shown("Tutorial Weapon durability Popup(Clone)"));
+        Tap("OK");
+        Fight(() => Shown("OK"), 30f);
+        Assert.True(Shown("Tutorial Weapon broken Popup(Clone)"));
+        Tap("OK");
+        Assert.DoesNotContain(Object.FindObjectsOfType<TutorialThugBrain>(), thug => thug.life > 0);
+        int thugs = Object.FindObjectsOfType<TutorialThugBrain>().Length;
+        EngineLoop.Run(5f);
+        Assert.Equal(thugs, Object.FindObjectsOfType<TutorialThugBrain>().Length);
+
+        // The special weapon lands by the player, who swaps to it; its victims come in and attack.
+        Assert.True(Shown("Tutorial Special weapon Popup(Clone)"));
+        Tap("OK");
+        Assert.False(Shown("Dwarf Maker"));
+        Assert.True(Controls.weaponSwap.enabled);
+        Press("Swap");
+        Assert.Equal("HESUS TOAST", Player.weaponManager.CurrentWeapon.weaponName);
+        Tap("OK");
+        Tap("OK");
+        Tap("OK");
+        TutorialThugBrain victim = GameObject.Find("Victim 1").GetComponent<TutorialThugBrain>();
+        EngineLoop.Run(2f);
+        Assert.False(victim.CurrentState is TutorialEnemyWaitAtPosition);
+        Assert.NotEqual(new Vector3(10f, -2f, 0f), victim.transform.position);
+    }
 }
