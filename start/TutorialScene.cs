@@ -18,6 +18,17 @@ public static partial class Scenes
             case "Tutorial Part 3":
                 TutorialFight("Prefabs/Game/Tutorial/Tutorial Part 3");
                 break;
+            case "Tutorial Part 2":
+            case "Tutorial Part 4":
+                MainMenu();
+                GameObject tutorial = Place("Prefabs/Game/Tutorial/" + scene);
+                TutorialManagerPart2 part2 = tutorial.GetComponent<TutorialManagerPart2>();
+                if (part2 != null)
+                {
+                    part2.mainMenu = GameObject.Find("Main Menu");
+                }
+                tutorial.SetActive(true);
+                break;
         }
     }
 

@@ -6,11 +6,18 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
+/// <summary>
+/// Job 21: the tutorial, parts 1 to 4, from the title screen's Start as a new player (or one who
+/// left during the tutorial) reaches it, played through the dialogs', popups' and overlay's buttons
+/// and the pad.
+/// </summary>
 public class TutorialTests : GameTest
 {
+    /// <summary>The program from its start to the tutorial part the save leads to.</summary>
     private void Start()
     {
         StartGame();
+        // Builds the tutorial scenes where the start's dispatch does not yet.
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.name.StartsWith("Tutorial Part") && Object.FindObjectOfType<Camera>() == null) Scenes.Tutorial(scene.name);
@@ -207,5 +214,76 @@ public class TutorialTests : GameTest
         EngineLoop.Run(2f);
         Assert.False(victim.CurrentState is TutorialEnemyWaitAtPosition);
         Assert.NotEqual(new Vector3(10f, -2f, 0f), victim.transform.position);
+    }
+
+    [Fact]
+    public void DyingInPartOneStartsItOverWithNothingSaved()
+    {
+        Start();
+        Tap("Next");
+        Stick(1f, 0f);
+        RunUntil(() => !Controls.joystick.enabled, 3f);
+        Stick(0f, 0f);
+        RunUntil(() => Shown("Next") && Text("Left Text") != null, 3f);
+        Tap("Next");
+        RunUntil(() => Shown("OK"), 5f);
+        Tap("OK");
+        var scenes = new System.Collections.Generic.List<string>();
+        SceneManager.sceneLoaded += (scene, mode) => scenes.Add(scene.name);
+        RunUntil(() => scenes.Contains("Tutorial Part 1"), 60f);
+        Assert.Equal(new[] { "Loading", "Tutorial Part 1" }, scenes);
+        Assert.False(TutorialDataLoader.TutorialData.tutorialPartOneCompleted);
+        Assert.Equal("Tutorial, part 2.", Text("Left Text"));
+    }
+
+    [Fact]
+    public void PartTwoGrantsAFirstBoxOnlyWithNoGemsAndOpensTheMenuUnderTheOverlay()
+    {
+        TutorialDataLoader.TutorialPartOneCompleted();
+        GameDataLoader.LoadDatabase();
+        GameDataLoader.GameData.currentHardCurrency = 0;
+        GameDataLoader.GameDataSave();
+        Restart();
+        Start();
+        Assert.Equal("Tutorial Part 2", SceneManager.GetActiveScene().name);
+        Assert.Equal(HCSystem.HCCostFromRarity(Rarety.COMMON), GameDataLoader.GameData.currentHardCurrency);
+        Assert.True(Shown("Chat Background"));
+        Assert.False(Shown("Main Menu"));
+        Assert.Equal("Tutorial, part 5.", Text("Left Text"));
+
+        Tap("Next");
+        EngineLoop.Run(1f);
+        Assert.True(Shown("Main Menu"));
+        Assert.False(Shown("Chat Background"));
+        Assert.True(Shown("Overlay"));
+        Tap("Overlay");
+        Assert.True(Shown("Weapons Tab"));
+        Assert.False(Shown("Fight Tab"));
+
+        // A player who already has gems gets none.
+        Restart();
+        Start();
+        Assert.Equal(HCSystem.HCCostFromRarity(Rarety.COMMON), GameDataLoader.GameData.currentHardCurrency);
+    }
+
+    [Fact]
+    public void PartFourLeadsFromTheLabsToTheFirstRoundsLoadout()
+    {
+        TutorialDataLoader.TutorialPartOneCompleted();
+        TutorialDataLoader.TutorialPartTwoCompleted();
+        Restart();
+        Start();
+        // Part 3 ends in part 4 once the assassins have beaten the player.
+        LoadingManager.LoadScene("Tutorial Part 4");
+        EngineLoop.Run(3f);
+        Assert.Equal("Tutorial Part 4", SceneManager.GetActiveScene().name);
+        Assert.True(Shown("Overlay"));
+        Tap("Overlay");
+        EngineLoop.Run(2f);
+        Assert.True(Shown("Round Selection"));
+        Tap("Overlay");
+        EngineLoop.Run(2f);
+        Assert.True(Shown("Weapon equip Panel"));
+        Assert.True(GameDataLoader.GameData.showTutorial);
     }
 }
