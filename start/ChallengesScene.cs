@@ -8,8 +8,7 @@ public static partial class Scenes
     /// <summary>Builds the root objects of the "Challenges" scene, in the order their Awakes look for each other.</summary>
     public static void Challenges()
     {
-        GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraFollow), typeof(CameraOverlayEffects));
-        camera.tag = "MainCamera";
+        Place("Prefabs/Game/Main Camera");
         Place("Prefabs/Game/Area");
         Place("Prefabs/Game/Spawn Points");
         Place("Prefabs/Game/ChallengeSceneManager");

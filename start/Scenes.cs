@@ -22,6 +22,12 @@ public static partial class Scenes
             case "Challenges":
                 Challenges();
                 break;
+            case "Tutorial Part 1":
+            case "Tutorial Part 2":
+            case "Tutorial Part 3":
+            case "Tutorial Part 4":
+                Tutorial(scene);
+                break;
             case "Battlelab":
                 Battlelab();
                 break;

@@ -34,8 +34,7 @@ public static partial class Scenes
 
     private static void TutorialFight(string manager)
     {
-        GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraFollow), typeof(CameraOverlayEffects));
-        camera.tag = "MainCamera";
+        Place("Prefabs/Game/Main Camera");
         Place("Prefabs/Game/Area");
         Place("Prefabs/Game/Spawn Points");
         Place(manager);

@@ -111,14 +111,14 @@ namespace UnityEngine
         }
 
         /// <summary>Gives each serialized field that nothing set the value Unity would show: a blank placeholder for an engine object, empty arrays and lists, "", and new serializable classes.</summary>
-        internal static void FillDefaults(object target, GameObject owner) { FillDefaults(target, owner, 0); }
+        internal static void FillDefaults(object target, GameObject owner, ISet<string> none = null) { FillDefaults(target, owner, 0, none); }
 
-        private static void FillDefaults(object target, GameObject owner, int depth)
+        private static void FillDefaults(object target, GameObject owner, int depth, ISet<string> none = null)
         {
             if (depth > MaxDepth || IsEngineType(target.GetType())) return;
             foreach (FieldInfo f in SerializedFields(target.GetType()))
             {
-                if (IsEngineType(f.DeclaringType)) continue;
+                if (IsEngineType(f.DeclaringType) || (none != null && none.Contains(f.Name))) continue;
                 object value = f.GetValue(target);
                 Type t = f.FieldType;
                 if (value != null && !(value is Object o && o == null))

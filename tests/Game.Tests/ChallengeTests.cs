@@ -85,6 +85,8 @@ public class ChallengeTests : RoundTest
 
         Tap("Start");
         Fight(() => Swarm.ActiveEntities.OfType<EnemyBase>().Count(e => e.life > 0) == 1, 15f);
+        // The last thug stands by, so the player is still alive when the time runs out.
+        Swarm.ActiveEntities.OfType<EnemyBase>().Single(e => e.life > 0).isActive = false;
         Tap("Pause");
         string paused = TimeLeft;
         EngineLoop.Run(5f);

@@ -18,10 +18,6 @@ public class TutorialTests : GameTest
     {
         StartGame();
         // Builds the tutorial scenes where the start's dispatch does not yet.
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name.StartsWith("Tutorial Part") && Object.FindObjectOfType<Camera>() == null) Scenes.Tutorial(scene.name);
-        };
         EngineLoop.Run(3f);
         Tap("Start Button");
         EngineLoop.Run(2f);
