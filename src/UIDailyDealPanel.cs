@@ -72,7 +72,7 @@ public class UIDailyDealPanel : MonoBehaviour
     {
         mediumCard.InitCard(weaponId);
 
-        WeaponItem data = WeaponDataLoader.GetWeaponData(weaponId);
+        WeaponItem data = _item = WeaponDataLoader.GetWeaponData(weaponId);
 
         int price = HCSystem.HCCostFromRarity(data.weaponRarety);
         // Shows the sale price as a share of the full price, e.g. 30 of 120 shows 25; a full price

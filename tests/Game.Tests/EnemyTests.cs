@@ -18,6 +18,7 @@ public class EnemyTests : RoundTest
     private static EnemyBase[] Spawn(params (string prefab, float x, float y)[] enemies)
     {
         EnterRound();
+        UnityEngine.Random.InitState(1);
         Swarm.ClearScene();
         List<EnemyBase> spawned = GameSceneManager.Instance.SpawnEnemies(enemies.Select(e => Resources.Load<EnemyBase>("Prefabs/Enemies/" + e.prefab)).ToList());
         spawned.ForEach(e => e.isActive = true);
