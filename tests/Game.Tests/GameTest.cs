@@ -53,6 +53,9 @@ public abstract class GameTest : IDisposable
     protected static void Restart()
     {
         EngineLoop.Reset();
+        // The sign-in stand-ins keep their session in memory only: a new run starts signed out.
+        if (NormenoFacebook.FacebookManager.IsLoggedIn) NormenoFacebook.FacebookManager.LogOut();
+        if (PlatformsSystem.isSignedIn) PlatformsSystem.Logout();
         PlayerPrefs.Reload();
         StandIns.ServiceSettings.Reload();
         ForgetStatics();
