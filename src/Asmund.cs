@@ -2,13 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// The player's ghost, summoned by Asmund's axe while the body lies in a fake death: it fights for
-/// lifeTime seconds, then flies off and fades, and the player is back.
+/// SpecialWeaponsStats.ASMUND_DURATION seconds, then leaves and the player is back.
 /// </summary>
 public class Asmund : PlayerBase
 {
     public AsmundCombat combat;
     public SpriteRenderer ghostSprite;
-    public float lifeTime = 10f;
 
     public AsmundMoveState moveState;
     public AsmundAttackState attackState;
@@ -38,16 +37,12 @@ public class Asmund : PlayerBase
         stateMachine.AddState<AsmundSummonState>(summonState);
     }
 
-    void Start()
-    {
-        stateMachine.SetState<AsmundMoveState>();
-    }
-
     /// <summary>
-    /// Each summon fights for its full time, fully seen.
+    /// Each summon fights for its full time, fully seen, from the move state.
     /// </summary>
     void OnEnable()
     {
+        stateMachine.SetState<AsmundMoveState>();
         timer = 0f;
         ghostSprite.enabled = true;
         FadeGhost(1f);
@@ -60,7 +55,7 @@ public class Asmund : PlayerBase
         if (isActive && !isPaused && !(CurrentState is AsmundEndingState))
         {
             timer += Time.deltaTime;
-            if (timer > lifeTime)
+            if (timer > SpecialWeaponsStats.ASMUND_DURATION)
             {
                 stateMachine.ChangeState<AsmundEndingState>();
             }

@@ -12,6 +12,14 @@ public class Beast : PlayerBase
     private PlayerBeastInput beastInput = new PlayerBeastInput();
 
     /// <summary>
+    /// Each transformation brings the beast back ready to fight.
+    /// </summary>
+    void OnEnable()
+    {
+        isActive = true;
+    }
+
+    /// <summary>
     /// The beast runs without a state machine: its input drives it directly.
     /// </summary>
     protected override void Update()

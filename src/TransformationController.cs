@@ -221,7 +221,7 @@ public class TransformationController : MonoBehaviour, ICanDamage, EventListener
 			break;
 		case OBROTRAState.OBROTRA:
 
-			obrotra.TransformTo(OBROTRAState.OBROTRA);
+			obrotra.TransformTo(OBROTRAState.ENABLE_OBROTRA);
 			
 			Eve.TriggerEvent(new E_ChangeControls(Controls.OTHER_FORMS_OFF));
 			

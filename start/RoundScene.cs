@@ -1,6 +1,7 @@
 // The start: the story round scenes ("Lab_Round_1", ...). Every round is laid out alike: the
-// camera, the area with its spawn points, the scene manager, the player and the round's UI. The
-// round's own enemies come from the level resources asset, which the swarm manager reads.
+// camera, the area with its spawn points, the scene manager, the player's forms (the player and
+// the forms it turns into), the equipped beast's manager and the round's UI. The round's own
+// enemies come from the level resources asset, which the swarm manager reads.
 using UnityEngine;
 
 public static partial class Scenes
@@ -13,7 +14,8 @@ public static partial class Scenes
         Place("Prefabs/Game/Area");
         Place("Prefabs/Game/Spawn Points");
         Place("Prefabs/Game/GameSceneManager");
-        Place("Prefabs/Playerforms/OBROTRA");
+        Root("Player Forms", typeof(TransformationController));
+        Root("Beast Manager", typeof(BeastManager));
         Place("Prefabs/UI/UILevelController");
     }
 }

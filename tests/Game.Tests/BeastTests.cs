@@ -1,0 +1,153 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A story round fought with the player's forms: finding a form, walking it up to an enemy.
+/// </summary>
+public abstract class FormsTest : RoundTest
+{
+    protected static GameObject BeastButton
+    {
+        get { return UIControlsManager.Instance.CurrentControls.BeastButton.gameObject; }
+    }
+
+    protected static T Form<T>() where T : PlayerBase
+    {
+        return Object.FindObjectOfType<TransformationController>().GetComponentsInChildren<T>(true).Single();
+    }
+
+    /// <summary>Walks the form up to the enemy, within reach in its lane, and faces it.</summary>
+    protected static void Approach(PlayerBase form, EnemyBase enemy, float reach = 3f)
+    {
+        RunUntil(() =>
+        {
+            Vector3 to = enemy.transform.position - form.transform.position;
+            bool close = Mathf.Abs(to.x) < reach && Mathf.Abs(to.x) > 1f && Mathf.Abs(to.y) < 1f;
+            float x = Mathf.Abs(to.x) < 1f ? -Mathf.Sign(to.x) : Mathf.Clamp(to.x, -1f, 1f);
+            Stick(close ? Mathf.Sign(to.x) * 0.05f : x, close ? 0f : Mathf.Clamp(to.y, -1f, 1f));
+            return close;
+        }, 5f);
+        EngineLoop.Step(EngineLoop.FrameTime);
+        Stick(0f, 0f);
+    }
+
+    protected static void StrikeWith(PlayerBase form, EnemyBase enemy)
+    {
+        Approach(form, enemy);
+        Press("Attack");
+    }
+
+    /// <summary>Holds Attack long enough to unleash a legendary weapon.</summary>
+    protected static void HoldAttack()
+    {
+        UnityEngine.Input.SetButton("Attack", true);
+        EngineLoop.Run(0.4f);
+        UnityEngine.Input.SetButton("Attack", false);
+    }
+}
+
+/// <summary>
+/// Job 7: beast mode and the other forms in Lab_Round_1, and an equipped beast's perk.
+/// </summary>
+public class BeastTests : FormsTest
+{
+    [Fact]
+    public void AFullBeastBarTurnsThePlayerIntoTheBeastWhichFightsUntilThePlayerComesBack()
+    {
+        GameDataLoader.EquipedWeapon("BRASS KNUCKLES", 0);
+        EnterRound();
+        Press("Swap");
+        Assert.False(BeastButton.activeSelf);
+
+        Fight(() => BeastButton.activeSelf, 40f);
+        EnemyBase last = Swarm.ActiveEntities.OfType<EnemyBase>().Single(e => e.life > 0);
+        Tap("Beast Button");
+        Assert.True(GameSceneManager.GameIsPaused);
+        Assert.Null(Player.weaponManager.CurrentWeapon);
+        EngineLoop.Run(2f);
+
+        Beast beast = Form<Beast>();
+        Assert.True(beast.gameObject.activeSelf);
+        Assert.Same(beast, GameSceneManager.Instance.Player);
+        Assert.False(GameSceneManager.GameIsPaused);
+        Assert.False(Form<Player>().gameObject.activeSelf);
+        Assert.False(BeastButton.activeSelf);
+
+        StrikeWith(beast, last);
+        EngineLoop.Step(EngineLoop.FrameTime);
+        Assert.Equal(0f, last.life);
+        RunUntil(() => GameSceneManager.GameState == RoundState.ALL_ENEMIES_DIED, 5f);
+        Player player = Form<Player>();
+        Assert.True(player.gameObject.activeSelf);
+        Assert.False(beast.gameObject.activeSelf);
+        Assert.Same(player, GameSceneManager.Instance.Player);
+        Assert.Equal(beast.transform.position, player.transform.position);
+        Assert.True(player.weaponManager.leftHand.enabled);
+        Assert.True(player.GetComponent<Collider2D>().enabled);
+    }
+
+    [Fact]
+    public void TheCockSockHatchesTheGiantCockWhichFightsForItsTimeThenWalksOffAndGivesThePlayerBack()
+    {
+        GameDataLoader.EquipedWeapon(SpecialWeaponsStats.COCK_SOCK, 0);
+        EnterRound();
+        Vector3 stood = Player.transform.position;
+        Press("Swap");
+        HoldAttack();
+        GiantCock cock = Form<GiantCock>();
+        RunUntil(() => cock.gameObject.activeSelf, 2f);
+        Assert.Equal(stood + new Vector3(10f, -2f), cock.transform.position);
+        Assert.True(GameSceneManager.GameIsPaused);
+        Assert.False(Form<Player>().GetComponent<Collider2D>().enabled);
+
+        RunUntil(() => !GameSceneManager.GameIsPaused, 2f);
+        EnemyBase thug = Swarm.ActiveEntities.OfType<EnemyBase>().First(e => e.isActive);
+        float life = thug.life;
+        StrikeWith(cock, thug);
+        EngineLoop.Run(0.2f);
+        Assert.Equal(life - cock.combat.damage, thug.life);
+
+        RunUntil(() => !cock.gameObject.activeSelf, 20f);
+        Assert.Same(Player, Form<Player>());
+        Assert.True(Player.isActive && Player.GetComponent<Collider2D>().enabled);
+        Assert.False(TransformationController.IsTransformationOn);
+    }
+
+    [Fact]
+    public void AsmundsAxeLaysThePlayerDownWhileItsGhostFightsThenThePlayerGetsUp()
+    {
+        GameDataLoader.EquipedWeapon(PlayerForms.ASMUND, 0);
+        EnterRound();
+        Press("Swap");
+        HoldAttack();
+        Asmund ghost = Form<Asmund>();
+        RunUntil(() => ghost.gameObject.activeSelf, 1f);
+        Player body = Form<Player>();
+        Assert.IsType<PlayerFakeDeathState>(body.CurrentState);
+        Assert.Equal(body.transform.position, ghost.transform.position);
+        Assert.Same(ghost, GameSceneManager.Instance.Player);
+
+        EnemyBase thug = Swarm.ActiveEntities.OfType<EnemyBase>().First(e => e.isActive);
+        float life = thug.life;
+        StrikeWith(ghost, thug);
+        EngineLoop.Run(0.3f);
+        Assert.Equal(life - ghost.combat.damage, thug.life);
+
+        RunUntil(() => !ghost.gameObject.activeSelf, SpecialWeaponsStats.ASMUND_DURATION);
+        Assert.Same(body, GameSceneManager.Instance.Player);
+        EngineLoop.Run(0.6f);
+        Assert.IsType<PlayerMoveState>(body.CurrentState);
+        Assert.True(body.isActive && body.GetComponent<Collider2D>().enabled);
+    }
+
+    [Fact]
+    public void TheEquippedArmorBeastHalvesTheBlowsThePlayerTakes()
+    {
+        GameDataLoader.EquipedBeast("Armor Beast");
+        EnterRound();
+        Assert.NotNull(Object.FindObjectOfType<ArmorBeast>());
+        RunUntil(() => Player.LifeValue < Player.initialHealth, 30f);
+        Assert.Equal(Player.initialHealth - 10f / 2f, Player.LifeValue);
+    }
+}

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 8: the weapons in the fight: the wheel, durability, the special legendary weapons.
+/// </summary>
+public class WeaponTests : FormsTest
+{
+    private static string Swap()
+    {
+        Press("Swap");
+        return Player.weaponManager.CurrentWeapon == null ? "fists" : Player.weaponManager.CurrentWeapon.weaponName;
+    }
+
+    private static UIWheelSlot Centre
+    {
+        get { return UIGamePlay.Instance.uiWheel.spawnedSlots[2]; }
+    }
+
+    [Fact]
+    public void TheWheelSwapsWeaponsInTurnAndAWornOutWeaponBreaksAndIsSkipped()
+    {
+        GameDataLoader.EquipedWeapon("KATANA", 0);
+        GameDataLoader.EquipedWeapon("PIPE", 1);
+        EnterRound();
+        Assert.Equal(new[] { "PIPE", "KATANA", "fists", "PIPE" }, new[] { Swap(), Swap(), Swap(), Swap() });
+
+        var broke = new List<string>();
+        UIWheel.WeaponDelegate onBroke = broke.Add;
+        UIWheel.Event_WeaponBroke += onBroke;
+        try
+        {
+            EnemyBase first = Swarm.ActiveEntities.OfType<EnemyBase>().First();
+            StrikeWith(Player, first);
+            RunUntil(() => first.life < 30f, 2f);
+            Assert.Equal(20f, first.life);
+            Assert.Equal(7f / 8f, Centre.durabilityImage.fillAmount, 3);
+
+            Fight(() => broke.Count > 0, 40f);
+        }
+        finally
+        {
+            UIWheel.Event_WeaponBroke -= onBroke;
+        }
+        Assert.Equal(new[] { "PIPE" }, broke);
+        Assert.Null(Player.weaponManager.CurrentWeapon);
+        Assert.Equal(UIWheelSlot.SlotState.Fist, Centre.slotState);
+        Assert.Equal(new[] { "KATANA", "fists", "KATANA" }, new[] { Swap(), Swap(), Swap() });
+    }
+
+    [Fact]
+    public void ThawsHammerUnleashedFreezesTheThugItHitsForAWhileAndSpendsACharge()
+    {
+        GameDataLoader.EquipedWeapon("THAW'S HAMMER", 0);
+        EnterRound();
+        Assert.Equal("THAW'S HAMMER", Swap());
+        EnemyBase thug = Swarm.ActiveEntities.OfType<EnemyBase>().First();
+        Approach(Player, thug, 6f);
+        HoldAttack();
+        EngineLoop.Run(0.2f);
+
+        Assert.IsType<ThawedState>(thug.CurrentState);
+        Assert.True(thug.specialFX.thawsIce.activeSelf);
+        Assert.Equal(30f - Player.weaponManager.SpecialWeaponBehaviour.weaponDamage, thug.life);
+        Assert.Equal("2", Centre.chargedCounter.text);
+        Vector3 frozen = thug.transform.position;
+        EngineLoop.Run(2f);
+        Assert.Equal(frozen, thug.transform.position);
+
+        RunUntil(() => !(thug.CurrentState is ThawedState), 2f);
+        Assert.False(thug.specialFX.thawsIce.activeSelf);
+    }
+}
