@@ -1,0 +1,79 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Job 20: the beast unlock tree (the "WeaponPoints" scene) and the beast selection in the main
+/// menu.
+/// </summary>
+public class BeastTreeTests : RoundTest
+{
+    protected override void BeforeStart()
+    {
+        GameDataLoader.GameData.currentWeaponsPoints = 60;
+        GameDataLoader.GameDataSave();
+    }
+
+    /// <summary>The start's "WeaponPoints" scene, for as long as the start does not build it itself.</summary>
+    private static void BuildTreeScene()
+    {
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "WeaponPoints" && Object.FindObjectOfType<WeaponPointNodeRoot>() == null)
+            {
+                Scenes.WeaponPoints();
+            }
+        };
+    }
+
+    private static bool Shown(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go != null && go.activeInHierarchy;
+    }
+
+    [Fact]
+    public void PointsSpentOnANodeUnlockItsBeastWhichStaysUnlockedAndCanBeEquippedFromTheMainMenu()
+    {
+        BuildTreeScene();
+        Tap("Beast Tree");
+        EngineLoop.Run(2f);
+        Assert.Equal("WeaponPoints", SceneManager.GetActiveScene().name);
+        Assert.True(Shown("Rage Beast Button") && Shown("Armor Beast Button"));
+        Assert.False(Shown("Damage Beast Button"));
+
+        for (int i = 0; i < 50; i++)
+        {
+            Tap("Rage Beast Button");
+        }
+        Assert.Equal(10, WeaponPointsSystem.AvailablePoints);
+        EngineLoop.Run(1.5f);
+        Assert.False(Shown("Rage Beast Button"));
+        Assert.True(Shown("Damage Beast Button") && Shown("Unlocked"));
+        Assert.Equal("50/50", GameObject.Find("Rage Beast/Points").GetComponent<UnityEngine.UI.Text>().text);
+
+        Tap("Exit");
+        EngineLoop.Run(2f);
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+        Tap("Beast Card(Clone)");
+        Assert.Equal("Rage Beast", GameObject.Find("Beasts/Big Beast Card/Card/Name").GetComponent<UnityEngine.UI.Text>().text);
+        Tap("Equip");
+        Assert.Equal("Rage Beast", GameDataLoader.GameData.EquipedBeast);
+
+        Restart();
+        Assert.Equal(new[] { "Beast", "Rage Beast" }, BeastsDataLoader.LoadUnlockedBeasts().Select(b => b.beastName));
+        Assert.Equal(10, WeaponPointsSystem.AvailablePoints);
+        Assert.Equal("Rage Beast", GameDataLoader.GameData.EquipedBeast);
+
+        StartGame();
+        EngineLoop.Run(3f);
+        Tap("Start Button");
+        EngineLoop.Run(2f);
+        BuildTreeScene();
+        Tap("Beast Tree");
+        EngineLoop.Run(2f);
+        Assert.True(Shown("Damage Beast Button"));
+        Assert.False(Shown("Rage Beast Button"));
+    }
+}
