@@ -105,11 +105,12 @@ public class ThrowingWeapon : MonoBehaviour, ICanDamage
     private void ResetWeapon()
     {
         isActive = false;
-        gameObject.SetActive(false);
 
         if (ThwrowableWeaponReseted != null)
         {
             ThwrowableWeaponReseted();
         }
+
+        gameObject.SetActive(false);
     }
 }

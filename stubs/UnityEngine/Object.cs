@@ -61,11 +61,12 @@ namespace UnityEngine
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject clone = GameObject.CloneTree(source, map);
             clone.name = source.name + "(Clone)";
+            // The fields are copied before a parent in the scene can wake the copy, as Unity has them before any Awake.
+            GameObject.FinishClone(clone, map);
             if (parent != null) clone.transform.SetParent(parent, worldPositionStays);
             if (position.HasValue) clone.transform.position = position.Value;
             if (rotation.HasValue) clone.transform.rotation = rotation.Value;
             clone.EnterScene(parent != null ? parent.gameObject.sceneRecord : SceneManagement.SceneManager.ActiveSceneRecord);
-            GameObject.FinishClone(clone, map);
             clone.UpdateActivation();
             return original is GameObject ? clone : (Object)map[original];
         }

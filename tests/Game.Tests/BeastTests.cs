@@ -139,6 +139,11 @@ public class BeastTests : FormsTest
         EngineLoop.Run(0.6f);
         Assert.IsType<PlayerMoveState>(body.CurrentState);
         Assert.True(body.isActive && body.GetComponent<Collider2D>().enabled);
+
+        HoldAttack();
+        EngineLoop.Run(2f);
+        Assert.True(ghost.gameObject.activeSelf, "the axe's next charge summons the ghost again");
+        Assert.IsType<AsmundMoveState>(ghost.CurrentState);
     }
 
     [Fact]
@@ -149,5 +154,82 @@ public class BeastTests : FormsTest
         Assert.NotNull(Object.FindObjectOfType<ArmorBeast>());
         RunUntil(() => Player.LifeValue < Player.initialHealth, 30f);
         Assert.Equal(Player.initialHealth - 10f / 2f, Player.LifeValue);
+    }
+
+    /// <summary>Fills the beast bar as hits would and taps the beast button.</summary>
+    private static Beast TurnIntoTheBeast()
+    {
+        UIGamePlay.Instance.healthAndBeast.UpdateBeastBar(100f);
+        Tap("Beast Button");
+        EngineLoop.Run(2f);
+        return Form<Beast>();
+    }
+
+    [Fact]
+    public void WhenTheBeastsTimeRunsOutThePlayerComesBackArmedWhereTheBeastStoodAndTheBeastCanComeAgain()
+    {
+        GameDataLoader.EquipedWeapon("KATANA", 0);
+        EnterRound();
+        Player player = Player;
+        Beast beast = TurnIntoTheBeast();
+        Stick(-1f, 0f);
+        RunUntil(() => !beast.gameObject.activeSelf, UIGamePlay.Instance.healthAndBeast.beastModeDuration);
+        Stick(0f, 0f);
+
+        Assert.Same(player, GameSceneManager.Instance.Player);
+        Assert.Equal(beast.transform.position, player.transform.position);
+        Assert.True(player.isActive && player.GetComponent<Collider2D>().enabled && player.weaponManager.leftHand.enabled);
+        Assert.True(UIControlsManager.Instance.CurrentControls.weaponSwap.enabled);
+        Assert.False(TransformationController.IsTransformationOn);
+        Press("Swap");
+        Assert.Equal("KATANA", player.weaponManager.CurrentWeapon.weaponName);
+
+        Assert.Same(beast, TurnIntoTheBeast());
+        Vector3 from = beast.transform.position;
+        Stick(1f, 0f);
+        EngineLoop.Run(0.2f);
+        Assert.True(beast.transform.position.x > from.x);
+    }
+
+    [Fact]
+    public void PerksGiveTheirShareWhileEnabledAndTakeItBackWhenDisabledAndTheResurrectionBeastRevivesOnce()
+    {
+        EnterRound();
+        PlayerCombat combat = Player.combat;
+        UIHealthAndBeastBar bar = UIGamePlay.Instance.healthAndBeast;
+        float[] before = { combat.beastBarIncreaseFists, combat.beastBarIncreaseWeapon, bar.beastModeDuration, Player.moveState.moveSpeed };
+        System.Func<float[]> now = () => new[] { combat.beastBarIncreaseFists, combat.beastBarIncreaseWeapon, bar.beastModeDuration, Player.moveState.moveSpeed };
+        GameObject rage = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Beasts/Rage Beast"));
+        GameObject speed = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Beasts/Speed Beast"));
+        Assert.Equal(before.Select(v => v * 1.25f), now());
+        rage.SetActive(false);
+        speed.SetActive(false);
+        Assert.Equal(before, now());
+
+        Object.Instantiate(Resources.Load<GameObject>("Prefabs/Beasts/Resurrection Beast"));
+        EngineLoop.Step(EngineLoop.FrameTime);
+        Player.TakeDamage(120f, DamageType.ELECTRICITY);
+        Assert.Equal(-20f + 50f, Player.LifeValue);
+        Assert.True(Player.isActive);
+        Player.TakeDamage(40f, DamageType.ELECTRICITY);
+        Assert.False(Player.isActive);
+    }
+
+    [Fact]
+    public void TheTimeBeastMendsTheLastEquippedWeaponWhenItBreaks()
+    {
+        GameDataLoader.EquipedBeast("Time Beast");
+        GameDataLoader.EquipedWeapon("PIPE", 0);
+        EnterRound();
+        Press("Swap");
+        for (int i = 0; i < 8; i++)
+        {
+            Player.combat.HitLanded(true);
+        }
+        Assert.Null(Player.weaponManager.CurrentWeapon);
+        UIWheelSlot pipe = UIGamePlay.Instance.uiWheel.spawnedSlots.Single(slot => slot.Weapon != null);
+        Assert.Equal((UIWheelSlot.SlotState.Weapon, 1f), (pipe.slotState, pipe.durabilityImage.fillAmount));
+        Press("Swap");
+        Assert.Equal("PIPE", Player.weaponManager.CurrentWeapon.weaponName);
     }
 }

@@ -76,4 +76,24 @@ public class BeastTreeTests : RoundTest
         Assert.True(Shown("Damage Beast Button"));
         Assert.False(Shown("Rage Beast Button"));
     }
+
+    [Fact]
+    public void ANodeOpensOnceItsParentIsFullAndTakesNoPointWhenNoneIsLeft()
+    {
+        BuildTreeScene();
+        Tap("Beast Tree");
+        EngineLoop.Run(2f);
+        WeaponPointNode[] nodes = Object.FindObjectsOfType<WeaponPointNode>();
+        System.Func<string, WeaponPointNode> node = name => nodes.Single(n => n.name == name);
+        string[] branch = { "Beast", "Rage Beast", "Damage Beast", "Vampire Beast" };
+        Assert.Equal(new[] { 1, 50, 100, 300 }, branch.Select(n => node(n).GetTotalPoints()));
+        Assert.Equal(new[] { false, true, false, false }, branch.Select(n => node(n).IsActiveNode));
+
+        WeaponPointsSystem.AvailablePoints = 1;
+        Tap("Rage Beast Button");
+        Assert.False(Shown("Rage Beast Button") || Shown("Armor Beast Button"));
+        node("Rage Beast").AwardPoint();
+        WeaponPointsSystem.Spend();
+        Assert.Equal((1, 0), (node("Rage Beast").UserData.Points, WeaponPointsSystem.AvailablePoints));
+    }
 }

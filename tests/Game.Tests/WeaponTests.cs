@@ -72,4 +72,46 @@ public class WeaponTests : FormsTest
         RunUntil(() => !(thug.CurrentState is ThawedState), 2f);
         Assert.False(thug.specialFX.thawsIce.activeSelf);
     }
+
+    [Fact]
+    public void ALegendarySpendsOneChargeEachTimeItIsUnleashedAndIsUsedUpAfterTheLast()
+    {
+        GameDataLoader.EquipedWeapon("SONIC SCREWER", 0);
+        EnterRound();
+        Swap();
+        SpecialWeapons screwer = Player.weaponManager.SpecialWeaponBehaviour;
+        var counters = new List<string>();
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.False(screwer.IsUsed);
+            HoldAttack();
+            Assert.IsType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
+            counters.Add(Centre.chargedCounter.text);
+            RunUntil(() => !screwer.isActive && Player.CurrentState is PlayerMoveState, 3f);
+        }
+        Assert.Equal(new[] { "2", "1", "0" }, counters);
+        Assert.True(screwer.IsUsed);
+
+        HoldAttack();
+        Assert.IsNotType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
+        Assert.Equal("0", Centre.chargedCounter.text);
+    }
+
+    [Fact]
+    public void TheJetFisterCarriesTheThugItHitsAwayAndKillsItWhereTheFistLands()
+    {
+        GameDataLoader.EquipedWeapon("JET FISTER", 0);
+        EnterRound();
+        Swap();
+        SpecialWeapons fist = Player.weaponManager.SpecialWeaponBehaviour;
+        EnemyBase thug = Swarm.ActiveEntities.OfType<EnemyBase>().First();
+        Approach(Player, thug, 5f);
+        HoldAttack();
+        RunUntil(() => thug.CurrentState is FistedState, 2f);
+        Assert.Same(fist.transform, thug.transform.parent);
+
+        RunUntil(() => !Swarm.ActiveEntities.Contains(thug), 3f);
+        Assert.False(fist.gameObject.activeSelf);
+        Assert.Null(Player.weaponManager.CurrentWeapon);
+    }
 }
