@@ -109,6 +109,8 @@ public class BeastTests : FormsTest
         Assert.Equal(life - cock.combat.damage, thug.life);
 
         RunUntil(() => !cock.gameObject.activeSelf, 20f);
+        Bounds area = GameSceneManager.Instance.ActiveArea.PlayerBounds;
+        Assert.True(cock.transform.position.x > area.max.x || cock.transform.position.x < area.min.x, "walked off the screen");
         Assert.Same(Player, Form<Player>());
         Assert.True(Player.isActive && Player.GetComponent<Collider2D>().enabled);
         Assert.False(TransformationController.IsTransformationOn);
