@@ -28,6 +28,9 @@ public static partial class Scenes
             case "Tutorial Part 4":
                 Tutorial(scene);
                 break;
+            case "WeaponPoints":
+                WeaponPoints();
+                break;
             case "Battlelab":
                 Battlelab();
                 break;
