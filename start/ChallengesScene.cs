@@ -12,7 +12,8 @@ public static partial class Scenes
         Place("Prefabs/Game/Area");
         Place("Prefabs/Game/Spawn Points");
         Place("Prefabs/Game/ChallengeSceneManager");
-        Place("Prefabs/Playerforms/OBROTRA");
+        Root("Player Forms", typeof(TransformationController));
+        Root("Beast Manager", typeof(BeastManager));
         Place("Prefabs/UI/UIChallengeController");
     }
 }
