@@ -39,17 +39,21 @@ public class OnlineTests : GameTest
         StandIns.ServiceSettings.Reload();
     }
 
-    /// <summary>Runs frames, with the clock going on for the requests, until the object is shown.</summary>
-    private static void RunUntilShown(string name)
+    /// <summary>Runs frames, with the clock going on for the requests, until the condition holds.</summary>
+    private static void RunUntil(Func<bool> condition)
     {
         Stopwatch clock = Stopwatch.StartNew();
-        while (GameObject.Find(name) == null)
+        while (!condition())
         {
-            Assert.True(clock.Elapsed.TotalSeconds < 10, "never shown: " + name);
+            Assert.True(clock.Elapsed.TotalSeconds < 10, "timed out");
             EngineLoop.Step(0.05f);
             System.Threading.Thread.Sleep(2);
         }
-        EngineLoop.Run(0.5f);
+    }
+
+    private static bool Shown(string name)
+    {
+        return GameObject.Find(name) != null;
     }
 
     [Fact]
@@ -58,7 +62,8 @@ public class OnlineTests : GameTest
         Settings("{\"internetCheckUrl\": \"" + Address + "\", \"config\": {\"version_code\": 99}}");
         StartGame();
 
-        RunUntilShown("Force Update Popup(Clone)");
+        RunUntil(() => Shown("Force Update Popup(Clone)"));
+        EngineLoop.Run(0.5f);
         Assert.True(Program.Tap("Update"));
     }
 
@@ -71,10 +76,11 @@ public class OnlineTests : GameTest
         GameDataLoader.IllumiTopUp(500);
         Restart();
         StartGame();
-        RunUntilShown("Facebook Popup(Clone)");
+        RunUntil(() => Shown("Facebook Popup(Clone)"));
+        EngineLoop.Run(0.5f);
         Program.Tap("Connect");
         string saves = Path.Combine(Application.persistentDataPath, "parse", "UserSaves");
-        for (int i = 0; i < 200 && !Directory.Exists(saves); i++) EngineLoop.Step(0.05f);
+        RunUntil(() => Directory.Exists(saves) && !Shown("Facebook Popup(Clone)"));
         Assert.Single(Directory.GetFiles(saves));
 
         int illumi = GameDataLoader.GameData.currentIllumi;
@@ -82,12 +88,13 @@ public class OnlineTests : GameTest
         GameDataLoader.GameDataSave();
         Restart();
         StartGame();
-        EngineLoop.Run(3f);
+        RunUntil(() => Shown("Start Button"));
         Program.Tap("Start Button");
-        EngineLoop.Run(2f);
+        RunUntil(() => Shown("Settings"));
         Program.Tap("Settings");
         Program.Tap("Facebook Button");
-        RunUntilShown("Overwrite Data PopUp(Clone)");
+        RunUntil(() => Shown("Overwrite Data PopUp(Clone)"));
+        EngineLoop.Run(0.5f);
         Program.Tap("Load");
         EngineLoop.Run(1f);
         Assert.Equal(illumi, GameDataLoader.GameData.currentIllumi);
