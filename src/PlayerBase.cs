@@ -30,6 +30,15 @@ public class PlayerBase : CharacterEntity
     }
 
     /// <summary>
+    /// A form stops only when the pause takes in the player; its animations play on, as a special
+    /// weapon's throw or a transformation does while the rest of the game is frozen.
+    /// </summary>
+    protected override void GameIsPaused(bool paused, bool playerIsPaused)
+    {
+        isPaused = paused && playerIsPaused;
+    }
+
+    /// <summary>
     /// Moves the form off the screen, remembering where it stood.
     /// </summary>
     public void PlaceOffscreen()

@@ -60,6 +60,15 @@ public class TutorialTests : GameTest
 
     private static Player Player { get { return GameSceneManager.Instance.Player as Player; } }
 
+    private static string Scene { get { return SceneManager.GetActiveScene().name; } }
+
+    /// <summary>Taps the tutorial's overlay once it has moved onto its next target.</summary>
+    private static void TapOverlay()
+    {
+        EngineLoop.Run(1.1f);
+        Tap("Overlay");
+    }
+
     private static void Stick(float x, float y)
     {
         UnityEngine.Input.SetAxis("Horizontal", x);
@@ -173,7 +182,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void PartThreeWearsOutTheGuitarThenHandsOverTheSpecialWeaponAndItsVictims()
+    public void PartThreeWearsOutTheGuitarThenTheSpecialWeaponRapturesItsVictimsAndTheAssassinsEndItInPartFour()
     {
         TutorialDataLoader.TutorialPartOneCompleted();
         TutorialDataLoader.TutorialPartTwoCompleted();
@@ -207,9 +216,24 @@ public class TutorialTests : GameTest
         Tap("OK");
         Tap("OK");
         TutorialThugBrain victim = GameObject.Find("Victim 1").GetComponent<TutorialThugBrain>();
+        TutorialThugBrain[] victims = { victim, GameObject.Find("Victim 2").GetComponent<TutorialThugBrain>() };
         EngineLoop.Run(2f);
         Assert.False(victim.CurrentState is TutorialEnemyWaitAtPosition);
         Assert.NotEqual(new Vector3(10f, -2f, 0f), victim.transform.position);
+
+        // Holding attack unleashes the toast: the game stops while the player throws it up, and
+        // its rapture takes the victims as the game goes on.
+        UnityEngine.Input.SetButton("Attack", true);
+        RunUntil(() => GameSceneManager.GameIsPaused, 2f);
+        UnityEngine.Input.SetButton("Attack", false);
+        Assert.IsType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
+        RunUntil(() => !GameSceneManager.GameIsPaused, 3f);
+        Assert.All(victims, v => Assert.IsType<RaptureState>(v.CurrentState));
+
+        // The cart brings the assassins, who beat the player: part 4.
+        RunUntil(() => Text("Left Text") == "Tutorial, part 7.", 10f);
+        Tap("Next");
+        RunUntil(() => Scene == "Tutorial Part 4", 30f);
     }
 
     [Fact]
@@ -233,7 +257,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void PartTwoGrantsAFirstBoxOnlyWithNoGemsAndOpensTheMenuUnderTheOverlay()
+    public void PartTwoGivesTheGuitarInTheBoxAndTheKatanaForTheGrantedGemsAndARestartResumesAtPartThree()
     {
         TutorialDataLoader.TutorialPartOneCompleted();
         GameDataLoader.LoadDatabase();
@@ -241,7 +265,7 @@ public class TutorialTests : GameTest
         GameDataLoader.GameDataSave();
         Restart();
         Start();
-        Assert.Equal("Tutorial Part 2", SceneManager.GetActiveScene().name);
+        Assert.Equal("Tutorial Part 2", Scene);
         Assert.Equal(HCSystem.HCCostFromRarity(Rarety.COMMON), GameDataLoader.GameData.currentHardCurrency);
         Assert.True(Shown("Chat Background"));
         Assert.False(Shown("Main Menu"));
@@ -251,35 +275,78 @@ public class TutorialTests : GameTest
         EngineLoop.Run(1f);
         Assert.True(Shown("Main Menu"));
         Assert.False(Shown("Chat Background"));
-        Assert.True(Shown("Overlay"));
         Tap("Overlay");
         Assert.True(Shown("Weapons Tab"));
         Assert.False(Shown("Fight Tab"));
 
-        // A player who already has gems gets none.
+        // The box on the Weapons tab holds the guitar, free.
+        TapOverlay();
+        Assert.Equal("GUITAR", Text("Weapon Box Panel(Clone)/Card/Name"));
+        Assert.Equal(new[] { "GUITAR" }, WeaponDataLoader.PurchasedWeapon);
+        Tap("Close");
+        Assert.Equal("Tutorial, part 9.", Text("Left Text"));
+        Tap("Next");
+
+        // Today's shop has the katana, bought with the granted gems.
+        TapOverlay();
+        Assert.True(Shown("Weapon Shop Panel"));
+        TapOverlay();
+        Assert.Equal("KATANA", Text("Big Card/Data/Name"));
+        TapOverlay();
+        Assert.Equal(0, GameDataLoader.GameData.currentHardCurrency);
+        Assert.Equal(new[] { "GUITAR", "KATANA" }, WeaponDataLoader.PurchasedWeapon);
+        RunUntil(() => Text("Left Text") == "Tutorial, part 6.", 3f);
+        Tap("Next");
+        EngineLoop.Run(2f);
+        Assert.Equal("Tutorial Part 3", Scene);
+        Assert.True(TutorialDataLoader.TutorialData.tutorialPartTwoCompleted);
+
         Restart();
         Start();
-        Assert.Equal(HCSystem.HCCostFromRarity(Rarety.COMMON), GameDataLoader.GameData.currentHardCurrency);
+        Assert.Equal("Tutorial Part 3", Scene);
     }
 
     [Fact]
-    public void PartFourLeadsFromTheLabsToTheFirstRoundsLoadout()
+    public void PartFourEquipsTheGuitarAndTheKatanaForTheFirstRoundWhichEndsTheTutorial()
     {
         TutorialDataLoader.TutorialPartOneCompleted();
         TutorialDataLoader.TutorialPartTwoCompleted();
+        WeaponDataLoader.SavePurchasedWeapons(new System.Collections.Generic.List<string> { "GUITAR", "KATANA" });
         Restart();
         Start();
         // Part 3 ends in part 4 once the assassins have beaten the player.
         LoadingManager.LoadScene("Tutorial Part 4");
         EngineLoop.Run(3f);
-        Assert.Equal("Tutorial Part 4", SceneManager.GetActiveScene().name);
-        Assert.True(Shown("Overlay"));
-        Tap("Overlay");
-        EngineLoop.Run(2f);
+        Assert.Equal("Tutorial Part 4", Scene);
+        TapOverlay();
         Assert.True(Shown("Round Selection"));
-        Tap("Overlay");
-        EngineLoop.Run(2f);
+        TapOverlay();
         Assert.True(Shown("Weapon equip Panel"));
-        Assert.True(GameDataLoader.GameData.showTutorial);
+        TapOverlay();
+        Assert.True(Shown("Weapon Selection Panel"));
+
+        // The guitar, then the katana, each picked and equipped from the weapon list.
+        TapOverlay();
+        Assert.Equal("GUITAR", Text("Weapon Selection Panel/Big Card/Data/Name"));
+        TapOverlay();
+        Assert.False(Shown("WS GUITAR"));
+        TapOverlay();
+        Assert.Equal("KATANA", Text("Weapon Selection Panel/Big Card/Data/Name"));
+        TapOverlay();
+        Assert.Equal(new[] { "GUITAR", "KATANA", null }, GameDataLoader.EquipedWeapons);
+        TapOverlay();
+        Assert.True(Shown("Weapon equip Panel"));
+        Assert.Equal("KATANA", Text("Slot 2/Name"));
+
+        System.Collections.Generic.Dictionary<string, object> tags = null;
+        TapOverlay();
+        EngineLoop.Run(3f);
+        Assert.Equal("Lab_Round_1", Scene);
+        Assert.False(GameDataLoader.GameData.showTutorial);
+        OneSignal.GetTags(t => tags = t);
+        Assert.Equal("true", tags["tutorial_complete"]);
+        Restart();
+        Start();
+        Assert.Equal("Main Menu", Scene);
     }
 }
