@@ -13,10 +13,16 @@ public class PopUpManager : PrefabMonoSingleton<PopUpManager>
 
     /// <summary>
     /// Popup prefabs live under Resources, e.g. "Internet Error Popup" loads
-    /// Prefabs/UI/PopUps/Internet Error Popup. A popup already open is replaced.
+    /// Prefabs/UI/PopUps/Internet Error Popup. The same popup already open stays, so one that is
+    /// asked for every frame (a challenge failing on) keeps its buttons; another one replaces it.
     /// </summary>
     public void LoadPopUp(string popUpName, string title = "", string message = "", Action closeAction = null, Action yesAction = null)
     {
+        if (lastPopUp != null && lastPopUp.popup == popUpName)
+        {
+            return;
+        }
+
         if (lastPopUp != null)
         {
             Destroy(lastPopUp.gameObject);

@@ -1,11 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// The "Challenge Panel" that the challenge scene's controller opens before the fight: it names the
-/// picked challenge and says what it asks, and its start button begins the round with the weapons
-/// the player has equipped.
+/// picked challenge and says what it asks, and its start button begins the round. The weapons are
+/// the challenge's own (Weapon Finisher gives the katana): the panel gives none.
 /// </summary>
 public class UIChallengePanel : Panel
 {
@@ -23,7 +22,6 @@ public class UIChallengePanel : Panel
     public void StartChallenge()
     {
         PrefabMonoSingleton<PanelManager>.Instance.ClosePanel();
-        Eve.TriggerEvent(new E_InitWeapons(new List<string>(GameDataLoader.EquipedWeapons)));
         Eve.TriggerEvent(new E_RoundState(RoundState.GAME_STARTED));
     }
 }
