@@ -145,7 +145,7 @@ public class TimedChallengeTests : ChallengeRulesTest
 
             // The enemies stand by, so the player lives until the time is out.
             Array.ForEach(Enemies, e => e.isActive = false);
-            RunUntil(() => Failed, 20f);
+            RunUntil(() => Failed, 15.1f);
             Assert.Equal("0", Prop<ChallengeTimer>().timerText.text);
             Retry(id);
             BeatThemAll();
@@ -227,7 +227,7 @@ public class SurvivalChallengeTests : ChallengeRulesTest
         RunUntil(() => Failed, 10f);
         Assert.Equal(RoundState.GAME_LOST, GameSceneManager.GameState);
         Retry("RocketRampage");
-        Evade(21f);
+        Evade(16f);
         Won("RocketRampage");
 
         Play("SpitBalling");
@@ -447,9 +447,8 @@ public class KillOrderChallengeTests : ChallengeRulesTest
         Assert.True(Named("Makeup Monkey").Single().life > 0f);
         Won("DontSpankTheMonkey");
 
-        // The pause panel's Home leaves it; then a second with no kill after the first fails it.
-        // Two kills within it do not, though a second on, until the last body is gone, the fail
-        // popup shows (nothing stops the timing after the last kill).
+        // The pause panel's Home leaves it; then a second with no kill after the first fails it,
+        // and two kills within a second win it.
         Play("DoubleDamage");
         Tap("Pause");
         Tap("Home");
@@ -467,7 +466,6 @@ public class KillOrderChallengeTests : ChallengeRulesTest
         EngineLoop.Run(0.9f);
         Hit(thugs[1], 30f);
         Assert.False(Failed);
-        RunUntil(() => Failed, 1.1f);
         Won("DoubleDamage");
 
         // A doctor that lives through a hit teleports, and must be finished within four seconds.
@@ -513,7 +511,7 @@ public class StartAndControlsChallengeTests : ChallengeRulesTest
 
         Play("JoustMissed");
         Array.ForEach(Enemies, e => e.isActive = false);
-        RunUntil(() => Failed, 20f);
+        RunUntil(() => Failed, 15.1f);
         Retry("JoustMissed");
         Hit(Enemies.Single(e => e is HoboBrain), 10f);
         Won("JoustMissed");
