@@ -27,7 +27,7 @@ public class BossBase : CharacterEntity
 
 	protected UIBossHealthBar bosshealthBar;
 
-	public BossPhases CurrentPhase { get { return currentPhase; } }
+	public BossPhases CurrentPhase { get { return phaseChanged; } }
 	public BossPhases ChangedPhase { get { return phaseChanged; } }
 
 	protected virtual void ChangePhaseCheck(float life, float initialHealth)

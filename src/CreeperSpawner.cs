@@ -62,6 +62,7 @@ public class CreeperSpawner : MonoBehaviour, EventListener
 		{
 			var point = GameSceneManager.Instance.SpawnPointsManager.GetRandomPointBasedOnLevelSetup();
 			var creep = Instantiate(creeperPrefab, point.Position, Quaternion.identity) as CreeperBrain;
+			creep.spawnPoint = point;
             creep.isActive = true;
 			spawnedCreepers.Add(creep);
 		}

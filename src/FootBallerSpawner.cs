@@ -36,6 +36,7 @@ public class FootBallerSpawner : MonoBehaviour, EventListener
             SpawnPoint currentPoint = MonoSingleton<GameSceneManager>.Instance.SpawnPointsManager.GetRandomPointBasedOnLevelSetup();
             FootBallerBrain footBaller =
                 Instantiate(footBallerPrefab, currentPoint.Position, Quaternion.identity) as FootBallerBrain;
+            footBaller.spawnPoint = currentPoint;
             spawnedFootBallers.Add(footBaller);
             
             // Minions spawned before the round starts stay inactive and rely on other code to

@@ -1,6 +1,7 @@
 // The start: the boss round scenes ("Lab_Round_10", "GamesCon_Round_10"). A boss round is laid
 // out as a story round, with its boss standing in it from the start and the intro manager that
-// starts the round when the boss's dialog ends.
+// starts the round when the boss's dialog ends. The Games Convention finale holds the three
+// captains, and the boss manager that wins the round once all three are down.
 using UnityEngine;
 
 public static partial class Scenes
@@ -22,7 +23,12 @@ public static partial class Scenes
                 Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = DialogIDs.LabsBoss;
                 break;
             case "GamesCon_Round_10":
-                Place("Prefabs/Game/Boss/Capt.Anime");
+                Root("Boss Manager", typeof(BossManager)).GetComponent<BossManager>().bosses = new BossBase[]
+                {
+                    Place("Prefabs/Game/Boss/Capt.Anime").GetComponent<BossBase>(),
+                    Place("Prefabs/Game/Boss/Capt.Football").GetComponent<BossBase>(),
+                    Place("Prefabs/Game/Boss/Capt.Wizard").GetComponent<BossBase>()
+                };
                 Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = DialogIDs.GamesConBoss;
                 break;
         }

@@ -84,6 +84,8 @@ namespace UnityEngine
         {
             bools[name] = value;
             if (value && HasState(name)) Play(name);
+            // The state the bool holds gives way to the entry state when it is cleared.
+            else if (!value && currentState == name && runtimeAnimatorController.defaultState != null) Play(runtimeAnimatorController.defaultState);
         }
 
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }

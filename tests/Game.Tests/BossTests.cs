@@ -51,47 +51,85 @@ public class BossTests : RoundTest
         float end = Time.time + seconds;
         while (!done() && Time.time < end)
         {
-            Vector3 to = boss.transform.position - Player.transform.position;
-            if (Mathf.Abs(to.x) < 1f)
-            {
-                Stick(Player.transform.position.x > 0f ? -1f : 1f, 0f);
-                EngineLoop.Run(0.2f);
-            }
-            else if (Mathf.Abs(to.x) > 6f || Mathf.Abs(to.y) > 0.5f)
-            {
-                Stick(Mathf.Abs(to.x) > 6f ? Mathf.Sign(to.x) : 0f, Mathf.Clamp(to.y, -1f, 1f));
-                EngineLoop.Step(EngineLoop.FrameTime);
-            }
-            else
-            {
-                Stick(Mathf.Sign(to.x) * 0.05f, 0f);
-                EngineLoop.Step(EngineLoop.FrameTime);
-                Stick(0f, 0f);
-                if (Mathf.Abs(to.x) < 2.5f)
-                {
-                    Press("Attack");
-                    EngineLoop.Run(0.3f);
-                }
-            }
+            Punch(boss.transform.position - Player.transform.position, 2.5f, 6f);
         }
 
         Stick(0f, 0f);
     }
 
+    /// <summary>
+    /// One move at what lies at "to" from the player: a step aside when too close to turn to it,
+    /// a walk into its lane and within "far", else a punch when within "reach".
+    /// </summary>
+    private static void Punch(Vector3 to, float reach, float far)
+    {
+        if (Mathf.Abs(to.x) < 1f)
+        {
+            Stick(Player.transform.position.x > 0f ? -1f : 1f, 0f);
+            EngineLoop.Run(0.2f);
+        }
+        else if (Mathf.Abs(to.x) > far || Mathf.Abs(to.y) > 0.5f)
+        {
+            Walk(new Vector3(Mathf.Abs(to.x) > far ? to.x : 0f, to.y));
+        }
+        else
+        {
+            Stick(Mathf.Sign(to.x) * 0.05f, 0f);
+            EngineLoop.Step(EngineLoop.FrameTime);
+            Stick(0f, 0f);
+            if (Mathf.Abs(to.x) < reach)
+            {
+                Press("Attack");
+                EngineLoop.Run(0.3f);
+            }
+        }
+    }
+
+    private static void Walk(Vector3 to)
+    {
+        Stick(Mathf.Abs(to.x) > 0.2f ? Mathf.Clamp(to.x, -1f, 1f) : 0f, Mathf.Abs(to.y) > 0.2f ? Mathf.Clamp(to.y, -1f, 1f) : 0f);
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    /// <summary>A captain alone in GamesCon_Round_9, a round with no enemies of its own.</summary>
+    private static T EnterWithCaptain<T>(string prefab) where T : BossBase
+    {
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "GamesCon_Round_9")
+            {
+                Scenes.Place("Prefabs/Game/Boss/" + prefab);
+            }
+        };
+        EnterBossRound("GAMES CONVENTION", "GamesCon_Round_9");
+        return Object.FindObjectOfType<T>();
+    }
+
     [Fact]
-    public void CaptAnimeFightsInItsRoundAndBeatingItWinsTheRound()
+    public void TheGamesConFinaleHoldsTheThreeCaptainsAndIsWonOnlyOnceAllThreeAreDown()
     {
         EnterBossRound("GAMES CONVENTION", BossRound);
-        Assert.Equal(BossRound, SceneManager.GetActiveScene().name);
         Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
-        CaptainSailorMoon boss = Boss;
-        Assert.True(boss.isActive);
-        Assert.Contains(boss, Swarm.ActiveEntities);
+        CaptainSailorMoon anime = Boss;
+        CaptainFootball football = Object.FindObjectOfType<CaptainFootball>();
+        CaptainWizard wizard = Object.FindObjectOfType<CaptainWizard>();
+        BossBase[] captains = { anime, football, wizard };
+        Assert.Equal(captains, BossManager.Instance.bosses);
+        Assert.All(captains, c => Assert.True(c.isActive && Swarm.ActiveEntities.Contains(c)));
 
-        FightBoss(boss, () => boss.life <= 0, 120f);
-        Assert.True(boss.life <= 0);
-        Assert.True(Player.LifeValue < 100, "the boss hits back");
-        Assert.IsType<CaptainCosplayDead>(boss.CurrentState);
+        anime.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<CaptainCosplayDead>(anime.CurrentState);
+        // Hit again while down, it reports its death again: it still counts once.
+        anime.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        RunUntil(() => football.CanBeDamaged, 5f);
+        football.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<CaptainCosplayDead>(football.CurrentState);
+        EngineLoop.Run(4f);
+        Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
+
+        // The wizard opens up once its comic burns at its feet.
+        wizard.ComicOnFire();
+        wizard.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
@@ -100,6 +138,200 @@ public class BossTests : RoundTest
         Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
         Assert.True(Object.FindObjectOfType<LevelCompletePanel>() != null);
         Assert.Contains("AppsFlyer: event gamecomplete_round30", log.ToString());
+    }
+
+    /// <summary>
+    /// Plays a captain's fight as a user would: punches the captain while it can be hurt; else, at
+    /// the wizard's, keeps by the burning barrel in its frost, throws its dropped comic at it and
+    /// punches its creepers from beyond their blast; else stands by.
+    /// </summary>
+    [Theory]
+    [InlineData("Capt.Anime")]
+    [InlineData("Capt.Football")]
+    [InlineData("Capt.Wizard")]
+    public void ACaptainAloneInItsRoundIsBeatenThroughItsOpeningsAndItsDeathWinsTheRound(string prefab)
+    {
+        BossBase boss = EnterWithCaptain<BossBase>(prefab);
+        IBossDamageable captain = (IBossDamageable)boss;
+        CaptainWizard wizard = boss as CaptainWizard;
+        float end = Time.time + 150f;
+        while (((IDamageable)boss).LifeValue > 0 && Time.time < end)
+        {
+            Vector3 me = Player.transform.position;
+            CreeperBrain creeper = Object.FindObjectsOfType<CreeperBrain>().Where(c => c.StateMachine != null)
+                .OrderBy(c => Vector2.Distance(c.transform.position, me)).FirstOrDefault();
+            FootBallerBrain footballer = Object.FindObjectsOfType<FootBallerBrain>().Where(f => f.life > 0)
+                .OrderBy(f => Vector2.Distance(f.transform.position, me)).FirstOrDefault();
+            ComicBook comic = wizard != null ? wizard.spawner.comicBook : null;
+            if (captain.CanBeDamaged)
+            {
+                Punch(boss.transform.position - me, 2.5f, 2.5f);
+            }
+            else if (wizard != null && wizard.CurrentState is WizardFrost)
+            {
+                WizardBarrel fire = wizard.frostState.barrelManager.barrels.FirstOrDefault(b => b.GetComponent<Animator>().CurrentStateName == "Fire");
+                Walk(fire != null ? fire.transform.position - me : Vector3.zero);
+            }
+            else if (comic != null && comic.comicIsDropped && comic.transform.parent != null)
+            {
+                if (Vector2.Distance(comic.transform.position, me) > 0.5f)
+                {
+                    Walk(comic.transform.position - me);
+                    continue;
+                }
+                Stick(0f, 0f);
+                EngineLoop.Step(EngineLoop.FrameTime);
+                Press("Action");
+            }
+            else if (creeper != null && Vector2.Distance(creeper.transform.position, me) < 3.5f)
+            {
+                Walk(me - creeper.transform.position);
+            }
+            else if (creeper != null && !(creeper.CurrentState is CreeperExplosion))
+            {
+                Punch(creeper.transform.position - me, 5f, 5f);
+            }
+            else if (footballer != null)
+            {
+                Punch(footballer.transform.position - me, 2.5f, 2.5f);
+            }
+            else
+            {
+                Walk(Vector3.zero);
+            }
+        }
+
+        Assert.IsType<CaptainCosplayDead>(boss.CurrentState);
+        Assert.True(Player.LifeValue > 0);
+        EngineLoop.Run(4f);
+        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
+    }
+
+    [Fact]
+    public void CaptFootballRollsOffTheAreasEdgesThenRestsOpenUnderItsCountdownAndEachQuarterLostSwitchesRollAndBounce()
+    {
+        CaptainFootball football = EnterWithCaptain<CaptainFootball>("Capt.Football");
+        Bounds area = GameSceneManager.Instance.ActiveArea.PlayerBounds;
+        // Its footballers, two at a time, are beaten as they come up to the player.
+        int most = 0;
+        Func<bool> defend = () =>
+        {
+            FootBallerBrain[] up = Object.FindObjectsOfType<FootBallerBrain>().Where(f => f.isActive && f.life > 0).ToArray();
+            most = Math.Max(most, up.Length);
+            foreach (FootBallerBrain footballer in up.Where(f => Vector2.Distance(f.transform.position, Player.transform.position) < 6f))
+            {
+                footballer.OnHit(CanDamageID.ID.Weapon, 100f, DamageType.NORMAL, 0f, null);
+            }
+            return false;
+        };
+        Assert.IsType<CaptainFootBallRoll>(football.CurrentState);
+        Assert.True(football.attack.gameObject.activeSelf);
+        football.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(100f, football.life);
+        RunUntil(() =>
+        {
+            Vector3 at = football.transform.position;
+            Assert.InRange(at.x, area.min.x, area.max.x);
+            Assert.InRange(at.y, area.min.y, area.max.y);
+            return defend() || football.CurrentState is CaptainFootBallIdle;
+        }, 10f);
+
+        // At rest: open to the player's hits only, with the seconds left in the bottom right corner.
+        WarningCountDown sign = football.warningCountDown;
+        EngineLoop.Step(EngineLoop.FrameTime);
+        Assert.True(football.CanBeDamaged && sign.gameObject.activeSelf && !football.attack.gameObject.activeSelf);
+        Assert.Equal("5", sign.timerText.text);
+        Assert.Equal(new Vector3(GameSceneManager.Instance.CamFollow.Max.x - 2, GameSceneManager.Instance.CamFollow.Min.y + 2), sign.transform.position);
+        football.OnHit(CanDamageID.ID.Trap, 10f, DamageType.NORMAL, 0f, null);
+        football.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(90f, football.life);
+        RunUntil(() => defend() || !(football.CurrentState is CaptainFootBallIdle), 5.5f);
+        Assert.IsType<CaptainFootBallRoll>(football.CurrentState);
+        Assert.False(football.CanBeDamaged || sign.gameObject.activeSelf);
+
+        // A quarter lost: it bounces at once, its body out of reach, and bounces again after its rest.
+        RunUntil(() => defend() || football.CanBeDamaged, 10f);
+        football.OnHit(CanDamageID.ID.PLAYER, 20f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<CaptainFootBallBounce>(football.CurrentState);
+        Assert.False(football.CanBeDamaged || football.CircleCollider.enabled);
+        RunUntil(() => defend() || football.CurrentState is CaptainFootBallIdle, 15f);
+        Assert.True(football.CircleCollider.enabled);
+        RunUntil(() => defend() || !(football.CurrentState is CaptainFootBallIdle), 5.5f);
+        Assert.IsType<CaptainFootBallBounce>(football.CurrentState);
+        Assert.Equal(2, most);
+        Assert.True(Object.FindObjectsOfType<FootBallerBrain>().Length > 2);
+        Assert.True(Player.LifeValue > 0);
+    }
+
+    [Fact]
+    public void CaptWizardOpensOnlyToTheComicThrownAtItAndAfterItsFrostWhichOnlyTheBurningBarrelHoldsOff()
+    {
+        CaptainWizard wizard = EnterWithCaptain<CaptainWizard>("Capt.Wizard");
+        CreeperSpawner spawner = wizard.spawner;
+        ComicBook comic = spawner.comicBook;
+        wizard.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(100f, wizard.life);
+
+        // The creepers come every three seconds and are blown up from afar; one blown up in a fire
+        // phase may drop the comic, and none comes while the comic lies there.
+        Func<bool> defend = () =>
+        {
+            foreach (CreeperBrain creeper in Object.FindObjectsOfType<CreeperBrain>().Where(c => c.isActive && c.StateMachine != null && !(c.CurrentState is CreeperExplosion)))
+            {
+                if (Vector2.Distance(creeper.transform.position, Player.transform.position) < 8f)
+                {
+                    creeper.OnHit(CanDamageID.ID.Weapon, 1f, DamageType.NORMAL, 0f, null);
+                }
+            }
+            return false;
+        };
+        RunUntil(() => defend() || comic.comicIsDropped, 60f);
+        int creepers = Object.FindObjectsOfType<CreeperBrain>().Length;
+        EngineLoop.Run(4f);
+        Assert.Equal(creepers, Object.FindObjectsOfType<CreeperBrain>().Length);
+
+        // Thrown (B) from where it lies, it burns at the wizard's feet: a four second opening.
+        while (Vector2.Distance(comic.transform.position, Player.transform.position) > 0.5f)
+        {
+            Walk(comic.transform.position - Player.transform.position);
+        }
+        Stick(0f, 0f);
+        EngineLoop.Step(EngineLoop.FrameTime);
+        Press("Action");
+        RunUntil(() => wizard.CurrentState is WizardTurnFireOff, 3f);
+        Assert.True(wizard.CanBeDamaged && wizard.warning.gameObject.activeSelf);
+        Assert.Equal(wizard.transform.Find("Drop Point").position, comic.transform.position);
+        RunUntil(() => !comic.gameObject.activeSelf, 2f);
+        Assert.True(comic.transform.parent == spawner.transform && !comic.comicIsDropped && spawner.isActive);
+
+        // A quarter lost: the frost, its three barrels dropped with one on fire. The frost creeps
+        // over the screen, winds back by the fire and creeps on once the player leaves it.
+        wizard.OnHit(CanDamageID.ID.PLAYER, 30f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<WizardFrost>(wizard.CurrentState);
+        Assert.False(wizard.CanBeDamaged);
+        BlackfireStudio.Frost frost = Object.FindObjectOfType<BlackfireStudio.Frost>();
+        WizardBarrel[] barrels = wizard.frostState.barrelManager.barrels;
+        RunUntil(() => defend() || frost.coverage > 0.25f, 1.2f);
+        Assert.All(barrels, b => Assert.True(b.gameObject.activeSelf));
+        WizardBarrel fire = barrels.Single(b => b.GetComponent<Animator>().CurrentStateName == "Fire");
+        float covered = frost.coverage;
+        Player.transform.position = fire.transform.position;
+        EngineLoop.Run(0.5f);
+        Assert.True(frost.coverage < covered);
+        covered = frost.coverage;
+        Player.transform.position = new Vector3(fire.transform.position.x >= 0f ? -4f : 4f, fire.transform.position.y);
+        EngineLoop.Run(0.5f);
+        Assert.True(frost.coverage > covered);
+
+        // Then a five second opening, and in a frost phase the frost again, which goes on from
+        // where the last one stopped: away from the fire the player freezes.
+        RunUntil(() => defend() || wizard.CurrentState is WizardDefrost, 4f);
+        Assert.True(wizard.CanBeDamaged);
+        Assert.All(barrels, b => Assert.False(b.gameObject.activeSelf));
+        RunUntil(() => defend() || !(wizard.CurrentState is WizardDefrost), 5.5f);
+        Assert.IsType<WizardFrost>(wizard.CurrentState);
+        RunUntil(() => defend() || GameSceneManager.GameState == RoundState.GAME_LOST, 6f);
+        Assert.True(frost.coverage >= 1f);
     }
 
     [Fact]
@@ -161,35 +393,6 @@ public class BossTests : RoundTest
         EngineLoop.Run(4f);
         Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
     }
-    [Fact]
-    public void WithABossManagerTheRoundIsWonOnlyOnceEveryBossHasDied()
-    {
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == "Lab_Round_10")
-            {
-                BossManager manager = Scenes.Root("Boss Manager", typeof(BossManager)).GetComponent<BossManager>();
-                manager.bosses = new BossBase[] { Object.FindObjectOfType<ProffesorProbe>(), Scenes.Place("Prefabs/Game/Boss/Capt.Anime").GetComponent<BossBase>() };
-            }
-        };
-        EnterBossRound("LABS", "Lab_Round_10");
-        ProffesorProbe probe = Object.FindObjectOfType<ProffesorProbe>();
-        CaptainSailorMoon anime = Boss;
-
-        anime.OnHit(CanDamageID.ID.PLAYER, 80f, DamageType.NORMAL, 0f, null);
-        RunUntil(() => anime.CanBeDamaged, 3f);
-        anime.OnHit(CanDamageID.ID.PLAYER, 20f, DamageType.NORMAL, 0f, null);
-        Assert.IsType<CaptainCosplayDead>(anime.CurrentState);
-        // Hit again while down, it reports its death again: it still counts once.
-        anime.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
-        EngineLoop.Run(4f);
-        Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
-
-        probe.OnHit(CanDamageID.ID.PLAYER, 60f, DamageType.NORMAL, 0f, null);
-        EngineLoop.Run(4f);
-        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
-    }
-
     [Fact]
     public void ATrainComesThreeSecondsAfterItsCornerSignAndRunsDownWhoIsInItsLane()
     {
