@@ -7,8 +7,9 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 9 and 10: the boss rounds (Prof. Probe in Lab_Round_10, Capt.Anime in GamesCon_Round_10),
-/// a round with several bosses, and a train in a story round.
+/// Jobs 9 and 10: the boss rounds (Prof. Probe in Lab_Round_10; Capt.Anime, Capt.Football and
+/// Capt.Wizard in the Games Convention finale, GamesCon_Round_10, under its boss manager), each
+/// captain's fight alone in a round and the rules of its phases, and a train in a story round.
 /// </summary>
 public class BossTests : RoundTest
 {
