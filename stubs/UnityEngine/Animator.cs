@@ -3,7 +3,7 @@
 // states, plays that state; each frame the state's clip events are sent at their times to the
 // object's scripts (SendMessage with the function and argument), as Unity's clip events are.
 // A controller that names its default state plays it whenever the animator becomes active, as
-// Unity's entry state. Without a controller nothing plays and no event fires. Not Unity's code.
+// Unity's entry state, and when the bool of the playing state is set back to false. Without a controller nothing plays and no event fires. Not Unity's code.
 using System;
 using System.Collections.Generic;
 
