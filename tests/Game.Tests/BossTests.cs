@@ -24,10 +24,14 @@ public class BossTests : RoundTest
     /// From the main menu into a boss round of a player who has beaten every round up to it, so
     /// its intro is skipped.
     /// </summary>
-    private static void EnterBossRound(string stage, string round)
+    private static void EnterBossRound(string stage, string round, bool replay = true)
     {
         foreach (LevelData level in LevelDataLoader.LevelList.ToArray())
         {
+            if (level.sceneName == round && !replay)
+            {
+                break;
+            }
             LevelDataLoader.RoundCompleted(level.sceneName, 0);
             if (level.sceneName == round)
             {
@@ -92,18 +96,33 @@ public class BossTests : RoundTest
         EngineLoop.Step(EngineLoop.FrameTime);
     }
 
-    /// <summary>A captain alone in GamesCon_Round_9, a round with no enemies of its own.</summary>
+    /// <summary>A captain alone in GamesCon_Round_9, its own enemies taken out of the round.</summary>
     private static T EnterWithCaptain<T>(string prefab) where T : BossBase
     {
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.name == "GamesCon_Round_9")
             {
+                LevelDataLoader.GetLevelResources(scene.name).enemyPrefabs.Clear();
                 Scenes.Place("Prefabs/Game/Boss/" + prefab);
             }
         };
         EnterBossRound("GAMES CONVENTION", "GamesCon_Round_9");
         return Object.FindObjectOfType<T>();
+    }
+
+    [Fact]
+    public void AFirstBossFightOpensOnTheBossLinesAndStartsWhenTheyEnd()
+    {
+        EnterBossRound("LABS", "Lab_Round_10", false);
+        Assert.NotEqual(RoundState.GAME_STARTED, GameSceneManager.GameState);
+
+        for (int i = 0; i < 10 && GameSceneManager.GameState != RoundState.GAME_STARTED; i++)
+        {
+            Tap("Next");
+            EngineLoop.Run(1f);
+        }
+        Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
     }
 
     [Fact]
