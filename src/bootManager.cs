@@ -101,6 +101,7 @@ public class BootManager : MonoSingleton<BootManager>
     {
         InAppOBROTRAManager.Init();
         GeoLocation.Instance.RequestGeolocationData();
+        ParseLeaderboardsManager.Instance.SubmitStoredData();
     }
 
     void InitializedData()

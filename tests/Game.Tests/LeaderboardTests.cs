@@ -177,11 +177,12 @@ public class LeaderboardTests : ArenaTest, IDisposable
         Assert.Equal(("Sam", score, "1001", Round), (queued.Name, queued.Score, queued.FacebookID, queued.Scene));
         Assert.Single(ServerBoard(Round));
 
+        // The next start online submits the queue.
         Online(true);
-        ParseLeaderboardsManager.Instance.SubmitStoredData();
-        EngineLoop.Run(0.5f);
-        Assert.Equal(new[] { ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
         Restart();
+        StartGame();
+        RunReal(() => ServerBoard(Round).Count() == 2, 10f);
+        Assert.Equal(new[] { ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
         Assert.Empty(LeaderboardTempSaveDataLoader.LoadAndSubmit());
     }
 
