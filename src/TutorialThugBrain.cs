@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// The tutorial's thug: walks to its place and waits there until the tutorial lets it attack;
@@ -7,50 +6,25 @@ using System.Collections.Generic;
 /// part 1 the first hit the player takes brings up the health info, whose closing hands the player
 /// the fight controls.
 /// </summary>
-public class TutorialThugBrain : EnemyBase, IDamageable
+public class TutorialThugBrain : ThugBrain
 {
     public bool showPopup;
 
     public TutorialEnemyGoToPosition GoToPosition;
     public TutorialEnemyWaitAtPosition WaitAtPosition;
-    public MeleeSwarmState SwarmState;
-    public EnemyGoToMeleeAttackPosition GoToMeleeAttack;
-    public EnemyMeleeAttackState MeleeState;
-    public EnemyIdleState IdleState;
-    public EnemyDeadState DeadState;
-    public EnemyDamageState DamageState;
-    public DecisionState decision;
 
+    /// <summary>
+    /// A thug's states, and first the walk to its place and the wait there.
+    /// </summary>
     protected override void CreateStateMachine()
     {
-        stateMachine = new StateMachine();
-
-        Dictionary<string, int> decisions = new Dictionary<string, int>()
-        {
-            { TransitionTo.EnemyGoToMeleeAttackPosition, 80 },
-            { TransitionTo.EnemyIdleState, 20 }
-        };
+        base.CreateStateMachine();
 
         GoToPosition.Init(stateMachine, this, TransitionTo.TutorialEnemyWaitAtPosition);
         WaitAtPosition.Init(stateMachine, this, TransitionTo.SwarmDecision);
-        SwarmState.Init(stateMachine, this, TransitionTo.EnemyGoToMeleeAttackPosition);
-        GoToMeleeAttack.Init(stateMachine, this, TransitionTo.EnemyMeleeAttackState);
-        MeleeState.Init(stateMachine, this, TransitionTo.SwarmDecision);
-        IdleState.Init(stateMachine, this, TransitionTo.SwarmDecision);
-        DeadState.Init(stateMachine, this, TransitionTo.EnemyIdleState);
-        DamageState.Init(stateMachine, this, TransitionTo.SwarmDecision);
-        decision.Init(stateMachine, decisions);
 
         stateMachine.AddState<TutorialEnemyGoToPosition>(GoToPosition);
         stateMachine.AddState<TutorialEnemyWaitAtPosition>(WaitAtPosition);
-        stateMachine.AddState<MeleeSwarmState>(SwarmState);
-        stateMachine.AddState<EnemyGoToMeleeAttackPosition>(GoToMeleeAttack);
-        stateMachine.AddState<EnemyMeleeAttackState>(MeleeState);
-        stateMachine.AddState<EnemyIdleState>(IdleState);
-        stateMachine.AddState<EnemyDeadState>(DeadState);
-        stateMachine.AddState<EnemyDamageState>(DamageState);
-        stateMachine.AddState<SwarmDecision>(new SwarmDecision(stateMachine, this, TransitionTo.DecisionState, TransitionTo.MeleeSwarmState));
-        stateMachine.AddState<DecisionState>(decision);
 
         stateMachine.SetState<TutorialEnemyGoToPosition>();
     }
