@@ -49,14 +49,6 @@ public class BeastBash : DailyChallenge
         ChallengeCompleted();
     }
 
-    /// <summary>
-    /// Reports completion as soon as the game starts.
-    /// </summary>
-    protected override void GameStarted()
-    {
-        ChallengeCompleted();
-    }
-
     #endregion
 
     #region Utility

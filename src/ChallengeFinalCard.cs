@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ChallengeFinalCard : MonoBehaviour
+public class ChallengeFinalCard : MonoBehaviour, EventListener
 {
     #region Delegates
 
@@ -32,10 +32,12 @@ public class ChallengeFinalCard : MonoBehaviour
     void Awake()
     {
         awardAnimation = GetComponent<AwardAnimation>();
+        // A card's claim credits its illumi: the buttons are checked again.
+        Eve.Listen<E_PlayerCollectedIllumi>(delegate { CheckIfAllChallengesAreCompleted(); }, this);
     }
 
     /// <summary>
-    /// The buttons are only checked once at Start, while the counter refreshes on every enable.
+    /// The buttons are checked at Start and on each claim, while the counter refreshes on every enable.
     /// </summary>
     void Start()
     {
@@ -84,8 +86,8 @@ public class ChallengeFinalCard : MonoBehaviour
     private void CheckIfAllChallengesAreCompleted()
     {
         int num = ChallengeDataLoader.CompletedChallenges();
-        // Exactly three completions unlock the claim.
-        if (num == 3)
+        // Exactly three completions, with every card's reward claimed, unlock the claim.
+        if (num == 3 && ChallengeDataLoader.TodaysIds.TrueForAll(ChallengeDataLoader.IsChallengeClaimed))
         {
             posterButton.interactable = true;
             claimButton.interactable = true;

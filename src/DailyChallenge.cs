@@ -11,6 +11,7 @@ public abstract class DailyChallenge : MonoBehaviour, EventListener
 
     private string ID = string.Empty;
     private bool isCompleted;
+    private bool isFailed;
 
     #endregion
 
@@ -34,10 +35,14 @@ public abstract class DailyChallenge : MonoBehaviour, EventListener
 
     /// <summary>
     /// Records the completion under the selected ID, shows the popup, then sets isCompleted through
-    /// GameCompleted.
+    /// GameCompleted; a failed challenge stays failed.
     /// </summary>
     protected void ChallengeCompleted()
     {
+        if (isFailed)
+        {
+            return;
+        }
         ChallengeDataLoader.ChallengeCompleted(ID);
 
         PrefabMonoSingleton<PopUpManager>.Instance.LoadPopUp("Challenge Completed Popup", "Challenge Complete", "congratz!", null, delegate
@@ -52,6 +57,7 @@ public abstract class DailyChallenge : MonoBehaviour, EventListener
 
     protected void ChallengeFailed()
     {
+        isFailed = true;
         // Once completed, a later failure shows no popup, but several failures can each open one.
         if (!isCompleted)
         {

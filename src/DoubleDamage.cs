@@ -22,11 +22,11 @@ public class DoubleDamage : DailyChallenge
     }
 
     /// <summary>
-    /// Fails every frame once a gap passes, since nothing clears firstEnemyKilled.
+    /// Fails every frame once a gap passes while an enemy is still up.
     /// </summary>
     void Update()
     {
-        if (firstEnemyKilled)
+        if (firstEnemyKilled && MonoSingleton<GameSceneManager>.Instance.SwarmManager.ActiveEntities.Count > 0)
         {
             if (Time.time - startTime > seconds)
             {

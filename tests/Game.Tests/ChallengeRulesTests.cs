@@ -301,6 +301,20 @@ public class MoveKillChallengeTests : ChallengeRulesTest
             Won(id);
         }
     }
+
+    [Fact]
+    public void AFailedChallengeStaysFailedWhenTheRestFallByItsOwnMove()
+    {
+        Play("TearGas");
+        EnemyBase[] thugs = Enemies;
+        Hit(thugs[0], 30f);
+        Assert.True(Failed);
+        Hit(thugs[1], 30f, DamageType.CHARGE_ATTACK);
+        RunUntil(() => GameSceneManager.GameState == RoundState.ALL_ENEMIES_DIED, 4f);
+        EngineLoop.Run(2f);
+        Assert.False(Completed);
+        Assert.False(ChallengeDataLoader.IsChallengeCompleted("TearGas"));
+    }
 }
 
 /// <summary>
@@ -489,7 +503,7 @@ public class KillOrderChallengeTests : ChallengeRulesTest
 }
 
 /// <summary>
-/// Beast Bash is won as the fight starts; Joust Missed by knocking the jouster off in time; Cant
+/// Beast Bash is won only by the beast's kills; Joust Missed by knocking the jouster off in time; Cant
 /// Dodge This hides the action button and is lost only by dying.
 /// </summary>
 public class StartAndControlsChallengeTests : ChallengeRulesTest
@@ -502,11 +516,18 @@ public class StartAndControlsChallengeTests : ChallengeRulesTest
     [Fact]
     public void EachRuleFromTheStartToItsEnd()
     {
-        // Won at once; a later kill outside beast mode fails nothing.
+        // Not won by the start: a kill outside beast mode fails it; the beast's kills win it.
         Play("BeastBash");
-        Assert.True(Completed);
+        EngineLoop.Run(1f);
+        Assert.False(Completed);
         Hit(Enemies[0], 30f);
-        Assert.False(Failed);
+        Assert.True(Failed);
+        Retry("BeastBash");
+        UIGamePlay.Instance.healthAndBeast.UpdateBeastBar(100f);
+        Tap("Beast Button");
+        EngineLoop.Run(2f);
+        Assert.False(Completed);
+        Array.ForEach(Enemies, e => Hit(e, 30f));
         Won("BeastBash");
 
         Play("JoustMissed");

@@ -66,6 +66,12 @@ public class ChallengeTests : RoundTest
         Tap("Card 1");
         Assert.Equal(illumi + 100, GameDataLoader.GameData.currentIllumi);
         Assert.False(Shown("Card 1"));
+        // The final card waits for every card's reward.
+        Tap("Claim Gems");
+        Assert.Equal(gems, GameDataLoader.GameData.currentHardCurrency);
+        Tap("Card 2");
+        Tap("Card 3");
+        Assert.Equal(illumi + 300, GameDataLoader.GameData.currentIllumi);
         Tap("Claim Gems");
         Assert.Equal(gems + 50, GameDataLoader.GameData.currentHardCurrency);
         Assert.False(Shown("Cards"));
