@@ -76,10 +76,13 @@ public class BeastsDataLoader
         return list;
     }
 
+    /// <summary>
+    /// The records kept and saved, so a visit's nodes hold the same records the save adds them to.
+    /// </summary>
     public static List<WeaponPointUserData> GetBeastsProgress()
     {
         ValidateDatabase();
-        return UserData;
+        return _beastsProgress.beasts;
     }
 
     public static void LoadDatabase()

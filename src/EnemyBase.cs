@@ -177,6 +177,12 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
         isActive = false;
         IsInvulnerable = true;
 
+        // Read before E_EnemyDied, whose round end turns the beast back.
+        if (TransformationController.IsTransformationOn)
+        {
+            MissionManager.KillEnemiesInBeastMode();
+        }
+
         Eve.TriggerEvent(new E_EnemyDied(this));
 
         // Refreshes the player reference, but only when one was already cached.
@@ -188,11 +194,6 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
         if (player != null && player.weaponManager.CurrentWeapon != null)
         {
             MissionManager.KillEnemies(player.weaponManager.CurrentWeapon.weaponType);
-        }
-
-        if (TransformationController.IsTransformationOn)
-        {
-            MissionManager.KillEnemiesInBeastMode();
         }
 
         if (CameraOverlayEffects.CatIsOnCamera && Name == "Crazy Cat Lady") {
@@ -317,6 +318,10 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
             if(!TransformationController.IsTransformationOn && player != null && player.weaponManager.CurrentWeapon != null)
             {
                 MissionManager.killEnemiesWithWeapon += 1;
+            }
+            if (TransformationController.IsTransformationOn)
+            {
+                MissionManager.KillEnemiesInBeastMode();
             }
 
             if(player != null && player.weaponManager.CurrentWeapon != null)

@@ -262,9 +262,9 @@ public class PlayerCombat : MonoBehaviour, ICanDamage {
             E_WeaponDurabilityChanged wChanged = new E_WeaponDurabilityChanged(weaponName, --player.weaponManager.CurrentWeapon.CurrentWeaponDurability, false);
             Eve.TriggerEvent(wChanged); 
 
-			// Unequipping is decided by the durability field, not by CurrentWeaponDurability,
-			// which is the one decremented above.
-			if(player.weaponManager.CurrentWeapon != null && player.weaponManager.CurrentWeapon.durability <= 0)
+			// Decided by the worn durability sent above, as the wheel may have unequipped the
+			// weapon already.
+			if(wChanged.Durability <= 0)
 			{
 				MissionDataLoader.CheckIfMissionIsCompleted("A15");
 				player.weaponManager.UnuseWeapon();

@@ -21,10 +21,9 @@ public class SpecialWeapons : MonoBehaviour, ICanDamage, EventListener
     protected bool isDodgePaused;
 
     /// <summary>
-    /// Static, so the count is shared by every weapon instance and subclass. Each InitWeapon call
-    /// overwrites it for all of them.
+    /// This weapon's own count, set by its first InitWeapon.
     /// </summary>
-    protected static int weaponCharges = 1;
+    protected int weaponCharges = 1;
     protected Player currentPlayer;
     protected Animator animator;
 
@@ -100,11 +99,14 @@ public class SpecialWeapons : MonoBehaviour, ICanDamage, EventListener
     }
 
     /// <summary>
-    /// This sets the shared static charges as well as this weapon's initialCharges.
+    /// The first equip sets the charges; a later one keeps what is left of them for the round.
     /// </summary>
     public virtual void InitWeapon(Player player,WeaponItem weapon)
     {
-        weaponCharges = weapon.charges;
+        if (currentPlayer == null)
+        {
+            weaponCharges = weapon.charges;
+        }
         initialCharges = weapon.charges;
         currentPlayer = player;
         transform.localRotation = Quaternion.identity;

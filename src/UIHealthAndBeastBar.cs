@@ -210,7 +210,11 @@ public class UIHealthAndBeastBar : MonoBehaviour, EventListener
                 break;
             case OBROTRAState.DISABLE_COCK:
             case OBROTRAState.DISABLE_ASMUND:
-                MonoSingleton<UIControlsManager>.Instance.CurrentControls.BeastButton.Show();
+                // Back only on a full bar, as the bar's filling shows it.
+                if (currentBeastValue >= 100)
+                {
+                    MonoSingleton<UIControlsManager>.Instance.CurrentControls.BeastButton.Show();
+                }
                 break;
         }
     }

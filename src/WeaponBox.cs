@@ -44,6 +44,7 @@ public class WeaponBox : MonoBehaviour
             int points = WeaponPointsSystem.GetPointsFromRarety(item.weaponRarety);
             shield.UpdatePoints(points);
             WeaponPointsSystem.Credit(points);
+            WeaponPointsSystem.AnimateCreditFrom(points, shield.transform.position);
             shield.BringShield();
             shield.StartCounterAnimation();
         }

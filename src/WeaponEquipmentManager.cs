@@ -196,6 +196,7 @@ public class WeaponEquipmentManager : EventListener {
 		
 		if(weaponEvent.RestoreDurability)
 		{
+			WeaponPool.GetWeapon(weaponEvent.WeaponName).ResetDurability();
 		}
 	}
 }

@@ -10,7 +10,8 @@ public class WeaponPointsSystemRenderer : MonoBehaviour {
 	Vector3 EndPos;
 
 	/// <summary>
-	/// Count shown on screen; it moves one step per finished animation, not with the stored total.
+	/// Count shown on screen: the stored total on Start and Show; then it moves one step per
+	/// finished animation.
 	/// </summary>
 	int DisplayedPoints;
 
@@ -22,6 +23,8 @@ public class WeaponPointsSystemRenderer : MonoBehaviour {
 	}
 	
 	public void Show(){
+		DisplayedPoints = WeaponPointsSystem.AvailablePoints;
+		RenderWP();
 		GetComponentInChildren<WeaponPointsDisplayPanelController>().Show();
 	}
 	

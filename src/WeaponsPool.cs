@@ -10,10 +10,19 @@ public class WeaponsPool : MonoBehaviour
 {
     private readonly Dictionary<string, SpecialWeapons> specialWeapons = new Dictionary<string, SpecialWeapons>();
     private readonly Dictionary<string, List<ThrowingWeapon>> throwableWeapons = new Dictionary<string, List<ThrowingWeapon>>();
+    private readonly Dictionary<string, WeaponItem> weapons = new Dictionary<string, WeaponItem>();
 
+    /// <summary>
+    /// One copy of each weapon for the round, so it keeps its wear across swaps.
+    /// </summary>
     public WeaponItem GetWeapon(string weapon)
     {
-        return WeaponDataLoader.GetWeaponData(weapon);
+        if (!weapons.ContainsKey(weapon))
+        {
+            weapons[weapon] = WeaponDataLoader.GetWeaponData(weapon);
+        }
+
+        return weapons[weapon];
     }
 
     public WeaponItemResources GetWeaponResources(string weapon)

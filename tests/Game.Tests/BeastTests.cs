@@ -218,6 +218,49 @@ public class BeastTests : FormsTest
     }
 
     [Fact]
+    public void TheBeastButtonComesBackAfterAsmundOnlyOnAFullBar()
+    {
+        GameDataLoader.EquipedWeapon(PlayerForms.ASMUND, 0);
+        EnterRound();
+        Press("Swap");
+        // The thugs stand by.
+        Swarm.ActiveEntities.OfType<EnemyBase>().ToList().ForEach(e => e.isActive = false);
+        for (int full = 0; full < 2; full++)
+        {
+            HoldAttack();
+            Asmund ghost = Form<Asmund>();
+            RunUntil(() => ghost.gameObject.activeSelf, 3f);
+            Assert.False(BeastButton.activeSelf);
+            RunUntil(() => !ghost.gameObject.activeSelf, SpecialWeaponsStats.ASMUND_DURATION + 2f);
+            Assert.Equal(full == 1, BeastButton.activeSelf);
+            EngineLoop.Run(2f);
+            UIGamePlay.Instance.healthAndBeast.UpdateBeastBar(100f);
+        }
+    }
+
+    [Fact]
+    public void EachKillOfTheBeastCountsForItsMissionTheOneThatEndsTheRoundToo()
+    {
+        EnterRound();
+        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == "A8"));
+        int kills = 0;
+        RunUntil(() =>
+        {
+            foreach (EnemyBase thug in Swarm.ActiveEntities.OfType<EnemyBase>().Where(e => e.isActive && e.life > 0).ToArray())
+            {
+                if (!TransformationController.IsTransformationOn)
+                {
+                    TurnIntoTheBeast();
+                }
+                thug.OnHit(CanDamageID.ID.Weapon, thug.life, DamageType.NORMAL, 0f, null);
+                kills++;
+            }
+            return GameSceneManager.GameState == RoundState.ALL_ENEMIES_DIED;
+        }, 20f);
+        Assert.Equal((3, 3), (kills, MissionDataLoader.ActiveMissions[0].Progress));
+    }
+
+    [Fact]
     public void TheTimeBeastMendsTheLastEquippedWeaponWhenItBreaks()
     {
         GameDataLoader.EquipedBeast("Time Beast");
@@ -232,6 +275,6 @@ public class BeastTests : FormsTest
         UIWheelSlot pipe = UIGamePlay.Instance.uiWheel.spawnedSlots.Single(slot => slot.Weapon != null);
         Assert.Equal((UIWheelSlot.SlotState.Weapon, 1f), (pipe.slotState, pipe.durabilityImage.fillAmount));
         Press("Swap");
-        Assert.Equal("PIPE", Player.weaponManager.CurrentWeapon.weaponName);
+        Assert.Equal(("PIPE", 8), (Player.weaponManager.CurrentWeapon.weaponName, Player.weaponManager.CurrentWeapon.CurrentWeaponDurability));
     }
 }

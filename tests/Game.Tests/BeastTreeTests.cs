@@ -63,6 +63,68 @@ public class BeastTreeTests : RoundTest
         Assert.False(Shown("Rage Beast Button"));
     }
 
+    private static string TextOf(string path)
+    {
+        return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+    }
+
+    private static string PointsShown
+    {
+        get { return Object.FindObjectOfType<WeaponPointsSystemRenderer>().Label.text; }
+    }
+
+    private static void Visit()
+    {
+        Tap("Beast Tree");
+        EngineLoop.Run(2f);
+    }
+
+    /// <summary>Points spent on the Rage Beast, then back to the main menu.</summary>
+    private static void SpendAndLeave(int points)
+    {
+        for (int i = 0; i < points; i++)
+        {
+            Tap("Rage Beast Button");
+        }
+        EngineLoop.Run(1.5f);
+        Tap("Exit");
+        EngineLoop.Run(2f);
+    }
+
+    [Fact]
+    public void PointsSpentStaySpentOnEveryVisitAndAfterARestartWithOneRecordANode()
+    {
+        Visit();
+        SpendAndLeave(10);
+        Visit();
+        Assert.Equal("10/50", TextOf("Rage Beast/Points"));
+        SpendAndLeave(40);
+        Restart();
+        StartGame();
+        EngineLoop.Run(3f);
+        Tap("Start Button");
+        EngineLoop.Run(2f);
+        Visit();
+        Assert.Equal("50/50", TextOf("Rage Beast/Points"));
+        Assert.True(Shown("Damage Beast Button"));
+        Assert.Equal(Object.FindObjectsOfType<WeaponPointNode>().Length, BeastsDataLoader.GetBeastsProgress().Count);
+    }
+
+    [Fact]
+    public void ThePointsShownFollowTheWeaponBoxsPointsAndEachPointSpent()
+    {
+        WeaponDataLoader.SavePurchasedWeapons(WeaponDataLoader.GetAllWeapons());
+        PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Weapon Box Panel", "GUITAR");
+        EngineLoop.Run(3f);
+        Tap("Close");
+        int points = 60 + WeaponPointsSystem.GetPointsFromRarety(Rarety.COMMON);
+        Visit();
+        Assert.Equal(points.ToString(), PointsShown);
+        Tap("Rage Beast Button");
+        EngineLoop.Run(1.5f);
+        Assert.Equal((points - 1).ToString(), PointsShown);
+    }
+
     [Fact]
     public void ANodeOpensOnceItsParentIsFullAndTakesNoPointWhenNoneIsLeft()
     {

@@ -51,6 +51,74 @@ public class WeaponTests : FormsTest
     }
 
     [Fact]
+    public void AWeaponKeepsItsWearAcrossSwapsAndWearingItOutCountsForItsMission()
+    {
+        GameDataLoader.EquipedWeapon("KATANA", 0);
+        GameDataLoader.EquipedWeapon("PIPE", 1);
+        EnterRound();
+        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == "A15"));
+        Assert.Equal("PIPE", Swap());
+        for (int i = 0; i < 4; i++)
+        {
+            Player.combat.HitLanded(true);
+        }
+        Assert.Equal(new[] { "KATANA", "fists", "PIPE" }, new[] { Swap(), Swap(), Swap() });
+        Assert.Equal((4, 0.5f), (Player.weaponManager.CurrentWeapon.CurrentWeaponDurability, Centre.durabilityImage.fillAmount));
+        for (int i = 0; i < 4; i++)
+        {
+            Player.combat.HitLanded(true);
+        }
+        Assert.Null(Player.weaponManager.CurrentWeapon);
+        Assert.Equal(1, MissionDataLoader.ActiveMissions[0].Progress);
+    }
+
+    [Fact]
+    public void EachLegendaryKeepsItsOwnChargesAcrossSwaps()
+    {
+        GameDataLoader.EquipedWeapon("SONIC SCREWER", 0);
+        GameDataLoader.EquipedWeapon("THAW'S HAMMER", 1);
+        EnterRound();
+        Swarm.ActiveEntities.OfType<EnemyBase>().ToList().ForEach(e => e.isActive = false);
+        var counters = new List<string>();
+        for (int i = 0; i < 3; i++)
+        {
+            foreach (string name in new[] { "THAW'S HAMMER", "SONIC SCREWER" })
+            {
+                Assert.Equal(name, Swap());
+                SpecialWeapons special = Player.weaponManager.SpecialWeaponBehaviour;
+                HoldAttack();
+                counters.Add(Centre.chargedCounter.text + "/" + special.WeaponCharges);
+                RunUntil(() => !special.isActive && Player.CurrentState is PlayerMoveState, 10f);
+            }
+            Assert.Equal("fists", Swap());
+        }
+        Assert.Equal(new[] { "2/2", "2/2", "1/1", "1/1", "0/0", "0/0" }, counters);
+        Assert.Equal("THAW'S HAMMER", Swap());
+        Assert.True(Player.weaponManager.SpecialWeaponBehaviour.IsUsed);
+    }
+
+    [Fact]
+    public void TheThirdSlotIsUnlockedForItsGemsFromTheLoadoutAndStaysOpen()
+    {
+        System.Func<string, bool> shown = name => GameObject.Find(name) != null && GameObject.Find(name).activeInHierarchy;
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap(Round);
+        EngineLoop.Run(0.5f);
+        Assert.False(shown("Pick Weapon 3"));
+        HCSystem.CreditHC(100);
+        int gems = HCSystem.AvailableHC;
+        Tap("Unlock Slot");
+        Tap("Unlock");
+        Assert.Equal(gems - ConfigurationLoader.Configuration.unlock_Slot_Cost, HCSystem.AvailableHC);
+        Assert.Null(Object.FindObjectOfType<UnlockSlotPopUp>());
+        Assert.True(shown("Pick Weapon 3") && !shown("Unlock Slot"));
+
+        Restart();
+        Assert.True(GameDataLoader.GameData.slotIsUnlocked);
+    }
+
+    [Fact]
     public void ThawsHammerUnleashedFreezesTheThugItHitsForAWhileAndSpendsACharge()
     {
         GameDataLoader.EquipedWeapon("THAW'S HAMMER", 0);
