@@ -91,7 +91,7 @@ public static class Program
         }
     }
 
-    /// <summary>Taps the active button of that name that was made last (the one on top).</summary>
+    /// <summary>Taps the active button of that name that was made last (the one on top), as Unity would click it.</summary>
     public static bool Tap(string name)
     {
         Button button = Object.FindObjectsOfType<Button>().LastOrDefault(b => string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase));
@@ -102,7 +102,11 @@ public static class Program
         }
 
         Console.WriteLine("> tap " + button.name);
-        button.Press();
+        if (!button.Press())
+        {
+            Console.WriteLine("> " + button.name + " does not take the tap");
+            return false;
+        }
         return true;
     }
 

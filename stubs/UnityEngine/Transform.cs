@@ -134,6 +134,15 @@ namespace UnityEngine
             localPositionValue = source.localPositionValue;
             localRotationValue = source.localRotationValue;
             localScaleValue = source.localScaleValue;
+            if (this is RectTransform to && source is RectTransform from)
+            {
+                to.sizeDelta = from.sizeDelta;
+                to.anchorMin = from.anchorMin;
+                to.anchorMax = from.anchorMax;
+                to.pivot = from.pivot;
+                to.offsetMin = from.offsetMin;
+                to.offsetMax = from.offsetMax;
+            }
         }
     }
 

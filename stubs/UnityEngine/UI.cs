@@ -317,11 +317,49 @@ namespace UnityEngine.UI
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
-        /// <summary>Not Unity's: a tap, as the user's; only an interactable, enabled button on an active object answers.</summary>
-        public void Press()
+        /// <summary>
+        /// Not Unity's: a tap on the button, as the user's. It clicks only where Unity's event system
+        /// would: an interactable, enabled button on an active object, that its graphic or a child's
+        /// takes the tap on (enabled and a raycast target; a button whose asset gives it no graphic
+        /// has its blank art), and that no raycast target stretched over its parent (a blocking panel
+        /// or overlay) is drawn over. Returns whether it clicked.
+        /// </summary>
+        public bool Press()
         {
-            if (!IsInteractable() || !gameObject.activeInHierarchy) return;
+            if (!IsInteractable() || !gameObject.activeInHierarchy || !Reached()) return false;
             onClick.Invoke();
+            return true;
+        }
+
+        private bool Reached()
+        {
+            if (GetComponent<Graphic>() != null && !gameObject.GetComponentsInChildren<Graphic>().Any(TakesTaps)) return false;
+            // Drawn as Unity draws its canvases: by sorting order, then in hierarchy order (the roots as
+            // they came into the scene, each parent below its children).
+            var drawn = new List<Transform>();
+            foreach (GameObject root in GameObject.SceneObjects.Where(go => go.transform.parent == null)) Draw(root.transform, drawn);
+            Func<Transform, (int, int)> depth = t => (SortingOrder(t), drawn.IndexOf(t));
+            return !Object.FindObjectsOfType<Graphic>().Any(g => TakesTaps(g) && g.rectTransform.anchorMin == Vector2.zero
+                && g.rectTransform.anchorMax == Vector2.one && depth(g.transform).CompareTo(depth(transform)) > 0 && !g.transform.IsChildOf(transform));
+        }
+
+        /// <summary>The sorting order of the canvas that draws the object: the root's, or a nested one that overrides it.</summary>
+        private static int SortingOrder(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                Canvas canvas = t.GetComponent<Canvas>();
+                if (canvas != null && (canvas.overrideSorting || t.parent == null)) return canvas.sortingOrder;
+            }
+            return 0;
+        }
+
+        private static bool TakesTaps(Graphic g) { return g.enabled && g.raycastTarget && g.gameObject.activeInHierarchy; }
+
+        private static void Draw(Transform t, List<Transform> drawn)
+        {
+            drawn.Add(t);
+            foreach (Transform child in t.children) Draw(child, drawn);
         }
     }
 

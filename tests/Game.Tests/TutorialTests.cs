@@ -182,6 +182,26 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
+    public void TheGreenThugWalksToItsPlaceWhateverTheDrawsAndAHiddenNextTakesNoTap()
+    {
+        foreach (int seed in new[] { 1, 3 })
+        {
+            Restart();
+            UnityEngine.Random.InitState(seed);
+            Start();
+            Tap("Next");
+            Assert.False(Program.Tap("Next"));
+            Stick(1f, 0f);
+            RunUntil(() => !Controls.joystick.enabled, 3f);
+            Stick(0f, 0f);
+            TutorialThugBrain thug = GameObject.Find("Green Thug").GetComponent<TutorialThugBrain>();
+            RunUntil(() => thug.CurrentState is TutorialEnemyWaitAtPosition, 4f);
+            Assert.Equal(new Vector3(5f, -2f, 0f), thug.transform.position);
+            Assert.Equal("Tutorial, part 3.", Text("Left Text"));
+        }
+    }
+
+    [Fact]
     public void PartThreeWearsOutTheGuitarThenTheSpecialWeaponRapturesItsVictimsAndTheAssassinsEndItInPartFour()
     {
         TutorialDataLoader.TutorialPartOneCompleted();
@@ -278,6 +298,9 @@ public class TutorialTests : GameTest
         Tap("Overlay");
         Assert.True(Shown("Weapons Tab"));
         Assert.False(Shown("Fight Tab"));
+        // Once on the box, the overlay covers the rest of the screen: a tap beside it takes nothing.
+        EngineLoop.Run(1.1f);
+        Assert.False(Program.Tap("Gems"));
 
         // The box on the Weapons tab holds the guitar, free.
         TapOverlay();
@@ -318,6 +341,11 @@ public class TutorialTests : GameTest
         LoadingManager.LoadScene("Tutorial Part 4");
         EngineLoop.Run(3f);
         Assert.Equal("Tutorial Part 4", Scene);
+        // It opens on dialogue 8, which brings the free weapon popup.
+        Assert.Equal("Tutorial, part 8.", Text("Left Text"));
+        Tap("Next");
+        Assert.True(Shown("Tutorial Free Weapon Popup(Clone)"));
+        Tap("OK");
         TapOverlay();
         Assert.True(Shown("Round Selection"));
         TapOverlay();
