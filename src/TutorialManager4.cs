@@ -17,10 +17,15 @@ public class TutorialManagerPart4 : MonoBehaviour
 }
 
 /// <summary>
-/// Shows the free-weapon popup once dialogue 8 completes.
+/// Opens part 4 on OBROTRA's lines, dialogue 8, and shows the free-weapon popup once they complete.
 /// </summary>
 public class TutorialPart4 : MonoBehaviour
 {
+    void Start()
+    {
+        PrefabMonoSingleton<UIDialogs>.Instance.StartDialog(DialogIDs.TutorialPart8);
+    }
+
     void OnEnable()
     {
         UIDialogs.Event_DialogWithIdCompleted += UIDialogs_Event_DialogWithIdCompleted;
