@@ -1,8 +1,8 @@
 // The start: the boss round scenes ("Lab_Round_10", "GamesCon_Round_10"). A boss round is laid
 // out as a story round, with its boss standing in it from the start and the intro manager that
-// starts the round when the boss's dialog ends; a first fight opens on that dialog. The Games
-// Convention finale holds the three captains, and the boss manager that wins the round once all
-// three are down.
+// starts the round when the boss's dialog ends; the scene's intro opens on that dialog when the
+// game plays it. The Games Convention finale holds the three captains, and the boss manager that
+// wins the round once all three are down.
 using UnityEngine;
 
 public static partial class Scenes
@@ -21,7 +21,7 @@ public static partial class Scenes
         {
             case "Lab_Round_10":
                 Place("Prefabs/Game/Boss/Prof. Probe");
-                BossIntro(scene, DialogIDs.LabsBoss);
+                BossIntro(DialogIDs.LabsBoss);
                 break;
             case "GamesCon_Round_10":
                 Root("Boss Manager", typeof(BossManager)).GetComponent<BossManager>().bosses = new BossBase[]
@@ -30,21 +30,25 @@ public static partial class Scenes
                     Place("Prefabs/Game/Boss/Capt.Football").GetComponent<BossBase>(),
                     Place("Prefabs/Game/Boss/Capt.Wizard").GetComponent<BossBase>()
                 };
-                BossIntro(scene, DialogIDs.GamesConBoss);
+                BossIntro(DialogIDs.GamesConBoss);
                 break;
         }
     }
 
     /// <summary>
-    /// The intro manager starts the round when the boss's lines end; a first fight opens on those
-    /// lines, as the scene's intro ends (a replay skips the intro).
+    /// The intro manager starts the round when the boss's lines end. The scene's intro opens on
+    /// those lines as the game plays it with the main enemies coming in (SkipIntroManager skips it
+    /// in a round won before).
     /// </summary>
-    private static void BossIntro(string scene, string dialog)
+    private static void BossIntro(string dialog)
     {
         Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = dialog;
-        if (!LevelDataLoader.GetLevelDetailsbySceneName(scene).completed)
+        Eve.Listen<E_RoundState>(e =>
         {
-            PrefabMonoSingleton<UIDialogs>.Instance.StartDialog(dialog);
-        }
+            if (((E_RoundState)e).State == RoundState.SPAWNING_MAIN_ENEMIES)
+            {
+                PrefabMonoSingleton<UIDialogs>.Instance.StartDialog(dialog);
+            }
+        }, null);
     }
 }
