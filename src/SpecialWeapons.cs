@@ -150,9 +150,11 @@ public class SpecialWeapons : MonoBehaviour, ICanDamage, EventListener
     /// </summary>
     public virtual void MeleeAttack(DamageType dmgType)
     {
-        for (int i = 0; i < GameSceneManager.Instance.SwarmManager.ActiveEntities.Count; i++)
+        // A copy: an enemy killed by this hit leaves ActiveEntities at once.
+        Entity[] entities = GameSceneManager.Instance.SwarmManager.ActiveEntities.ToArray();
+        for (int i = 0; i < entities.Length; i++)
         {
-            Entity enemy = GameSceneManager.Instance.SwarmManager.ActiveEntities[i];
+            Entity enemy = entities[i];
             if (enemy != null)
             {
                 if (enemy.tag == "Enemy")

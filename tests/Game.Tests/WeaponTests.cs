@@ -74,6 +74,24 @@ public class WeaponTests : FormsTest
     }
 
     [Fact]
+    public void ThawsHammerHitsTheNextThugInReachThoughTheOneBeforeItDiesOfTheHit()
+    {
+        GameDataLoader.EquipedWeapon("THAW'S HAMMER", 0);
+        EnterRound();
+        Swap();
+        EnemyBase[] thugs = Swarm.ActiveEntities.OfType<EnemyBase>().Take(2).ToArray();
+        Assert.Same(thugs[1], Swarm.ActiveEntities[Swarm.ActiveEntities.IndexOf(thugs[0]) + 1]);
+        thugs[0].life = 1f;
+        RunUntil(() => thugs.All(t => t.isActive), 5f);
+        foreach (EnemyBase thug in thugs) thug.transform.position = Player.transform.position + Player.Direction * 2f;
+        HoldAttack();
+        EngineLoop.Run(0.2f);
+
+        Assert.Equal(0f, thugs[0].life);
+        Assert.IsType<ThawedState>(thugs[1].CurrentState);
+    }
+
+    [Fact]
     public void ALegendarySpendsOneChargeEachTimeItIsUnleashedAndIsUsedUpAfterTheLast()
     {
         GameDataLoader.EquipedWeapon("SONIC SCREWER", 0);
