@@ -1,7 +1,8 @@
 // Stand-in for the Parse SDK for Unity (namespace Parse): ParseObject and ParseRelation, as the
 // game's LorbeNia wrappers call them. Not Parse's code. The server is a small store on this machine:
 // each saved object is a JSON file <persistentDataPath>/parse/<ClassName>/<objectId>.json, and
-// queries are answered from those files. Tasks are real tasks that end in the engine loop's next
+// queries are answered from those files. A class that the store has none of starts with the rows
+// shipped in Parse/<ClassName>.json beside the program (Levels.json: the game's board rows). Tasks are real tasks that end in the engine loop's next
 // frame (the game polls them from coroutines).
 using System;
 using System.Collections;
@@ -112,6 +113,7 @@ namespace Parse
         internal static IEnumerable<ParseObject> Load(string className)
         {
             string folder = className == null ? null : Path.Combine(Root, className);
+            if (folder != null && !Directory.Exists(folder)) Seed(className);
             if (folder == null || !Directory.Exists(folder)) yield break;
             foreach (string file in Directory.GetFiles(folder, "*.json").OrderBy(f => f, StringComparer.Ordinal))
             {
@@ -119,6 +121,19 @@ namespace Parse
                 var obj = new ParseObject(className) { ObjectId = fields.TryGetValue("objectId", out object id) ? id as string : Path.GetFileNameWithoutExtension(file) };
                 foreach (var pair in fields) if (pair.Key != "objectId") obj[pair.Key] = Decode(pair.Value);
                 yield return obj;
+            }
+        }
+
+        /// <summary>Saves the rows the server starts with, from the shipped file of the class (when there is one).</summary>
+        private static void Seed(string className)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Parse", className + ".json");
+            if (!File.Exists(file)) return;
+            foreach (object row in (IList)JsonValues.Parse(File.ReadAllText(file)))
+            {
+                var obj = new ParseObject(className);
+                foreach (var pair in (Dictionary<string, object>)row) obj[pair.Key] = pair.Value;
+                Save(obj);
             }
         }
 

@@ -14,8 +14,8 @@ using Xunit;
 /// <summary>
 /// Jobs 13 and 14: the arena and round-end leaderboards and the offline score queue, with the
 /// local account Sam (1001, friend of Alex, 1002) signed in through the arena panel. The game server
-/// is the Parse stand-in's store, holding the boards its owners set up; the address InternetCheck
-/// asks is answered on this machine while the test keeps it up.
+/// is the Parse stand-in's store, with the level rows it starts with and the scores a test puts on
+/// them; the address InternetCheck asks is answered on this machine while the test keeps it up.
 /// </summary>
 public class LeaderboardTests : ArenaTest, IDisposable
 {
@@ -77,11 +77,18 @@ public class LeaderboardTests : ArenaTest, IDisposable
         RunUntil(() => task.IsCompleted, 1f);
     }
 
-    /// <summary>A level's board on the server: (name, score, Facebook id, the ids that see it as a friend's).</summary>
+    /// <summary>The level's row on the server, one of those the server starts with.</summary>
+    private static ParseObject Level(string level)
+    {
+        Task<System.Collections.Generic.IEnumerable<ParseObject>> levels = ParseObject.GetQuery("Levels").WhereEqualTo("Name", level).FindAsync();
+        Done(levels);
+        return levels.Result.Single();
+    }
+
+    /// <summary>Rows on a level's board on the server: (name, score, Facebook id, the ids that see it as a friend's).</summary>
     private static void Board(string level, params (string name, int score, string id, string[] friends)[] rows)
     {
-        ParseObject levelRow = new ParseObject("Levels");
-        levelRow["Name"] = level;
+        ParseObject levelRow = Level(level);
         ParseRelation<ParseObject> board = levelRow.GetRelation<ParseObject>("Leaderboard");
         foreach (var r in rows)
         {
@@ -100,9 +107,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
     /// <summary>The rows of the level's board on the server, best first, as (name, score).</summary>
     private static (string, int)[] ServerBoard(string level)
     {
-        Task<System.Collections.Generic.IEnumerable<ParseObject>> levels = ParseObject.GetQuery("Levels").WhereEqualTo("Name", level).FindAsync();
-        Done(levels);
-        var rows = levels.Result.Single().GetRelation<ParseObject>("Leaderboard").Query.OrderByDescending("Score").FindAsync();
+        var rows = Level(level).GetRelation<ParseObject>("Leaderboard").Query.OrderByDescending("Score").FindAsync();
         Done(rows);
         return rows.Result.Select(r => (r.Get<string>("UserID"), r.Get<int>("Score"))).ToArray();
     }
@@ -201,7 +206,6 @@ public class LeaderboardTests : ArenaTest, IDisposable
     [Fact]
     public void SigningInOnTheRoundEndStillSubmitsTheRoundsScore()
     {
-        Board(Round);
         Online(true);
         WinTheRound();
         EngineLoop.Run(0.5f);
