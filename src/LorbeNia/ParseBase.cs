@@ -37,7 +37,7 @@ namespace LorbeNia
 
         public static bool DebugIsEnabled = true;
         /// <summary>
-        /// Caps how many rows every query in GetParseObjectsCoroutine returns.
+        /// The server's cap on the rows of one query; each query keeps its own limit.
         /// </summary>
         public static int queryLimit = 1000;
         private static bool parseHasInitialized = true;
@@ -87,9 +87,6 @@ namespace LorbeNia
 
         protected IEnumerator GetParseObjectsCoroutine(ParseQuery<ParseObject> query, GetObjectsCallback callback)
         {
-            // The limit replaces any limit the caller already set on the query.
-            query = query.Limit(queryLimit);
-
             Task<IEnumerable<ParseObject>> queryTask = query.FindAsync();
 
             while (!queryTask.IsCompleted)

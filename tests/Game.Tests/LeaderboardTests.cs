@@ -134,7 +134,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
-    public void SigningInOnTheArenaPanelFillsTheGlobalAndFriendsBoardsAndTheOwnRank()
+    public void SigningInOnTheArenaPanelFillsTheGlobalBoardToItsLimitTheFriendsBoardAndTheOwnRank()
     {
         Board("SlaughterHouse", ("Zed", 900, "9", new[] { "9" }), ("Alex", 500, "1002", new[] { "1001", "1002" }),
             ("Sam", 700, "1001", new[] { "1002", "1001" }), ("Kim", 300, "8", new[] { "8" }));
@@ -142,7 +142,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
         SignInOnTheArenaPanel();
 
         Slaughterhouse panel = Find<Slaughterhouse>();
-        Assert.Equal(new[] { "Zed 900", "Sam 700", "Alex 500", "Kim 300" }, Rows(panel.globalLeaderBoard));
+        Assert.Equal(new[] { "Zed 900", "Sam 700", "Alex 500" }, Rows(panel.globalLeaderBoard));
         Assert.Equal(new[] { "Sam 700", "Alex 500" }, Rows(panel.friendsLeaderboard));
         Assert.Equal(("700", "#2"), (panel.playerHighScore.playerScore.text, panel.playerHighScore.playerPosition.text));
         Assert.False(panel.facebookButton.gameObject.activeSelf);
