@@ -63,7 +63,8 @@ public class UIRoundEnd : Panel
 
     /// <summary>
     /// Merges the player's entry into the cached round leaderboard: an existing entry is raised
-    /// only if the new score is higher, a new one is inserted before the first lower score.
+    /// only if the new score is higher, a new one is inserted before the first lower score, or
+    /// last.
     /// </summary>
     public void SetLeaderboard(LeaderboardFBEntry myEntry)
     {
@@ -88,19 +89,9 @@ public class UIRoundEnd : Panel
             }
             else
             {
-                // A new score not above any listed score is never added, and an empty cached list
-                // stays empty.
-                if (list.Count > 0)
-                {
-                    for (int i = 0; i < list.Count; i++)
-                    {
-                        if (myEntry.Score > list[i].Score)
-                        {
-                            list.Insert(i, myEntry);                            
-                            break;
-                        }
-                    }
-                }
+                // A new score goes before the first lower score, or last when none is lower.
+                int index = list.FindIndex(item => myEntry.Score > item.Score);
+                list.Insert(index != -1 ? index : list.Count, myEntry);
             }
         }
         else

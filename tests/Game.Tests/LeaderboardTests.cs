@@ -152,7 +152,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
     [Fact]
     public void TheRoundEndSubmitsASignedInPlayersScoreAndShowsItAmongFriends()
     {
-        Board(Round, ("Zed", 900, "9", new[] { "9" }), ("Alex", 5, "1002", new[] { "1001", "1002" }));
+        Board(Round, ("Zed", 900, "9", new[] { "9" }), ("Alex", 90000, "1002", new[] { "1001", "1002" }));
         Online(true);
         SignInOnTheArenaPanel();
         Tap("Close");
@@ -163,8 +163,8 @@ public class LeaderboardTests : ArenaTest, IDisposable
         UIRoundEnd end = Find<UIRoundEnd>();
         Assert.Equal(score.ToString(), end.score.text);
         Assert.Equal("Lab Round 1  COMPLETE", end.titleComponent.text);
-        Assert.Equal(new[] { "Sam", "Alex" }, Find<UITopPlayers>().topEntries.Where(e => e.gameObject.activeSelf).Select(e => e.entryName.text));
-        Assert.Equal(new[] { ("Zed", 900), ("Sam", score), ("Alex", 5) }, ServerBoard(Round));
+        Assert.Equal(new[] { "Alex", "Sam" }, Find<UITopPlayers>().topEntries.Where(e => e.gameObject.activeSelf).Select(e => e.entryName.text));
+        Assert.Equal(new[] { ("Alex", 90000), ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
     }
 
     [Fact]
