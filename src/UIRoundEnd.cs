@@ -187,6 +187,7 @@ public class UIRoundEnd : Panel
         {
 		    LevelData levelDetails = LevelDataLoader.GetLevelDetailsbySceneName (LoadingManager.ActiveScene);
             sceneName = levelDetails.sceneName;
+            topPlayers.SetSceneName(sceneName);
 
             if (FB.IsLoggedIn)
             {

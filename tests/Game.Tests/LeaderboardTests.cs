@@ -204,15 +204,18 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
-    public void SigningInOnTheRoundEndStillSubmitsTheRoundsScore()
+    public void SigningInOnTheRoundEndSubmitsTheRoundsScoreAndShowsTheRoundsBoard()
     {
+        Board(Round, ("Alex", 90000, "1002", new[] { "1001", "1002" }));
         Online(true);
         WinTheRound();
         EngineLoop.Run(0.5f);
         Assert.True(Find<UIRoundEnd>().facebookLoginButton.image.enabled);
         Tap("Facebook");
-        RunReal(() => ServerBoard(Round).Length == 1);
-        Assert.Equal(new[] { ("Sam", UIGamePlay.Instance.GetScore()) }, ServerBoard(Round));
+        RunReal(() => ServerBoard(Round).Length == 2);
+        EngineLoop.Run(0.5f);
+        Assert.Equal(new[] { ("Alex", 90000), ("Sam", UIGamePlay.Instance.GetScore()) }, ServerBoard(Round));
         Assert.False(Find<UIRoundEnd>().facebookLoginButton.image.enabled);
+        Assert.Contains("Alex", Find<UITopPlayers>().topEntries.Where(e => e.gameObject.activeSelf).Select(e => e.entryName.text));
     }
 }
