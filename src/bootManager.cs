@@ -101,7 +101,6 @@ public class BootManager : MonoSingleton<BootManager>
     {
         InAppOBROTRAManager.Init();
         GeoLocation.Instance.RequestGeolocationData();
-        ParseLeaderboardsManager.Instance.SubmitStoredData();
     }
 
     void InitializedData()

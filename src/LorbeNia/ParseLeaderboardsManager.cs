@@ -53,11 +53,13 @@ namespace LorbeNia
 			// Handlers are attached while enabled and detached in OnDisable. The static events
 			// would otherwise keep calling a disabled or destroyed component.
 			NormenoFacebook.FacebookManager.Event_LoginSuccessful += GetLeaderboards;
+			NormenoFacebook.FacebookManager.Event_LoginSuccessful += SubmitStoredData;
 			NormenoFacebook.FacebookManager.Event_LogOutSuccessful += CleanLeaderboards;
 		}
         void OnDisable()
         {
 			NormenoFacebook.FacebookManager.Event_LoginSuccessful -= GetLeaderboards;
+			NormenoFacebook.FacebookManager.Event_LoginSuccessful -= SubmitStoredData;
 			NormenoFacebook.FacebookManager.Event_LogOutSuccessful -= CleanLeaderboards;
 
 		}
@@ -67,7 +69,8 @@ namespace LorbeNia
 		/// Call this method after getting the reference to ParseLeaderboardsManager instance to submit the new score entry.
 		/// </summary>
 		/// <param name="entry">LeaderBoardsEntry containing the score entry.</param>
-		public void SubmitScore(LeaderboardFBEntry entry)
+		/// <returns>The submission, which ends once the server has answered for the score.</returns>
+		public Coroutine SubmitScore(LeaderboardFBEntry entry)
         {
             // Every public entry point calls InitParse before any query.
             InitParse();
@@ -92,7 +95,7 @@ namespace LorbeNia
                 FriendsFacebookIDs.Add(id);
 
             LeaderboardFBEntry _player = new LeaderboardFBEntry(entry.Name, entry.Score, id, entry.Scene);
-            StartCoroutine(SubmitPlayerScore(_player, FriendsFacebookIDs));
+            return StartCoroutine(SubmitPlayerScore(_player, FriendsFacebookIDs));
         }
 		/// <summary>
 		/// Call this method after getting the reference to ParseLeaderboardsManager instance to get all leaderboards from Parse and store them in RoundsLeaderboard, ArenaFriendsLeaderboard and ArenaGlobalLeaderboard.
@@ -111,31 +114,30 @@ namespace LorbeNia
 		}
         /// <summary>
         /// Call this method after getting the reference to ParseLeaderboardsManager instance to load stored data and submit it to Parse.
+        /// It runs once the player is signed in, so that the rows carry his friends.
         /// </summary>
         public void SubmitStoredData()
         {
-            List<LeaderboardFBEntry> entryList = LeaderboardTempSaveDataLoader.LoadAndSubmit();
-            if (entryList.Count > 0)
-            {
-                foreach (var entry in entryList)
-                {
-                    Instance.SubmitScore(entry);
-                    // One handler subscription is added per stored entry. Each successful
-                    // submission removes one subscription.
-                    Event_ScoreEntrySuccessFullySubmited += StoredDataSuccessfullySubmited;
-                }
-            }
+            StartCoroutine(SubmitStoredEntries());
         }
         /// <summary>
-        /// This handler runs on every successful submission, including ones not loaded from stored
-        /// data.
+        /// The stored scores go one after another; each leaves the local storage once the server
+        /// has answered for it (kept it or holds a better one). A failed call leaves it and the
+        /// rest for the next sign-in.
         /// </summary>
-        private void StoredDataSuccessfullySubmited(LeaderboardFBEntry entry)
+        private IEnumerator SubmitStoredEntries()
         {
-            // A stored entry is removed from local storage only after its score has been saved to
-            // the backend.
-            LeaderboardTempSaveDataLoader.RemoveSubmitedEntry(entry);
-            Event_ScoreEntrySuccessFullySubmited -= StoredDataSuccessfullySubmited;
+            bool failed = false;
+            ErrorOccurredDelegate onError = delegate { failed = true; };
+            Event_ErrorOccurred += onError;
+            foreach (LeaderboardFBEntry entry in LeaderboardTempSaveDataLoader.LoadAndSubmit())
+            {
+                yield return SubmitScore(entry);
+                if (failed)
+                    break;
+                LeaderboardTempSaveDataLoader.RemoveSubmitedEntry(entry);
+            }
+            Event_ErrorOccurred -= onError;
         }
         #endregion
 
@@ -230,6 +232,7 @@ namespace LorbeNia
         private IEnumerator SubmitPlayerScore(LeaderboardFBEntry player, List<string> facebookFriendsIDs)
         {
             ParseQuery<ParseObject> LevelsQuery = ParseObject.GetQuery(_levelClass);
+            Coroutine submit = null;
             yield return StartCoroutine
             (
             GetParseObjectsCoroutine(LevelsQuery.WhereEqualTo(_name, player.Scene), delegate (IEnumerable<ParseObject> _objects)
@@ -239,7 +242,7 @@ namespace LorbeNia
                     List<ParseObject> levelsList = _objects.ToList<ParseObject>();
                     if (levelsList.Count > 0)
                     {
-                        StartCoroutine(GetLeaderboardToSubmit(player, facebookFriendsIDs, levelsList[0]));
+                        submit = StartCoroutine(GetLeaderboardToSubmit(player, facebookFriendsIDs, levelsList[0]));
                     }
                     else
                     {
@@ -248,6 +251,7 @@ namespace LorbeNia
                 }
             })
             );
+            yield return submit;
         }
         #endregion
 
@@ -284,6 +288,7 @@ namespace LorbeNia
         private IEnumerator GetLeaderboardToSubmit(LeaderboardFBEntry player, List<string> facebookFriendsIDs, ParseObject relationParseObject)
         {
             ParseRelation<ParseObject> relation = relationParseObject.GetRelation<ParseObject>(_leaderboardClass);
+            ParseObject row = null;
 
             yield return StartCoroutine
             (
@@ -306,24 +311,7 @@ namespace LorbeNia
                             // since the last best score start seeing this row.
                             liObj[_facebookFriends] = facebookFriendsIDs;
                             liObj[_roundName] = player.Scene;
-
-                            StartCoroutine(SaveParseObjectToParse(liObj, delegate (bool completed)
-                            {
-                                if (completed)
-                                {
-                                    // The row is added to the level's relation only after its own
-                                    // save succeeds. The level object is then saved to persist
-                                    // that link, and only that second save raises the submitted
-                                    // event.
-                                    relation.Add(liObj);
-                                    StartCoroutine(SaveParseObjectToParse(relationParseObject, delegate (bool submited)
-                                    {
-                                        if (submited)
-                                            if (Event_ScoreEntrySuccessFullySubmited != null)
-                                                Event_ScoreEntrySuccessFullySubmited(player);
-                                    }));
-                                }
-                            }));
+                            row = liObj;
                         }
                     }
                     else
@@ -337,24 +325,27 @@ namespace LorbeNia
                         pObject[_facebookId] = player.FacebookID;
                         pObject[_facebookFriends] = facebookFriendsIDs;
                         pObject[_roundName] = player.Scene;
-
-                        StartCoroutine(SaveParseObjectToParse(pObject, delegate (bool completed)
-                        {
-                            if (completed)
-                            {
-                                relation.Add(pObject);
-                                StartCoroutine(SaveParseObjectToParse(relationParseObject, delegate (bool submited)
-                                {
-                                    if (submited)
-                                        if (Event_ScoreEntrySuccessFullySubmited != null)
-                                            Event_ScoreEntrySuccessFullySubmited(player);
-                                }));
-                            }
-                        }));
+                        row = pObject;
                     }
                 }
             })
             );
+
+            // The row is added to the level's relation only after its own save succeeds. The level
+            // object is then saved to persist that link, and only that second save raises the
+            // submitted event. Both are waited for, so the server has answered when this ends.
+            bool completed = false;
+            if (row != null)
+                yield return StartCoroutine(SaveParseObjectToParse(row, delegate (bool saved) { completed = saved; }));
+            if (completed)
+            {
+                relation.Add(row);
+                yield return StartCoroutine(SaveParseObjectToParse(relationParseObject, delegate (bool submited)
+                {
+                    if (Event_ScoreEntrySuccessFullySubmited != null)
+                        Event_ScoreEntrySuccessFullySubmited(player);
+                }));
+            }
         }
         private IEnumerator GetArenaFriendsLeaderBoard(string playerId, string levelName, ParseRelation<ParseObject> relation)
         {

@@ -168,9 +168,10 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
-    public void OfflineTheRoundScoreIsQueuedAndOnceOnlineTheQueueIsSubmitted()
+    public void OfflineScoresAreQueuedAndTheNextSignInSubmitsEachOnceInTurnWithFriends()
     {
         Board(Round, ("Zed", 900, "9", new[] { "9" }));
+        Board("Lab_Round_2", ("Sam", 5000, "1001", new[] { "1001" }));
         Online(true);
         SignInOnTheArenaPanel();
         Tap("Close");
@@ -181,14 +182,27 @@ public class LeaderboardTests : ArenaTest, IDisposable
         LeaderboardFBEntry queued = LeaderboardTempSaveDataLoader.LoadAndSubmit().Single();
         Assert.Equal(("Sam", score, "1001", Round), (queued.Name, queued.Score, queued.FacebookID, queued.Scene));
         Assert.Single(ServerBoard(Round));
+        // An earlier, lower score of the same round, and one that the server already beats.
+        LeaderboardTempSaveDataLoader.SaveLocally(new LeaderboardFBEntry("Sam", 1, "1001", Round));
+        LeaderboardTempSaveDataLoader.SaveLocally(new LeaderboardFBEntry("Sam", 100, "1001", "Lab_Round_2"));
 
-        // The next start online submits the queue.
+        // The next start online submits the queue once the player has signed in.
         Online(true);
         Restart();
         StartGame();
-        RunReal(() => ServerBoard(Round).Count() == 2, 10f);
-        Assert.Equal(new[] { ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
+        RunReal(() => GameObject.Find("Start Button") != null, 10f);
+        Tap("Start Button");
+        RunReal(() => false);
+        Assert.Single(ServerBoard(Round));
+        SignInOnTheArenaPanel();
+        RunReal(() => LeaderboardTempSaveDataLoader.LoadAndSubmit().Count == 0);
         Assert.Empty(LeaderboardTempSaveDataLoader.LoadAndSubmit());
+        Assert.Equal(new[] { ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
+        Assert.Equal(new[] { ("Sam", 5000) }, ServerBoard("Lab_Round_2"));
+        var rows = ParseObject.GetQuery("Leaderboard").WhereEqualTo("FacebookID", "1001").FindAsync();
+        Done(rows);
+        Assert.Equal(2, rows.Result.Count());
+        Assert.Contains("1002", (System.Collections.Generic.IEnumerable<object>)rows.Result.Single(r => r.Get<string>("RoundName") == Round)["FacebookFriends"]);
     }
 
     [Fact]
