@@ -48,6 +48,17 @@ public class Slaughterhouse : Panel, EventListener
 
     }
 
+    /// <summary>
+    /// Back from an arena run, the arena's high score is checked on the boards.
+    /// </summary>
+    private void Start()
+    {
+        if (LoadingManager.PreviousScene == "SlaughterHouse")
+        {
+            ScoreCheck(GameDataLoader.GameData.arenaScore);
+        }
+    }
+
     protected override void OnEnable()
 	{
         base.OnEnable();

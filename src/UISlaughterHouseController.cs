@@ -78,6 +78,9 @@ public class UISlaughterHouseController : UIController, EventListener
 		{
 			case RoundState.GAME_LOST:
                 PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Game Over Panel", string.Empty);
+				// A run that beats the arena's high score sets it; the arena panel puts it on the
+				// boards once the player is back in the menu.
+				GameDataLoader.GameData.arenaScore = Mathf.Max(GameDataLoader.GameData.arenaScore, UIGamePlay.Instance.GetScore());
 				MissionManager.ArenaFinished();
 			    MissionDataLoader.CheckIfMissionIsCompleted("A5");
 				// ArenaStarted is called right after the check, so the next attempt is tracked

@@ -150,6 +150,31 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
+    public void AnArenaRunsScoreBecomesTheArenaHighScoreAndGoesOnTheArenaBoards()
+    {
+        Board("SlaughterHouse", ("Zed", 900000, "9", new[] { "9" }));
+        Online(true);
+        SignInOnTheArenaPanel();
+        Tap("Play");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Fight(() => false, 10f);
+        int score = 0;
+        RunUntil(() => (score = Math.Max(score, UIGamePlay.Instance.GetScore())) > 0 && Find<UIGameOver>() != null, 90f);
+        Assert.Equal(score, GameDataLoader.GameData.arenaScore);
+        Tap("Home");
+        EngineLoop.Run(1f);
+
+        Tap("SLAUGHTERHOUSE");
+        RunReal(() => ServerBoard("SlaughterHouse").Length == 2);
+        Slaughterhouse panel = Find<Slaughterhouse>();
+        Assert.Equal(score.ToString(), panel.playerHighScore.playerScore.text);
+        Assert.Equal(new[] { "Zed 900000", "Sam " + score }, Rows(panel.globalLeaderBoard));
+        Assert.Equal(new[] { ("Zed", 900000), ("Sam", score) }, ServerBoard("SlaughterHouse"));
+    }
+
+    [Fact]
     public void TheRoundEndSubmitsASignedInPlayersScoreAndShowsItAmongFriends()
     {
         Board(Round, ("Zed", 900, "9", new[] { "9" }), ("Alex", 90000, "1002", new[] { "1001", "1002" }));
