@@ -153,21 +153,10 @@ public class ConfigurationLoader
                     // A null value keeps the current or default value.
                     if (values[i] != null)
                     {
-                        // The server returns whole numbers as Int64; they are narrowed to int,
-                        // since SetValue on an int field rejects long.
-                        var type = values[i].GetType();
-
-                        if (type == typeof (Int64))
-                        {
-                            //Handle Int64 Case.
-                            var converted = Convert.ChangeType(values[i], typeof (int));
-                            info.SetValue(_gameConfiguration, converted);
-                        }
-                        else
-                        {
-                            //Normal case.
-                            info.SetValue(_gameConfiguration, values[i]);
-                        }
+                        // The server returns whole numbers as Int64 and others as Double; each is
+                        // converted to its field's type, since SetValue rejects any other.
+                        var converted = Convert.ChangeType(values[i], info.FieldType);
+                        info.SetValue(_gameConfiguration, converted);
                     }
                     break;
                 }

@@ -68,6 +68,17 @@ public class OnlineTests : GameTest
     }
 
     [Fact]
+    public void AFractionalConfigValueLoadsAndTheBootGoesOn()
+    {
+        Settings("{\"internetCheckUrl\": \"" + Address + "\", \"config\": {\"gold_weapon_win_percentage_per_card\": 2.5, \"round_complete_illumi_reward\": 70}}");
+        StartGame();
+
+        RunUntil(() => Shown("Start Button"));
+        Assert.Equal(2.5f, ConfigurationLoader.Configuration.gold_weapon_win_percentage_per_card);
+        Assert.Equal(70, ConfigurationLoader.Configuration.round_complete_illumi_reward);
+    }
+
+    [Fact]
     public void FacebookLoginKeepsTheSaveOnlineAndALaterLoginOffersItBack()
     {
         Settings("{\"internetCheckUrl\": \"" + Address + "\", \"account\": {\"id\": \"7\", \"name\": \"Sam Example\", \"firstName\": \"Sam\"}}");
