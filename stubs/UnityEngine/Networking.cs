@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): WWW and AssetBundle with real HTTP requests (over
-// System.Net.Http); offline a request ends with the error text the game's code checks. The
+// System.Net.Http; a host that the stand-ins' settings map goes to its address on this machine);
+// offline a request ends with the error text the game's code checks. The
 // Android bridge (AndroidJNI, AndroidJavaClass, AndroidJavaObject) is absent on this machine: its
 // calls throw, as they do off an Android device. Not Unity's code.
 using System;
@@ -20,7 +21,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            request = Fetch(url);
+            request = Fetch(StandIns.ServiceSettings.MapHost(url));
         }
 
         private static async Task<byte[]> Fetch(string url)

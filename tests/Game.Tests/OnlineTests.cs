@@ -23,7 +23,18 @@ public class OnlineTests : GameTest
         {
             while (server.IsListening)
             {
-                try { server.GetContext().Response.Close(); } catch (Exception) { return; }
+                try
+                {
+                    HttpListenerContext context = server.GetContext();
+                    // The geolocation service's answer, for the host mapped to this address.
+                    if (context.Request.Url.AbsolutePath == "/json/")
+                    {
+                        byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"ip\": \"10.0.0.7\", \"country_name\": \"Portugal\", \"longitude\": -9.1, \"latitude\": 38.7}");
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                    }
+                    context.Response.Close();
+                }
+                catch (Exception) { return; }
             }
         });
     }
@@ -76,6 +87,18 @@ public class OnlineTests : GameTest
         RunUntil(() => Shown("Start Button"));
         Assert.Equal(2.5f, ConfigurationLoader.Configuration.gold_weapon_win_percentage_per_card);
         Assert.Equal(70, ConfigurationLoader.Configuration.round_complete_illumi_reward);
+    }
+
+    [Fact]
+    public void AGeolocationAnsweredOnThisMachineLetsTheBootSubmitTheInitialData()
+    {
+        Settings("{\"internetCheckUrl\": \"" + Address + "\", \"hosts\": {\"freegeoip.net\": \"127.0.0.1:18572\"}}");
+        StartGame();
+
+        string rows = Path.Combine(Application.persistentDataPath, "parse", "MonetizationAnalytics");
+        RunUntil(() => Directory.Exists(rows) && Directory.GetFiles(rows).Length > 0);
+        Assert.Equal("Portugal", GeoLocation.Instance.GeoData.country);
+        Assert.Contains("\"Country\":\"Portugal\"", File.ReadAllText(Directory.GetFiles(rows)[0]));
     }
 
     [Fact]
