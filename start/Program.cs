@@ -38,6 +38,7 @@ public static class Program
             Wait(3f);
         }
 
+        EngineLoop.SendApplicationMessage("OnApplicationQuit", null);
         return 0;
     }
 
@@ -69,6 +70,15 @@ public static class Program
                 break;
             case "look":
                 Console.Write(Look());
+                break;
+            case "leave":
+                // The user leaves the app (home button, another app), as a phone tells it.
+                EngineLoop.SendApplicationMessage("OnApplicationFocus", false);
+                EngineLoop.SendApplicationMessage("OnApplicationPause", true);
+                break;
+            case "return":
+                EngineLoop.SendApplicationMessage("OnApplicationPause", false);
+                EngineLoop.SendApplicationMessage("OnApplicationFocus", true);
                 break;
             case "quit":
                 quit = true;

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// The host's part (the start and the engine loop): what a phone tells the app, and how the engine
+/// treats what the game's callbacks throw.
+/// </summary>
+public class HostTests : GameTest
+{
+    /// <summary>Runs the start with the user's actions as its input; gives what it printed.</summary>
+    private static string RunTheStart(string actions)
+    {
+        TextReader input = Console.In;
+        TextWriter output = Console.Out;
+        StringWriter printed = new StringWriter();
+        Console.SetIn(new StringReader(actions));
+        Console.SetOut(printed);
+        try
+        {
+            Program.Main(new string[0]);
+        }
+        finally
+        {
+            Console.SetIn(input);
+            Console.SetOut(output);
+        }
+        return printed.ToString();
+    }
+
+    [Fact]
+    public void LeavingAndReturningAndQuittingTellTheGameWhichSchedulesItsRemindersAndPaysThePageOffer()
+    {
+        GameDataLoader.LoadDatabase();
+        GameDataLoader.TutorialCompleted();
+        GameDataLoader.GameData.energy_system_units = 0;
+        GameDataLoader.GameData.energy_system_LastUse = DateTime.UtcNow;
+        GameDataLoader.GameDataSave();
+        Restart();
+
+        string printed = RunTheStart("wait 3\ntap Start Button\nwait 1\ntap Gems\ntap Facebook Deal(Clone)\nleave\nreturn\nwait 1\nquit\n");
+        string[] reminders = printed.Split('\n').Where(l => l.StartsWith("[LocalNotification]")).Select(l => l.Substring(20).Trim()).ToArray();
+        Assert.Equal(new[] { "schedule ENERGY", "cancel ENERGY", "schedule ENERGY" },
+            reminders.SkipWhile(l => !l.StartsWith("schedule")).Select(l => string.Join(" ", l.Split(' ').Take(2))));
+        Assert.Equal(ConfigurationLoader.Configuration.mega_deal_facebook_reward, GameDataLoader.GameData.currentIllumi);
+    }
+}
