@@ -98,7 +98,10 @@ public static class LeanTween
         {
             foreach (LTDescr tween in tweens.ToArray())
             {
-                if (tween.Step(dt)) tweens.Remove(tween);
+                // A tween whose callback throws ends there; the others go on.
+                bool ended = true;
+                EngineLoop.Guard(() => ended = tween.Step(dt));
+                if (ended) tweens.Remove(tween);
             }
         };
     }

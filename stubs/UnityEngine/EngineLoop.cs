@@ -10,7 +10,8 @@ namespace UnityEngine
     /// <summary>
     /// Not Unity's: runs frames as the engine does. Each frame: the pending scene load, Start, FixedUpdate
     /// and the 2D trigger messages, Update, due Invokes and coroutines, animators and tweens, LateUpdate,
-    /// end-of-frame coroutines, then the destruction of what was destroyed during the frame.
+    /// end-of-frame coroutines, then the destruction of what was destroyed during the frame. What a
+    /// callback throws is logged and the frame goes on, as in Unity.
     /// </summary>
     public static class EngineLoop
     {
@@ -59,7 +60,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Started()) Messages.Call(b, "Update", null, true);
             foreach (MonoBehaviour b in Live()) b.RunInvokes();
             RunCoroutines(Phase.Update);
-            FrameUpdate?.Invoke(Time.deltaTime);
+            if (FrameUpdate != null) foreach (Action<float> update in FrameUpdate.GetInvocationList()) Guard(() => update(Time.deltaTime));
 
             foreach (MonoBehaviour b in Started()) Messages.Call(b, "LateUpdate", null, true);
             RunCoroutines(Phase.EndOfFrame);
@@ -69,6 +70,19 @@ namespace UnityEngine
                 if (d.at > Time.time) continue;
                 pendingDestroys.Remove(d);
                 Object.DestroyNow(d.target);
+            }
+        }
+
+        /// <summary>Runs a callback of the frame; what it throws is logged and the frame goes on, as Unity does.</summary>
+        internal static void Guard(Action callback)
+        {
+            try
+            {
+                callback();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
 

@@ -115,7 +115,7 @@ namespace UnityEngine.SceneManagement
             active = new SceneRecord { name = name, buildIndex = loadedNames.Count };
             loadedNames.Add(name);
             Time.LevelLoaded();
-            sceneLoaded?.Invoke(new Scene(active), LoadSceneMode.Single);
+            EngineLoop.Guard(() => sceneLoaded?.Invoke(new Scene(active), LoadSceneMode.Single));
             op.Complete();
         }
 
@@ -126,7 +126,7 @@ namespace UnityEngine.SceneManagement
             {
                 if (go.sceneRecord == record && go.transform.parent == null) go.DestroyTree();
             }
-            sceneUnloaded?.Invoke(new Scene(record));
+            EngineLoop.Guard(() => sceneUnloaded?.Invoke(new Scene(record)));
         }
 
         internal static void Reset()
@@ -156,7 +156,7 @@ namespace UnityEngine
         {
             progress = 1f;
             isDone = true;
-            completed?.Invoke(this);
+            EngineLoop.Guard(() => completed?.Invoke(this));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -44,5 +45,21 @@ public class HostTests : GameTest
         Assert.Equal(new[] { "schedule ENERGY", "cancel ENERGY", "schedule ENERGY" },
             reminders.SkipWhile(l => !l.StartsWith("schedule")).Select(l => string.Join(" ", l.Split(' ').Take(2))));
         Assert.Equal(ConfigurationLoader.Configuration.mega_deal_facebook_reward, GameDataLoader.GameData.currentIllumi);
+    }
+
+    [Fact]
+    public void WhatATweensCallbackThrowsIsLoggedAndTheGameGoesOn()
+    {
+        StartGame();
+        GameObject holder = new GameObject("Tweened");
+        float value = 0f;
+        LeanTween.value(holder, 0f, 1f, 0.1f).setOnComplete(() => throw new InvalidOperationException("from a tween"));
+        LeanTween.value(holder, 0f, 1f, 0.5f).setOnUpdate(v => value = v);
+        EngineLoop.Run(3f);
+
+        Assert.Equal(1f, value);
+        Assert.NotNull(GameObject.Find("Start Button"));
+        Assert.Equal("from a tween", exceptions.Single().Message);
+        exceptions.Clear();
     }
 }
