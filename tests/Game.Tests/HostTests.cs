@@ -62,4 +62,32 @@ public class HostTests : GameTest
         Assert.Equal("from a tween", exceptions.Single().Message);
         exceptions.Clear();
     }
+
+    [Fact]
+    public void TheCheatMenuTurnedOnOffersAButtonForEachOfItsActionsAndEachActs()
+    {
+        // What a tester sets in the prefab; the game ships it off.
+        Resources.Load<GameObject>("Prefabs/CheatMenu").GetComponent<UICheatMenuController>().EnableCheatMenuButton = true;
+        StartGame();
+        EngineLoop.Run(3f);
+        Transform menu = GameObject.Find("CheatMenu(Clone)").transform.Find("Menu");
+        Assert.False(menu.gameObject.activeSelf);
+        Assert.True(Program.Tap("Cheat Menu"));
+        Assert.True(menu.gameObject.activeSelf);
+
+        string[] actions = typeof(UICheatMenuController).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly)
+            .Select(m => m.Name).Where(m => m != "ToggleVisible").ToArray();
+        Assert.Equal(actions.Length, menu.childCount);
+        int illumi = GameDataLoader.GameData.currentIllumi, hc = HCSystem.AvailableHC, wp = WeaponPointsSystem.AvailablePoints;
+        foreach (Transform button in menu.Cast<Transform>().ToArray())
+        {
+            Assert.True(Program.Tap(button.name));
+            EngineLoop.Run(1f);
+        }
+        Assert.Equal(illumi + 1000, GameDataLoader.GameData.currentIllumi);
+        Assert.Equal(hc, HCSystem.AvailableHC);
+        Assert.Equal(wp + 99, WeaponPointsSystem.AvailablePoints);
+        Assert.Equal(1000, GameDataLoader.GameData.arenaScore);
+        Assert.Equal("Main Menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
 }
