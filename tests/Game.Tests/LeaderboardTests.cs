@@ -14,8 +14,8 @@ using Xunit;
 /// <summary>
 /// Jobs 13 and 14: the arena and round-end leaderboards and the offline score queue, with the
 /// local account Sam (1001, friend of Alex, 1002) signed in through the arena panel. The game server
-/// is the Parse stand-in's store, holding the boards its owners set up; the address InternetCheck
-/// asks is answered on this machine while the test keeps it up.
+/// is the Parse stand-in's store, with the level rows it starts with and the scores a test puts on
+/// them; the address InternetCheck asks is answered on this machine while the test keeps it up.
 /// </summary>
 public class LeaderboardTests : ArenaTest, IDisposable
 {
@@ -77,11 +77,18 @@ public class LeaderboardTests : ArenaTest, IDisposable
         RunUntil(() => task.IsCompleted, 1f);
     }
 
-    /// <summary>A level's board on the server: (name, score, Facebook id, the ids that see it as a friend's).</summary>
+    /// <summary>The level's row on the server, one of those the server starts with.</summary>
+    private static ParseObject Level(string level)
+    {
+        Task<System.Collections.Generic.IEnumerable<ParseObject>> levels = ParseObject.GetQuery("Levels").WhereEqualTo("Name", level).FindAsync();
+        Done(levels);
+        return levels.Result.Single();
+    }
+
+    /// <summary>Rows on a level's board on the server: (name, score, Facebook id, the ids that see it as a friend's).</summary>
     private static void Board(string level, params (string name, int score, string id, string[] friends)[] rows)
     {
-        ParseObject levelRow = new ParseObject("Levels");
-        levelRow["Name"] = level;
+        ParseObject levelRow = Level(level);
         ParseRelation<ParseObject> board = levelRow.GetRelation<ParseObject>("Leaderboard");
         foreach (var r in rows)
         {
@@ -100,9 +107,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
     /// <summary>The rows of the level's board on the server, best first, as (name, score).</summary>
     private static (string, int)[] ServerBoard(string level)
     {
-        Task<System.Collections.Generic.IEnumerable<ParseObject>> levels = ParseObject.GetQuery("Levels").WhereEqualTo("Name", level).FindAsync();
-        Done(levels);
-        var rows = levels.Result.Single().GetRelation<ParseObject>("Leaderboard").Query.OrderByDescending("Score").FindAsync();
+        var rows = Level(level).GetRelation<ParseObject>("Leaderboard").Query.OrderByDescending("Score").FindAsync();
         Done(rows);
         return rows.Result.Select(r => (r.Get<string>("UserID"), r.Get<int>("Score"))).ToArray();
     }
@@ -129,7 +134,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
-    public void SigningInOnTheArenaPanelFillsTheGlobalAndFriendsBoardsAndTheOwnRank()
+    public void SigningInOnTheArenaPanelFillsTheGlobalBoardToItsLimitTheFriendsBoardAndTheOwnRank()
     {
         Board("SlaughterHouse", ("Zed", 900, "9", new[] { "9" }), ("Alex", 500, "1002", new[] { "1001", "1002" }),
             ("Sam", 700, "1001", new[] { "1002", "1001" }), ("Kim", 300, "8", new[] { "8" }));
@@ -137,7 +142,7 @@ public class LeaderboardTests : ArenaTest, IDisposable
         SignInOnTheArenaPanel();
 
         Slaughterhouse panel = Find<Slaughterhouse>();
-        Assert.Equal(new[] { "Zed 900", "Sam 700", "Alex 500", "Kim 300" }, Rows(panel.globalLeaderBoard));
+        Assert.Equal(new[] { "Zed 900", "Sam 700", "Alex 500" }, Rows(panel.globalLeaderBoard));
         Assert.Equal(new[] { "Sam 700", "Alex 500" }, Rows(panel.friendsLeaderboard));
         Assert.Equal(("700", "#2"), (panel.playerHighScore.playerScore.text, panel.playerHighScore.playerPosition.text));
         Assert.False(panel.facebookButton.gameObject.activeSelf);
@@ -145,9 +150,34 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
+    public void AnArenaRunsScoreBecomesTheArenaHighScoreAndGoesOnTheArenaBoards()
+    {
+        Board("SlaughterHouse", ("Zed", 900000, "9", new[] { "9" }));
+        Online(true);
+        SignInOnTheArenaPanel();
+        Tap("Play");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Fight(() => false, 10f);
+        int score = 0;
+        RunUntil(() => (score = Math.Max(score, UIGamePlay.Instance.GetScore())) > 0 && Find<UIGameOver>() != null, 90f);
+        Assert.Equal(score, GameDataLoader.GameData.arenaScore);
+        Tap("Home");
+        EngineLoop.Run(1f);
+
+        Tap("SLAUGHTERHOUSE");
+        RunReal(() => ServerBoard("SlaughterHouse").Length == 2);
+        Slaughterhouse panel = Find<Slaughterhouse>();
+        Assert.Equal(score.ToString(), panel.playerHighScore.playerScore.text);
+        Assert.Equal(new[] { "Zed 900000", "Sam " + score }, Rows(panel.globalLeaderBoard));
+        Assert.Equal(new[] { ("Zed", 900000), ("Sam", score) }, ServerBoard("SlaughterHouse"));
+    }
+
+    [Fact]
     public void TheRoundEndSubmitsASignedInPlayersScoreAndShowsItAmongFriends()
     {
-        Board(Round, ("Zed", 900, "9", new[] { "9" }), ("Alex", 5, "1002", new[] { "1001", "1002" }));
+        Board(Round, ("Zed", 900, "9", new[] { "9" }), ("Alex", 90000, "1002", new[] { "1001", "1002" }));
         Online(true);
         SignInOnTheArenaPanel();
         Tap("Close");
@@ -158,14 +188,15 @@ public class LeaderboardTests : ArenaTest, IDisposable
         UIRoundEnd end = Find<UIRoundEnd>();
         Assert.Equal(score.ToString(), end.score.text);
         Assert.Equal("Lab Round 1  COMPLETE", end.titleComponent.text);
-        Assert.Equal(new[] { "Sam", "Alex" }, Find<UITopPlayers>().topEntries.Where(e => e.gameObject.activeSelf).Select(e => e.entryName.text));
-        Assert.Equal(new[] { ("Zed", 900), ("Sam", score), ("Alex", 5) }, ServerBoard(Round));
+        Assert.Equal(new[] { "Alex", "Sam" }, Find<UITopPlayers>().topEntries.Where(e => e.gameObject.activeSelf).Select(e => e.entryName.text));
+        Assert.Equal(new[] { ("Alex", 90000), ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
     }
 
     [Fact]
-    public void OfflineTheRoundScoreIsQueuedAndOnceOnlineTheQueueIsSubmitted()
+    public void OfflineScoresAreQueuedAndTheNextSignInSubmitsEachOnceInTurnWithFriends()
     {
         Board(Round, ("Zed", 900, "9", new[] { "9" }));
+        Board("Lab_Round_2", ("Sam", 5000, "1001", new[] { "1001" }));
         Online(true);
         SignInOnTheArenaPanel();
         Tap("Close");
@@ -176,14 +207,27 @@ public class LeaderboardTests : ArenaTest, IDisposable
         LeaderboardFBEntry queued = LeaderboardTempSaveDataLoader.LoadAndSubmit().Single();
         Assert.Equal(("Sam", score, "1001", Round), (queued.Name, queued.Score, queued.FacebookID, queued.Scene));
         Assert.Single(ServerBoard(Round));
+        // An earlier, lower score of the same round, and one that the server already beats.
+        LeaderboardTempSaveDataLoader.SaveLocally(new LeaderboardFBEntry("Sam", 1, "1001", Round));
+        LeaderboardTempSaveDataLoader.SaveLocally(new LeaderboardFBEntry("Sam", 100, "1001", "Lab_Round_2"));
 
-        // The next start online submits the queue.
+        // The next start online submits the queue once the player has signed in.
         Online(true);
         Restart();
         StartGame();
-        RunReal(() => ServerBoard(Round).Count() == 2, 10f);
-        Assert.Equal(new[] { ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
+        RunReal(() => GameObject.Find("Start Button") != null, 10f);
+        Tap("Start Button");
+        RunReal(() => false);
+        Assert.Single(ServerBoard(Round));
+        SignInOnTheArenaPanel();
+        RunReal(() => LeaderboardTempSaveDataLoader.LoadAndSubmit().Count == 0);
         Assert.Empty(LeaderboardTempSaveDataLoader.LoadAndSubmit());
+        Assert.Equal(new[] { ("Zed", 900), ("Sam", score) }, ServerBoard(Round));
+        Assert.Equal(new[] { ("Sam", 5000) }, ServerBoard("Lab_Round_2"));
+        var rows = ParseObject.GetQuery("Leaderboard").WhereEqualTo("FacebookID", "1001").FindAsync();
+        Done(rows);
+        Assert.Equal(2, rows.Result.Count());
+        Assert.Contains("1002", (System.Collections.Generic.IEnumerable<object>)rows.Result.Single(r => r.Get<string>("RoundName") == Round)["FacebookFriends"]);
     }
 
     [Fact]
@@ -199,16 +243,18 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
-    public void SigningInOnTheRoundEndStillSubmitsTheRoundsScore()
+    public void SigningInOnTheRoundEndSubmitsTheRoundsScoreAndShowsTheRoundsBoard()
     {
-        Board(Round);
+        Board(Round, ("Alex", 90000, "1002", new[] { "1001", "1002" }));
         Online(true);
         WinTheRound();
         EngineLoop.Run(0.5f);
         Assert.True(Find<UIRoundEnd>().facebookLoginButton.image.enabled);
         Tap("Facebook");
-        RunReal(() => ServerBoard(Round).Length == 1);
-        Assert.Equal(new[] { ("Sam", UIGamePlay.Instance.GetScore()) }, ServerBoard(Round));
+        RunReal(() => ServerBoard(Round).Length == 2);
+        EngineLoop.Run(0.5f);
+        Assert.Equal(new[] { ("Alex", 90000), ("Sam", UIGamePlay.Instance.GetScore()) }, ServerBoard(Round));
         Assert.False(Find<UIRoundEnd>().facebookLoginButton.image.enabled);
+        Assert.Contains("Alex", Find<UITopPlayers>().topEntries.Where(e => e.gameObject.activeSelf).Select(e => e.entryName.text));
     }
 }
