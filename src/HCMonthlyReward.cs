@@ -54,5 +54,12 @@ public class HCMonthlyReward : MonoBehaviour {
 
     private void RemoveMonthlyFromStore()
     {
+        var source = GetComponent<HCDataSource>();
+        source.ShopItems = Array.FindAll(source.ShopItems, item => item.ID != HCShopItemType.MONTHLY);
+        foreach (var shown in FindObjectsOfType<HCShopItemRenderer>())
+        {
+            if (shown.ID == HCShopItemType.MONTHLY)
+                Destroy(shown.gameObject);
+        }
     }
 }

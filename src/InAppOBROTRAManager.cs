@@ -119,7 +119,7 @@ public class InAppOBROTRAManager : MonoBehaviour {
 
 		IAPInfo item = null;
 		foreach(KeyValuePair<string, IAPInfo> pair in PurchaseManager.IAPsInfo) {
-			if (pair.Value.skuID == purchase.data.productId) {
+			if (pair.Value.priceID == purchase.data.productId) {
 				item = pair.Value;
 				break;
 			}

@@ -75,9 +75,9 @@ public class UIDailyDealPanel : MonoBehaviour
         WeaponItem data = _item = WeaponDataLoader.GetWeaponData(weaponId);
 
         int price = HCSystem.HCCostFromRarity(data.weaponRarety);
-        // Shows the sale price as a share of the full price, e.g. 30 of 120 shows 25; a full price
-        // of 0 would divide by zero.
-        int discountPercentage = (discountedPrice * 100) / (price);
+        // Shows the discount off the full price, e.g. 30 of 120 shows 75; a full price of 0 would
+        // divide by zero.
+        int discountPercentage = 100 - (discountedPrice * 100) / (price);
 
         discount.text = discountPercentage.ToString("F0") + "% OFF";
         previousPrice.text = price.ToString("F0");

@@ -126,9 +126,8 @@ public class UIWeaponBox : MonoBehaviour, EventListener
     {
         E_PlayerCollectedIllumi illumiEvent = bEvent as E_PlayerCollectedIllumi;
 
-        // Collected amounts are subtracted from the cached count, and the result is floored at
-        // zero.
-        currentIllumi -= illumiEvent.IllumiAmount;
+        // Collected amounts are added to the cached count.
+        currentIllumi += illumiEvent.IllumiAmount;
         Debug.Log("why am I in here? this makes no sense Oo");
         if(currentIllumi < 0)
         {

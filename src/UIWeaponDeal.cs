@@ -82,8 +82,8 @@ public class UIWeaponDeal : MonoBehaviour
         weaponName.text = data.weaponName;
 
         var weaponCost = HCSystem.HCCostFromRarity(rarety);
-        // Integer division truncates: price 30 on cost 70 gives 3000/70 = 42, shown as 42%.
-        var value = (discountedPrice * 100) / weaponCost;
+        // Integer division truncates: price 30 on cost 70 gives 100 - 3000/70 = 58, shown as 58%.
+        var value = 100 - (discountedPrice * 100) / weaponCost;
         percentageText.text = value.ToString("F0") + "% OFF";
    
    }

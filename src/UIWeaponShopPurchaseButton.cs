@@ -74,6 +74,7 @@ public class UIWeaponShopPurchaseButton : MonoSingleton<UIWeaponShopPurchaseButt
         {
             WeaponDataLoader.SavePurchasedWeapons(new List<string>() { weaponData.weaponName });
         }
+        SetGemsCount(WeaponDataLoader.GetWeaponData(weaponData.weaponName), cost);
 
         // Tags the player with the rarity name in lower case, for example "legendary".
         OneSignalHandler.RegisterTag(OneSignalHandler.handledTags.WEAPON_PURCHASERS, weaponData.weaponRarety.ToString().ToLower());

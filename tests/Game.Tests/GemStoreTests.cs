@@ -111,7 +111,12 @@ public class GemStoreTests : OnlineTest
         Assert.False(Shown("Purchase Succeed Popup(Clone)"));
 
         GoogleIAB.SucceedPurchasesForTests(true);
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
         Buy(HCShopItemType.HC_PACK_1);
+        Console.SetOut(console);
+        Assert.Contains(" / IAP / Pile of Gems / pack1 / 1.49", output.ToString());
         Assert.Equal(50, Gems);
         Assert.Equal(200, GameDataLoader.GameData.currentIllumi);
         Assert.Equal(energy + 5, EnergySystemManager.Instance.CurrentUnits);
@@ -121,6 +126,7 @@ public class GemStoreTests : OnlineTest
         Buy(HCShopItemType.MONTHLY);
         Assert.Equal(50, Gems);
         Tap("Collect");
+        Assert.DoesNotContain(HCShopItemType.MONTHLY, Object.FindObjectsOfType<HCShopItemRenderer>().Select(p => p.ID));
         Assert.Equal(350, Gems);
         Assert.Equal(1200, GameDataLoader.GameData.currentIllumi);
         Assert.Equal(31, GameDataLoader.GameData.monthlyHCCounter);
@@ -151,6 +157,7 @@ public class MonthlyPackTests : RoundTest
         Tap("Gems");
         EngineLoop.Run(1.5f);
         Tap("Collect");
+        Assert.DoesNotContain(HCShopItemType.MONTHLY, Object.FindObjectsOfType<HCShopItemRenderer>().Select(p => p.ID));
         Assert.Equal(325, GameDataLoader.GameData.currentHardCurrency);
         Assert.Equal(1000, GameDataLoader.GameData.currentIllumi);
         Assert.Equal(29, GameDataLoader.GameData.monthlyHCCounter);

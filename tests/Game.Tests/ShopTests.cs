@@ -86,6 +86,7 @@ public class WeaponShopTests : RoundTest
         string common = TodaysCommon;
         Tap(common);
         Tap("Buy");
+        Assert.False(GameObject.Find("Big Card/Buy").GetComponent<Button>().interactable);
         Tap(common);
         Button buy = GameObject.Find("Big Card/Buy").GetComponent<Button>();
         Assert.False(buy.interactable);
@@ -193,6 +194,7 @@ public abstract class DailyDealTest : RoundTest
         string weapon = TextOf("Weapons Tab/Daily Deal/Name");
         Assert.Equal(percent, TextOf("Weapons Tab/Daily Deal/Percent"));
         Tap("Daily Deal");
+        Assert.Equal(percent, TextOf("Daily Deal Panel/Discount"));
         Assert.Equal(weapon, TextOf("Daily Deal Panel/Card/Name"));
         Assert.Equal(price.ToString(), TextOf("Daily Deal Panel/Price"));
         Assert.Equal(cost.ToString(), TextOf("Daily Deal Panel/Buy/Cost"));
@@ -240,6 +242,34 @@ public class DailyDealOverrideTests : DailyDealTest
     [Fact]
     public void TheConfiguredWeaponIsSoldAtItsConfiguredPrice()
     {
-        Assert.Equal("GUITAR", BuyTheDeal("40% OFF", 25, 10));
+        Assert.Equal("GUITAR", BuyTheDeal("60% OFF", 25, 10));
+    }
+}
+
+/// <summary>
+/// Job 15: the poster counts the illumi collected while the Weapons tab is shown, here the monthly
+/// pack's reward that comes a second after the Gems tab was first opened.
+/// </summary>
+public class WeaponBoxPosterTests : RoundTest
+{
+    protected override void BeforeStart()
+    {
+        GameDataLoader.IllumiTopUp(500);
+        GameDataLoader.GameData.monthlyHCActive = new HCShopItemConfigData { ID = HCShopItemType.MONTHLY, ItemName = "Starter Pack", HCAmmount = 300, SCAmmount = 1000 };
+        GameDataLoader.GameData.monthlyHCCounter = 31;
+        GameDataLoader.GameData.lastMonthlyHCAwarded = System.DateTime.UtcNow.AddDays(-1);
+        GameDataLoader.GameDataSave();
+    }
+
+    [Fact]
+    public void IllumiCollectedWhileThePosterIsShownIsAddedToIt()
+    {
+        Tap("Gems");
+        Tap("Weapons");
+        EngineLoop.Run(1.5f);
+        Tap("Collect");
+        Assert.Equal("1500/1000", GameObject.Find("Weapons Tab/Weapon Box/Illumi").GetComponent<Text>().text);
+        Tap("Weapon Box");
+        Assert.NotNull(Object.FindObjectOfType<WeaponBox>());
     }
 }
