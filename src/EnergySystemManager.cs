@@ -107,8 +107,9 @@ public class EnergySystemManager : MonoBehaviour
 			floorUnits = (GameDataLoader.GameData.energy_system_units + floorUnits) > this.TotalUnits ?
 				(TotalUnits - GameDataLoader.GameData.energy_system_units) : floorUnits;
 
-			// Credit resets LastUse to now, so any fractional progress toward the next unit is
-			// lost.
+			// LastUse moves on by the credited units' time, so the progress toward the next unit
+			// is kept.
+			GameDataLoader.GameData.energy_system_LastUse = GameDataLoader.GameData.energy_system_LastUse.AddSeconds(floorUnits * this.rechargeSeconds);
 			this.Credit(floorUnits);
 		}
 
@@ -173,7 +174,6 @@ public class EnergySystemManager : MonoBehaviour
 
     public void Credit(int units)
     {
-        GameDataLoader.GameData.energy_system_LastUse = DateTime.UtcNow;
         GameDataLoader.GameData.energy_system_units = GameDataLoader.GameData.energy_system_units + units;
         GameDataLoader.GameDataSave();
 

@@ -6,7 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 17: the energy reminders. The device notifications are printed as they would be sent.
+/// Job 17: the energy reminders and the refill by the clock. The device notifications are printed
+/// as they would be sent.
 /// </summary>
 public class EnergyReminderTests : GameTest
 {
@@ -52,5 +53,19 @@ public class EnergyReminderTests : GameTest
         {
             Console.SetOut(console);
         }
+    }
+
+    [Fact]
+    public void ARefilledUnitKeepsTheTimeRunTowardTheNext()
+    {
+        StartGame();
+        EngineLoop.Run(1f);
+        EnergySystemManager energy = EnergySystemManager.Instance;
+        energy.Spend();
+        energy.Spend();
+        GameDataLoader.GameData.energy_system_LastUse = DateTime.UtcNow.AddSeconds(-1150);
+        EngineLoop.Run(0.1f);
+        Assert.Equal(energy.TotalUnits - 1, energy.CurrentUnits);
+        Assert.InRange(energy.TimeUntilNextUnitCharged.TotalSeconds, 49, 50);
     }
 }
