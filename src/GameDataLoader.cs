@@ -9,9 +9,8 @@ public class GameDataLoader
 {
     #region Constants
     /// <summary>
-    /// Hours between two free currency deals and between two rewarded videos of the video deal.
+    /// Hours between two rewarded videos of the video deal.
     /// </summary>
-    private const int freeIllumiHours = 6;
     private const int videoDealHours = 6;
 
     private const string skipMissionVideo = "skip_rewarded";
@@ -170,7 +169,7 @@ public class GameDataLoader
     /// </summary>
     public static DateTime TopUpFreeIllumiDeal()
     {
-        GameData.freeIllumiDateTime = DateTime.UtcNow.AddHours(freeIllumiHours);
+        GameData.freeIllumiDateTime = DateTime.UtcNow.AddHours(ConfigurationLoader.Configuration.mega_deal_free_currency_frequency_hours);
         GameDataSave();
         return _gameData.freeIllumiDateTime;
     }

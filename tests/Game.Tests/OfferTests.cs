@@ -49,13 +49,15 @@ public class OfferTests : OnlineTest
 /// <summary>
 /// Job 19 offline: the video offer needs the internet, the page offers pay when the player comes
 /// back from the page, the custom offer opens its link and the free currency comes back after its
-/// wait.
+/// wait, the configured one (kept from an earlier run).
 /// </summary>
 public class OfflineOfferTests : RoundTest
 {
     protected override void BeforeStart()
     {
         GameDataLoader.TopUpFreeIllumiDeal();
+        ConfigurationLoader.Configuration.mega_deal_free_currency_frequency_hours = 1;
+        MobileSaveLoadManager.SaveData<GameConfiguration>(FileNames.Configuration, ConfigurationLoader.Configuration);
     }
 
     [Fact]
@@ -91,6 +93,7 @@ public class OfflineOfferTests : RoundTest
         Assert.True(GameObject.Find("Free Illumi Deal(Clone)/Claim").activeInHierarchy);
         Tap("Free Illumi Deal(Clone)");
         Assert.Equal(200, GameDataLoader.GameData.currentIllumi);
+        Assert.InRange(GameDataLoader.GameData.freeIllumiDateTime, DateTime.UtcNow.AddHours(0.9), DateTime.UtcNow.AddHours(1));
 
         Restart();
         Assert.True(GameDataLoader.GameData.facebookLiked);
