@@ -309,6 +309,7 @@ public class AdActions
 		labels.Add(IS.GAMEOVER_SLAUGHTERHOUSE_INT_AD, GetADAction);
 		labels.Add(IS.TITLE_SCREEN_INT_AD, GetADAction);
 		labels.Add(IS.MAIN_MENU_INT_AD, GetADAction);
+		labels.Add(IS.WEAPON_SELECT_FIGHT_INT_AD, GetADAction);
 
 		labels.Add(IS.GAMECOMPLETE_BATTLELAB_CLICKED_INT_AD, GetADAction);
 		labels.Add(IS.GAMECOMPLETE_FORWARD_CLICKED_INT_AD, GetADAction);
@@ -321,6 +322,7 @@ public class AdActions
 		labels.Add(IS.GAMEOVER_SLAUGHTERHOUSE_CLICKED_INT_AD, GetADAction);
 		labels.Add(IS.TITLE_SCREEN_CLICKED_INT_AD, GetADAction);
 		labels.Add(IS.MAIN_MENU_CLICKED_INT_AD, GetADAction);
+		labels.Add(IS.WEAPON_SELECT_FIGHT_CLICKED_INT_AD, GetADAction);
 
 		// GEM_PURCHASE records the pack id, and the HARD/SOFT variants reuse it until
 		// PurchaseEventComplete clears it.
@@ -375,9 +377,8 @@ public class AdActions
 			return labels[action]();
 		}
 
-		// An unmapped action (DEFAULT, or any value left out of MapMethods, e.g.
-		// WEAPON_SELECT_FIGHT_INT_AD) yields an empty label, and lastAction is reset so a later
-		// StringfyEnum gives "-".
+		// An unmapped action (DEFAULT, or any value left out of MapMethods) yields an empty label,
+		// and lastAction is reset so a later StringfyEnum gives "-".
 		lastAction = IS.DEFAULT;
 		return string.Empty;
     }

@@ -79,9 +79,6 @@ public class Adzone
 
 		LorbeNia.ParseMonetizationAnalytics.Instance.SubmitAdsWatched();
 
-		if (OnAnalyticsSuccess != null)
-			OnAnalyticsSuccess();
-
 		if (!isTimed)
 			GameDataLoader.SaveAdCap(tag, dailyCap);
 	}

@@ -90,6 +90,10 @@ public class newAdHandler
 			ShowBannerAD();
 			break;
 		}
+
+		// Once the ad has closed its handlers are dropped, since showAd adds them again on each
+		// show.
+		ADManager.onAdvertClosed += clearCallbacks;
 	}
 
 	/// <summary>

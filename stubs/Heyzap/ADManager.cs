@@ -1,9 +1,7 @@
 // Stand-in for the relay of Heyzap's ad callbacks (ADManager) that the game's newAdHandler
 // subscribes to: not its code, nor Heyzap's. A shown ad reports, in the next frame, that it was
-// shown, that a rewarded one was watched to the end, and that it closed; then, the ad being over,
-// it has the game's newAdHandler clear the zone's callbacks, which showAd adds again on each show.
+// shown, that a rewarded one was watched to the end, and that it closed.
 using System;
-using System.Linq;
 using UnityEngine;
 
 public static class ADManager
@@ -32,8 +30,6 @@ public static class ADManager
             onAdvertShow?.Invoke();
             if (rewarded) onIncentivizedComplete?.Invoke();
             onAdvertClosed?.Invoke();
-            System.AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("newAdHandler")).FirstOrDefault(t => t != null)
-                ?.GetMethod("clearCallbacks")?.Invoke(null, null);
         });
     }
 }

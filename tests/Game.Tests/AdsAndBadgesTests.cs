@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -97,5 +98,23 @@ public class BadgeTests : MenuMissionsTest
         Assert.Equal("1", GameObject.Find(FightBadge + "/Count").GetComponent<Text>().text);
         Cards[0].claimVideo.GetComponent<Button>().Press();
         Assert.False(Shown(FightBadge));
+    }
+}
+
+public class AdEventTests : MenuMissionsTest
+{
+    [Fact]
+    public void ARewardedAdLogsItsSuccessOnceAndTheFightInterstitialLogsItsAction()
+    {
+        EngineLoop.Run(1f);
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Cards[1].watchVideo.GetComponent<Button>().Press();
+        EngineLoop.Run(1f);
+        EnterRound();
+        Console.SetOut(console);
+        Assert.Single(output.ToString().Split('\n'), l => l.Contains("_ad_success"));
+        Assert.Contains("wep_slot_unlock_mm / weapon_select_fight_int_ad / round#1", output.ToString());
     }
 }
