@@ -89,12 +89,15 @@ public class UIMission : MonoBehaviour
 
     public void WatchVideo()
     {
-        // Mission "A1" is completed right away without an ad.
-        if(mission.reference == "A1")
+        // Mission "A1" is completed by the video watched from its own card.
+        if(mission.reference == "A1" && AdsConfig.skipMissionAdzone != null)
         { 
-            GameDataLoader.VideoWatched("skip_rewarded");
-            mission.completed = true;
-            UpdateUI();
+            AdsConfig.skipMissionAdzone.showAd(() =>
+            {
+                GameDataLoader.VideoWatched("skip_rewarded");
+                MissionDataLoader.CheckIfMissionIsCompleted("A1");
+                UpdateUI();
+            });
         }
         else if (AdsConfig.skipMissionAdzone != null)
         {
@@ -168,5 +171,7 @@ public class UIMission : MonoBehaviour
         GameDataLoader.VideoWatched("skip_rewarded");
 
         MissionDataLoader.CheckIfMissionIsCompleted("A1");
+
+        controller.SetMissions();
     }
 }

@@ -85,8 +85,11 @@ public class BadgeTests : MenuMissionsTest
     {
         EngineLoop.Run(1f);
         Assert.False(Shown(FightBadge));
-        // "Watch a video" is done at once.
+        // "Watch a video" is done once its video has been watched.
         Cards[0].watchVideo.GetComponent<Button>().Press();
+        Assert.False(Cards[0].Mission.completed);
+        EngineLoop.Run(1f);
+        Assert.Equal("1 / 1", Cards[0].remaining.text);
         Assert.True(Cards[0].Mission.completed);
 
         // Back in the menu from a round.

@@ -29,9 +29,7 @@ public class MissionTests : RoundTest
         Assert.Equal("0 / 10", Cards[1].remaining.text);
         Assert.Equal(illumi, GameDataLoader.GameData.currentIllumi);
         Assert.True(Cards.All(c => !c.watchVideo.activeSelf), "one skip a day");
-
-        Tap("Weapons");
-        Tap("Fight");
+        Assert.Equal("1 / 1", Cards[0].remaining.text);
         Assert.True(Cards[0].claimVideo.activeSelf);
         Cards[0].claimVideo.GetComponent<Button>().Press();
         Assert.Equal(illumi + 50, GameDataLoader.GameData.currentIllumi);
