@@ -34,19 +34,13 @@ public class NotificationManager : MonoSingleton<NotificationManager>
     }
 
     /// <summary>
-    /// A duplicate registration is ignored; a new one resets every indicator and recomputes all
-    /// badges so none keeps a stale count.
+    /// A duplicate registration is ignored; a new one recomputes all badges.
     /// </summary>
     public void RegisterIndicator(UINotificationIndicator indicator)
     {
         if (!notificationIndicators.Contains(indicator))
         {
             notificationIndicators.Add(indicator);
-
-            foreach (UINotificationIndicator ind in notificationIndicators)
-            {
-                ind.Reset();
-            }
 
             UpdateIndicators();
            
@@ -65,40 +59,12 @@ public class NotificationManager : MonoSingleton<NotificationManager>
     }
 
     /// <summary>
-    /// Recomputes only the badges for one ID; call it after the matching state changes.
+    /// Call it after the state of that ID changes: every badge is recomputed, since one indicator
+    /// may count several IDs.
     /// </summary>
     public void UpdateNotifications(NotificationsID ID)
     {
-        switch (ID)
-        {
-            case NotificationsID.CHALLENGE:
-                UpdateChallengeNotifications();
-                break;
-
-            case NotificationsID.FREE_ILLUMI:
-                UpdateFreeIllumiNotification();
-                break;
-
-            case NotificationsID.WATCH_VIDEO:
-                UpdateWatchVideoNotifications();
-                break;
-
-            case NotificationsID.BEASTS_POINTS:
-                UpdateWeaponsBeastPointsNotifications();
-                break;
-
-            case NotificationsID.MISSIONS:
-                UpdateWeaponsMissionsNotifications();
-                break;
-                      
-
-            case NotificationsID.WEAPON_BOX:
-                UpdateWeaponsBoxNotifications(); 
-                break;
-
-            default:
-                break;
-        }
+        UpdateIndicators();
     }
 
     #endregion
@@ -106,10 +72,17 @@ public class NotificationManager : MonoSingleton<NotificationManager>
     #region PRIVATE 
 
     /// <summary>
-    /// Full refresh of every badge kind, used on Start and after each new registration.
+    /// Full refresh of every badge kind, used on Start and after each new registration: every
+    /// indicator is reset and then counts what is waiting now.
     /// </summary>
     void UpdateIndicators()
     {
+        foreach (UINotificationIndicator ind in notificationIndicators)
+        {
+            if (ind != null)
+                ind.Reset();
+        }
+
         UpdateChallengeNotifications();
         UpdateWatchVideoNotifications();
         UpdateFreeIllumiNotification();
@@ -121,7 +94,7 @@ public class NotificationManager : MonoSingleton<NotificationManager>
 
     /// <summary>
     /// The badge shows when current currency covers the box cost, e.g. 120 against a cost of 100
-    /// shows 1; otherwise it is sent -1.
+    /// shows 1; otherwise it is sent 0.
     /// </summary>
     void UpdateWeaponsBoxNotifications()
     {
@@ -137,7 +110,7 @@ public class NotificationManager : MonoSingleton<NotificationManager>
         }
 
         //Disable
-        UpdateNotifications(nots, -1);
+        UpdateNotifications(nots, 0);
     }
 
     void UpdateWeaponsMissionsNotifications()

@@ -34,6 +34,7 @@ public class WeaponBox : MonoBehaviour
         if (string.IsNullOrEmpty(weapon))
         {
             HCSystem.AvailableSC -= ConfigurationLoader.Configuration.weapon_pack_currency_purchase_cost;
+            NotificationManager.Instance.UpdateNotifications(NotificationManager.NotificationsID.WEAPON_BOX);
             weapon = WeaponDataLoader.GetRandomWeaponBasedOnProbability();
         }
 

@@ -121,3 +121,34 @@ public class AdEventTests : MenuMissionsTest
         Assert.Contains("wep_slot_unlock_mm / weapon_select_fight_int_ad / round#1", output.ToString());
     }
 }
+
+public class BadgeCountTests : MenuMissionsTest
+{
+    protected override void BeforeStart()
+    {
+        GameDataLoader.IllumiTopUp(2000);
+    }
+
+    private static string Badge(string tab)
+    {
+        return Shown("Tab Bar/" + tab + "/Badge") ? GameObject.Find("Tab Bar/" + tab + "/Badge/Count").GetComponent<Text>().text : "";
+    }
+
+    [Fact]
+    public void ABadgeCountsWhatIsWaitingNow()
+    {
+        Assert.Equal("2", Badge("Gems"));
+        Tap("Gems");
+        Tap("Free Illumi Deal(Clone)");
+        Assert.Equal("1", Badge("Gems"));
+
+        Tap("Weapons");
+        Assert.Equal("1", Badge("Weapons"));
+        Tap("Weapon Box");
+        Tap("Close");
+        Assert.Equal("1", Badge("Weapons"));
+        Tap("Weapon Box");
+        Tap("Close");
+        Assert.Equal("", Badge("Weapons"));
+    }
+}
