@@ -6,10 +6,15 @@ using UnityEngine;
 public class Tab : MonoBehaviour
 {
     public MainMenuTabNavigation.TabID ID;
+    public ScreenNames.IS screen;
 
+    /// <summary>
+    /// Shows the tab and logs its screen.
+    /// </summary>
     public void Open()
     {
         gameObject.SetActive(true);
+        EventBuilder.Build(screen);
     }
 
     public void Close()

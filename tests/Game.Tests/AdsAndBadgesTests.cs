@@ -152,3 +152,19 @@ public class BadgeCountTests : MenuMissionsTest
         Assert.Equal("", Badge("Weapons"));
     }
 }
+
+public class ScreenLogTests : MenuMissionsTest
+{
+    [Fact]
+    public void TheMenuTabsAndPanelsLogTheirScreensAndTheirEventsCarryThem()
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Tap("Weapons");
+        Tap("Weapon Shop");
+        Console.SetOut(console);
+        Assert.Equal(new[] { "screen weapons_tab_mm", "event weapons_tab_mm / weapons_shop / - / 1", "screen weapons_shop_mm" },
+            output.ToString().Split('\n').Where(l => l.StartsWith("[Analytics]")).Select(l => l.Substring(12).Trim()));
+    }
+}
