@@ -1,26 +1,40 @@
-// Stand-in for the OneSignal push SDK for Unity: not its code. Tags are kept in memory and each
-// send or delete is printed, as the tag it would send to the push service.
+// Stand-in for the OneSignal push SDK for Unity: not its code. The tags sent are kept in
+// onesignal-tags.json beside the saves, as the push service keeps them for the device, and each
+// send or delete is printed.
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 
 public static class OneSignal
 {
     public delegate void TagsReceived(Dictionary<string, object> tags);
 
-    private static readonly Dictionary<string, object> tags = new Dictionary<string, object>();
+    private static string FilePath { get { return Path.Combine(Application.persistentDataPath, "onesignal-tags.json"); } }
 
-    /// <summary>Answers with a copy of the tags sent so far.</summary>
-    public static void GetTags(TagsReceived callback) { callback?.Invoke(new Dictionary<string, object>(tags)); }
+    private static Dictionary<string, string> Tags
+    {
+        get { return File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>(); }
+        set { File.WriteAllText(FilePath, JsonSerializer.Serialize(value)); }
+    }
+
+    /// <summary>Answers with the tags sent so far.</summary>
+    public static void GetTags(TagsReceived callback) { callback?.Invoke(Tags.ToDictionary(t => t.Key, t => (object)t.Value)); }
 
     public static void SendTag(string key, string value)
     {
+        Dictionary<string, string> tags = Tags;
         tags[key] = value;
+        Tags = tags;
         Debug.Log("OneSignal: tag " + key + " = " + value);
     }
 
     public static void DeleteTag(string key)
     {
+        Dictionary<string, string> tags = Tags;
         tags.Remove(key);
+        Tags = tags;
         Debug.Log("OneSignal: delete tag " + key);
     }
 }

@@ -73,6 +73,10 @@ public class AdCapTests : MenuMissionsTest
         Reopen();
         Assert.Equal(2, AdsConfig.skipMissionAdzone.dailyCap);
         Assert.True(Cards.All(c => c.watchVideo.activeSelf != c.Mission.completed));
+        Cards[2].watchVideo.GetComponent<Button>().Press();
+        EngineLoop.Run(1f);
+        OneSignal.GetTags(t => tags = t);
+        Assert.Equal("3", tags["ad_watcher"]);
     }
 }
 
