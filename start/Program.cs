@@ -70,6 +70,9 @@ public static class Program
             case "look":
                 Console.Write(Look());
                 break;
+            case "notification":
+                OneSignal.OpenNotification(new Dictionary<string, object> { { "view", rest } });
+                break;
             case "quit":
                 quit = true;
                 break;

@@ -97,5 +97,6 @@ public static partial class Scenes
     {
         Root("Main Camera", typeof(Camera)).tag = "MainCamera";
         Place("Prefabs/UI/Main Menu");
+        Root("ViewHandler", typeof(ViewHandler));
     }
 }
