@@ -1,7 +1,8 @@
 // The start: the host's part that Unity plays for a built game. It sets the engine stand-in's
 // paths, builds each scene's root objects with the game's classes when the scene loads, loads the
 // first scene and runs frames, feeding the user's actions from standard input:
-//   tap <button name> | press <input> | release <input> | axis <name> <value> | wait <seconds> | look | quit
+//   tap <button name> | press <input> | release <input> | axis <name> <value> | wait <seconds> | look
+//   | leave | return | notification <view> | quit
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -79,6 +80,9 @@ public static class Program
             case "return":
                 EngineLoop.SendApplicationMessage("OnApplicationPause", false);
                 EngineLoop.SendApplicationMessage("OnApplicationFocus", true);
+                break;
+            case "notification":
+                OneSignal.OpenNotification(new Dictionary<string, object> { { "view", rest } });
                 break;
             case "quit":
                 quit = true;

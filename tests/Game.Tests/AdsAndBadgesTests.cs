@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -72,6 +73,10 @@ public class AdCapTests : MenuMissionsTest
         Reopen();
         Assert.Equal(2, AdsConfig.skipMissionAdzone.dailyCap);
         Assert.True(Cards.All(c => c.watchVideo.activeSelf != c.Mission.completed));
+        Cards[2].watchVideo.GetComponent<Button>().Press();
+        EngineLoop.Run(1f);
+        OneSignal.GetTags(t => tags = t);
+        Assert.Equal("3", tags["ad_watcher"]);
     }
 }
 
@@ -84,8 +89,11 @@ public class BadgeTests : MenuMissionsTest
     {
         EngineLoop.Run(1f);
         Assert.False(Shown(FightBadge));
-        // "Watch a video" is done at once.
+        // "Watch a video" is done once its video has been watched.
         Cards[0].watchVideo.GetComponent<Button>().Press();
+        Assert.False(Cards[0].Mission.completed);
+        EngineLoop.Run(1f);
+        Assert.Equal("1 / 1", Cards[0].remaining.text);
         Assert.True(Cards[0].Mission.completed);
 
         // Back in the menu from a round.
@@ -97,5 +105,70 @@ public class BadgeTests : MenuMissionsTest
         Assert.Equal("1", GameObject.Find(FightBadge + "/Count").GetComponent<Text>().text);
         Cards[0].claimVideo.GetComponent<Button>().Press();
         Assert.False(Shown(FightBadge));
+    }
+}
+
+public class AdEventTests : MenuMissionsTest
+{
+    [Fact]
+    public void ARewardedAdLogsItsSuccessOnceAndTheFightInterstitialLogsItsAction()
+    {
+        EngineLoop.Run(1f);
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Cards[1].watchVideo.GetComponent<Button>().Press();
+        EngineLoop.Run(1f);
+        EnterRound();
+        Console.SetOut(console);
+        Assert.Single(output.ToString().Split('\n'), l => l.Contains("_ad_success"));
+        Assert.Contains("wep_slot_unlock_mm / weapon_select_fight_int_ad / round#1", output.ToString());
+    }
+}
+
+public class BadgeCountTests : MenuMissionsTest
+{
+    protected override void BeforeStart()
+    {
+        GameDataLoader.IllumiTopUp(2000);
+    }
+
+    private static string Badge(string tab)
+    {
+        return Shown("Tab Bar/" + tab + "/Badge") ? GameObject.Find("Tab Bar/" + tab + "/Badge/Count").GetComponent<Text>().text : "";
+    }
+
+    [Fact]
+    public void ABadgeCountsWhatIsWaitingNow()
+    {
+        Assert.Equal("2", Badge("Gems"));
+        Tap("Gems");
+        Tap("Free Illumi Deal(Clone)");
+        Assert.Equal("1", Badge("Gems"));
+
+        Tap("Weapons");
+        Assert.Equal("1", Badge("Weapons"));
+        Tap("Weapon Box");
+        Tap("Close");
+        Assert.Equal("1", Badge("Weapons"));
+        Tap("Weapon Box");
+        Tap("Close");
+        Assert.Equal("", Badge("Weapons"));
+    }
+}
+
+public class ScreenLogTests : MenuMissionsTest
+{
+    [Fact]
+    public void TheMenuTabsAndPanelsLogTheirScreensAndTheirEventsCarryThem()
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Tap("Weapons");
+        Tap("Weapon Shop");
+        Console.SetOut(console);
+        Assert.Equal(new[] { "screen weapons_tab_mm", "event weapons_tab_mm / weapons_shop / - / 1", "screen weapons_shop_mm" },
+            output.ToString().Split('\n').Where(l => l.StartsWith("[Analytics]")).Select(l => l.Substring(12).Trim()));
     }
 }
