@@ -62,8 +62,16 @@ public class Settings : MonoBehaviour
         // Settings are saved only here, on close; leaving another way keeps them unsaved.
         GameDataLoader.SaveSettings(sfxVolume,musicVolume,flipControls.ControlsSide);
 
-        // Returns to the pause panel rather than going back through the trail.
-        PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Pause Panel");
+        // Returns to the pause panel in a fight, to the menu in the main menu, rather than going
+        // back through the trail.
+        if (LoadingManager.ActiveScene == "Main Menu")
+        {
+            PrefabMonoSingleton<PanelManager>.Instance.ClosePanel();
+        }
+        else
+        {
+            PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Pause Panel");
+        }
 
         Eve.TriggerEvent(new E_ChangeControls(Controls.CONTROLS_ON));
 

@@ -14,7 +14,15 @@ public class UISupportpanel : MonoBehaviour
     public void Close()
     {
         MonoSingleton<SoundManager>.Instance.PlayFXSound(UIAudio.Negative, false);
-        PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Pause Panel");
+        // Back to the pause panel in a fight, to the menu in the main menu.
+        if (LoadingManager.ActiveScene == "Main Menu")
+        {
+            PrefabMonoSingleton<PanelManager>.Instance.ClosePanel();
+        }
+        else
+        {
+            PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Pause Panel");
+        }
     }
 
     public void PrivacyPolicy()
