@@ -29,4 +29,40 @@ public class ScreensTests : RoundTest
         Assert.False(Shown<UISupportpanel>());
         Assert.False(Shown<UIPausePanel>());
     }
+
+    private static string TextOf(string name)
+    {
+        return GameObject.Find(name).GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void TheWalletShowsTheEnergyAndOutOfEnergyTheFightOffersTheGemRefill()
+    {
+        EngineLoop.Run(1f);
+        Assert.Equal("10/10", TextOf("Energy Count"));
+        for (int i = 0; i < 10; i++)
+        {
+            EnergySystemManager.Instance.Spend();
+        }
+        HCSystem.AvailableHC = 60;
+        EngineLoop.Run(1f);
+        Assert.Equal("0/10", TextOf("Energy Count"));
+        Assert.Matches("^9:5[0-9]$", TextOf("Energy Time"));
+
+        EnterRound();
+        OutOfChickenPopUp popUp = Object.FindObjectOfType<OutOfChickenPopUp>();
+        Assert.Equal("Out Of Energy Popup", popUp.popup);
+        Assert.Equal("0/10", popUp.chickenCounter.text);
+        Assert.Matches("^0:9:5[0-9]$", popUp.timerTextComponent.text);
+        Tap("Refill");
+        Assert.Equal(10, GameDataLoader.GameData.energy_system_units);
+        Assert.Equal(10, HCSystem.AvailableHC);
+        Assert.Null(Object.FindObjectOfType<OutOfChickenPopUp>());
+
+        Tap("Add Energy");
+        Assert.Equal("Buy Chicken Popup", Object.FindObjectOfType<OutOfChickenPopUp>().popup);
+        Tap("Refill");
+        Assert.Equal(10, HCSystem.AvailableHC);
+        Assert.True(Object.FindObjectOfType<NotEnoughGemsPopUp>() != null);
+    }
 }
