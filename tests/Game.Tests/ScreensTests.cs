@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,5 +65,34 @@ public class ScreensTests : RoundTest
         Tap("Refill");
         Assert.Equal(10, HCSystem.AvailableHC);
         Assert.True(Object.FindObjectOfType<NotEnoughGemsPopUp>() != null);
+    }
+
+    private static void WinRound()
+    {
+        EnterRound();
+        Fight(() => GameSceneManager.GameState == RoundState.ALL_ENEMIES_DIED, 60f);
+        RunUntil(() => Object.FindObjectOfType<LevelCompletePanel>() != null, 5f);
+    }
+
+    [Fact]
+    public void AWonRoundAsksForARatingAndWithAMissionToClaimShowsTheMissionsThenTheLeaderBoard()
+    {
+        MissionDataLoader.CheckIfMissionIsCompleted("A1");
+        ConfigurationLoader.Configuration.rate_us_round = new List<object> { Round };
+        WinRound();
+        Assert.Equal("Rate us Popup", Object.FindObjectOfType<InfoPopup>().popup);
+        Tap("Close");
+        Assert.Null(Object.FindObjectOfType<InfoPopup>());
+        Tap("Next");
+        Assert.True(Shown<MissionsPanel>());
+        UIMission done = Object.FindObjectsOfType<UIMission>().Single(m => m.Mission.reference == "A1");
+        Assert.True(done.claimVideo.activeSelf);
+        int illumi = GameDataLoader.GameData.currentIllumi;
+        done.claimVideo.GetComponent<Button>().Press();
+        Assert.Equal(illumi + 50, GameDataLoader.GameData.currentIllumi);
+
+        Tap("Next");
+        Assert.False(Shown<MissionsPanel>());
+        Assert.True(Shown<UIRoundEnd>());
     }
 }
