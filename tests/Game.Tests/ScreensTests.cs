@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -94,5 +95,36 @@ public class ScreensTests : RoundTest
         Tap("Next");
         Assert.False(Shown<MissionsPanel>());
         Assert.True(Shown<UIRoundEnd>());
+    }
+
+    /// <summary>Into the finale, won as its boss manager ends it, on to its LeaderBoard's Next.</summary>
+    private static void EndTheStory()
+    {
+        Tap("GAMES CONVENTION");
+        EngineLoop.Run(1f);
+        Tap("GamesCon_Round_10");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+        Eve.TriggerEvent(new E_RoundState(RoundState.GAME_COMPLETED));
+        EngineLoop.Run(0.5f);
+        Tap("Next");
+        Tap("Next");
+        Assert.True(Shown<EndOfStory>());
+    }
+
+    [Fact]
+    public void TheFinalesLeaderBoardAsksWhatsNextLeadingToTheSlaughterHouseOrHome()
+    {
+        LevelDataLoader.LevelList.ForEach(l => LevelDataLoader.RoundCompleted(l.sceneName, 0));
+        EndTheStory();
+        Tap("Home");
+        EngineLoop.Run(2f);
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+
+        EndTheStory();
+        Tap("Whats Next");
+        EngineLoop.Run(2f);
+        Assert.Equal("SlaughterHouse", SceneManager.GetActiveScene().name);
     }
 }
