@@ -20,6 +20,10 @@ public abstract class RoundTest : GameTest
     {
         GameDataLoader.LoadDatabase();
         GameDataLoader.TutorialCompleted();
+        // The fight's first-time infos (a charging enemy, a full beast bar) pause it until closed:
+        // this player has seen them.
+        TutorialDataLoader.EnemiesChargeInfoShowed();
+        TutorialDataLoader.BeastUnleashedInfoShowed();
         BeforeStart();
         Restart();
         StartGame();

@@ -127,4 +127,42 @@ public class ScreensTests : RoundTest
         EngineLoop.Run(2f);
         Assert.Equal("SlaughterHouse", SceneManager.GetActiveScene().name);
     }
+
+    /// <summary>The info popup shows and pauses the fight; OK closes it and the fight goes on.</summary>
+    private static void InfoPausesUntilClosed(string popUp)
+    {
+        Assert.Equal(popUp, Object.FindObjectOfType<InfoPopup>().popup);
+        Assert.True(GameSceneManager.GameIsPaused);
+        Tap("OK");
+        Assert.Null(Object.FindObjectOfType<InfoPopup>());
+        Assert.False(GameSceneManager.GameIsPaused);
+    }
+
+    [Fact]
+    public void TheFirstChargeOfAnEnemyPausesTheFightOnItsInfo()
+    {
+        TutorialDataLoader.TutorialData.enemiesHasFirstTimeCharged = false;
+        for (int i = 1; i < 6; i++)
+        {
+            LevelDataLoader.RoundCompleted("Lab_Round_" + i, 1);
+        }
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap("Lab_Round_6");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        RunUntil(() => Object.FindObjectOfType<InfoPopup>() != null, 30f);
+        InfoPausesUntilClosed("Info First time enemy charges Popup");
+    }
+
+    [Fact]
+    public void TheFirstFullBeastBarPausesTheFightOnItsInfo()
+    {
+        TutorialDataLoader.TutorialData.hasShowUnleashedBarInfo = false;
+        GameDataLoader.EquipedWeapon("BRASS KNUCKLES", 0);
+        EnterRound();
+        Press("Swap");
+        Fight(() => Object.FindObjectOfType<InfoPopup>() != null, 40f);
+        InfoPausesUntilClosed("Tutorial Beast Unleashed button Popup");
+    }
 }
