@@ -165,4 +165,26 @@ public class ScreensTests : RoundTest
         Fight(() => Object.FindObjectOfType<InfoPopup>() != null, 40f);
         InfoPausesUntilClosed("Tutorial Beast Unleashed button Popup");
     }
+
+    [Fact]
+    public void AFilledLoadoutSlotIsEmptiedByItsWeaponAndPickedAgain()
+    {
+        string[] equipped = { "GUITAR", "KATANA" };
+        WeaponDataLoader.SavePurchasedWeapons(equipped.ToList());
+        GameDataLoader.EquipedWeapon("GUITAR", 0);
+        GameDataLoader.EquipedWeapon("KATANA", 1);
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap(Round);
+        Assert.Null(GameObject.Find("Pick Weapon 1"));
+
+        Tap("Weapon 1");
+        Assert.Equal(string.Empty, GameDataLoader.EquipedWeapons[0]);
+        Tap("Pick Weapon 1");
+        Tap("WS " + equipped[0]);
+        Tap("Equip");
+        Tap("Back");
+        Assert.Equal(equipped[0], TextOf("Slot 1/Name"));
+        Assert.Equal(equipped, GameDataLoader.EquipedWeapons.Take(2));
+    }
 }
