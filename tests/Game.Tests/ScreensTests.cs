@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -186,5 +187,37 @@ public class ScreensTests : RoundTest
         Tap("Back");
         Assert.Equal(equipped[0], TextOf("Slot 1/Name"));
         Assert.Equal(equipped, GameDataLoader.EquipedWeapons.Take(2));
+    }
+
+    /// <summary>The value that look shows for the bar under that object.</summary>
+    private static int BarOnScreen(string owner)
+    {
+        Match bar = Regex.Match(Program.Look(), Regex.Escape(owner) + @"\n(?:\s+.*\n)*?\s+Health \[(\d+)%\]");
+        Assert.True(bar.Success, "no bar under " + owner);
+        return int.Parse(bar.Groups[1].Value);
+    }
+
+    [Fact]
+    public void ThePlayersAndTheBossesBarsShowTheirValues()
+    {
+        for (int i = 1; i <= 10; i++)
+        {
+            LevelDataLoader.RoundCompleted("Lab_Round_" + i, 1);
+        }
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap("Lab_Round_10");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+        Assert.Equal(100, BarOnScreen("Health And Beast"));
+        Assert.Equal(0, BarOnScreen("Boss Health(Clone)"));
+
+        RunUntil(() => Player.LifeValue < 100f, 10f);
+        Assert.Equal(Mathf.RoundToInt(Player.LifeValue * 0.7f + 21f), BarOnScreen("Health And Beast"));
+        ProffesorProbe probe = Object.FindObjectOfType<ProffesorProbe>();
+        float life = probe.life;
+        probe.OnHit(CanDamageID.ID.PLAYER, life / 4f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(25, BarOnScreen("Boss Health(Clone)"));
     }
 }
