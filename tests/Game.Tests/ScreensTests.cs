@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -219,5 +220,24 @@ public class ScreensTests : RoundTest
         float life = probe.life;
         probe.OnHit(CanDamageID.ID.PLAYER, life / 4f, DamageType.NORMAL, 0f, null);
         Assert.Equal(25, BarOnScreen("Boss Health(Clone)"));
+    }
+
+    [Fact]
+    public void ASignedInPlayersCompletedRoundCardShowsItsFriendsBoard()
+    {
+        File.WriteAllText(StandIns.ServiceSettings.FilePath, "{\"account\": {\"id\": \"1001\", \"firstName\": \"Sam\"}}");
+        StandIns.ServiceSettings.Reload();
+        NormenoFacebook.FacebookManager.Login();
+        LevelDataLoader.RoundCompleted(Round, 700);
+        // The round's board as the game server answered it.
+        LorbeNia.ParseLeaderboardsManager.RoundsLeaderboard[Round] = new List<LeaderboardFBEntry>
+        {
+            new LeaderboardFBEntry("Sam", 700, "1001", Round), new LeaderboardFBEntry("Alex", 500, "1002", Round)
+        };
+
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        GameObject.Find(Round + "/Open Leaderboard").GetComponent<Button>().Press();
+        Assert.Equal(new[] { "Alex", "Sam" }, Object.FindObjectsOfType<UIRoundLeaderBoardFrame>().Select(f => f.GetComponent<UITopEntry>().entryName.text));
     }
 }
