@@ -36,12 +36,13 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The intro manager starts the round when the boss's lines end; a first fight opens on those
-    /// lines, as the scene's intro ends (a replay skips the intro).
+    /// The intro manager starts the round when the boss's lines end, and its themes turn from the
+    /// intro's to the boss's; a first fight opens on those lines, as the scene's intro ends (a
+    /// replay skips the intro).
     /// </summary>
     private static void BossIntro(string scene, string dialog)
     {
-        Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = dialog;
+        Place("Prefabs/Game/Boss Intro").GetComponent<BossIntroManager>().finalId = dialog;
         if (!LevelDataLoader.GetLevelDetailsbySceneName(scene).completed)
         {
             PrefabMonoSingleton<UIDialogs>.Instance.StartDialog(dialog);

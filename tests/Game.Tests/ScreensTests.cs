@@ -240,4 +240,28 @@ public class ScreensTests : RoundTest
         GameObject.Find(Round + "/Open Leaderboard").GetComponent<Button>().Press();
         Assert.Equal(new[] { "Alex", "Sam" }, Object.FindObjectsOfType<UIRoundLeaderBoardFrame>().Select(f => f.GetComponent<UITopEntry>().entryName.text));
     }
+
+    [Fact]
+    public void AFirstBossFightPlaysTheIntroThemeThenTheBossThemeOnceTheBossLinesEnd()
+    {
+        for (int i = 1; i < 10; i++)
+        {
+            LevelDataLoader.RoundCompleted("Lab_Round_" + i, 1);
+        }
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap("Lab_Round_10");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+        AudioSource music = MonoSingleton<SoundManager>.Instance.musicSource;
+        Assert.Equal("Boss Intro", music.clip.name);
+
+        for (int i = 0; i < 10 && GameSceneManager.GameState != RoundState.GAME_STARTED; i++)
+        {
+            Tap("Next");
+            EngineLoop.Run(1f);
+        }
+        Assert.Equal(("Boss Fight", true), (music.clip.name, music.loop));
+    }
 }
