@@ -264,4 +264,14 @@ public class ScreensTests : RoundTest
         }
         Assert.Equal(("Boss Fight", true), (music.clip.name, music.loop));
     }
+
+    [Fact]
+    public void TheChallengePanelTellsTheChallengesRuleAndTheFinalCardLeavesAWord()
+    {
+        Tap("Challenges");
+        Assert.NotEmpty(Object.FindObjectOfType<ChallengesManager>().finalText.text);
+        Tap("Card 1");
+        EngineLoop.Run(1f);
+        Assert.NotEmpty(Object.FindObjectOfType<UIChallengePanel>().description.text);
+    }
 }
