@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Animator and its controller asset. The animator
 // keeps its parameters; Play, or a trigger or a true bool named like one of its controller's
 // states, plays that state; each frame the state's clip events are sent at their times to the
-// object's scripts (SendMessage with the function and argument), as Unity's clip events are.
+// object's scripts (SendMessage with the function and argument), as Unity's clip events are, and
+// the children the state's clip shows are active while it plays.
 // A controller that names its default state plays it whenever the animator becomes active, as
 // Unity's entry state, and when the bool of the playing state is set back to false. Without a controller nothing plays and no event fires. Not Unity's code.
 using System;
@@ -24,6 +25,8 @@ namespace UnityEngine
         public float length = 1f;
         public bool loop;
         public List<AnimationEventData> events = new List<AnimationEventData>();
+        /// <summary>The children the clip turns on while the state plays (a curve on their active flag, written back off as the state is left).</summary>
+        public List<string> shows = new List<string>();
     }
 
     /// <summary>Not Unity's: a clip event as the asset gives it.</summary>
@@ -65,6 +68,8 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime)
         {
             if (runtimeAnimatorController == null || !runtimeAnimatorController.states.TryGetValue(stateName, out AnimatorStateData state)) return;
+            if (currentState != null && runtimeAnimatorController.states.TryGetValue(currentState, out AnimatorStateData left)) Show(left, false);
+            Show(state, true);
             currentState = stateName;
             stateTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * state.length;
             firedUpTo = stateTime;
@@ -95,6 +100,11 @@ namespace UnityEngine
         public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
 
         public void Rebind() { currentState = null; stateTime = 0f; }
+
+        private void Show(AnimatorStateData state, bool on)
+        {
+            foreach (string path in state.shows) transform.Find(path)?.gameObject.SetActive(on);
+        }
 
         private bool HasState(string name) { return runtimeAnimatorController != null && runtimeAnimatorController.states.ContainsKey(name); }
 

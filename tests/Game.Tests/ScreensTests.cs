@@ -274,4 +274,25 @@ public class ScreensTests : RoundTest
         EngineLoop.Run(1f);
         Assert.NotEmpty(Object.FindObjectOfType<UIChallengePanel>().description.text);
     }
+
+    [Fact]
+    public void CaptAnimesBlownBubbleTrapsThePlayerNearIt()
+    {
+        LevelDataLoader.LevelList.ForEach(l => LevelDataLoader.RoundCompleted(l.sceneName, 0));
+        Tap("GAMES CONVENTION");
+        EngineLoop.Run(1f);
+        Tap("GamesCon_Round_10");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+        CaptainSailorMoon boss = Object.FindObjectOfType<CaptainSailorMoon>();
+        boss.OnHit(CanDamageID.ID.PLAYER, 25f, DamageType.NORMAL, 0f, null);
+        RunUntil(() => boss.CurrentState is CaptainAnimeGoToAttack, 3f);
+
+        Player.transform.position = boss.transform.position + Vector3.right * 2f;
+        boss.OnHit(CanDamageID.ID.PLAYER, 25f, DamageType.NORMAL, 0f, null);
+        Assert.IsType<CaptainAnimeBlowBubble>(boss.CurrentState);
+        RunUntil(() => Player.CurrentState is PlayerBubbleState, 1f);
+        Assert.True(CaptainSailorMoon.BubbleIsOn);
+    }
 }
