@@ -20,7 +20,7 @@ public class ScreensTests : RoundTest
     }
 
     [Fact]
-    public void SettingsAndSupportCloseToTheMainMenu()
+    public void SettingsAndSupportCloseToTheMainMenuOrInAFightToThePausePanel()
     {
         Tap("Settings");
         Tap("Close");
@@ -32,6 +32,13 @@ public class ScreensTests : RoundTest
         Tap("Close");
         Assert.False(Shown<UISupportpanel>());
         Assert.False(Shown<UIPausePanel>());
+
+        EnterRound();
+        Tap("Pause");
+        Tap("Settings");
+        Tap("Close");
+        Assert.False(Shown<Settings>());
+        Assert.True(Shown<UIPausePanel>());
     }
 
     private static string TextOf(string name)
