@@ -41,6 +41,29 @@ public class ScreensTests : RoundTest
         Assert.True(Shown<UIPausePanel>());
     }
 
+    /// <summary>From the main menu into the stage's round, each round before it won (and it too for a replay).</summary>
+    private static void Enter(string stage, string round, bool replay = false)
+    {
+        foreach (LevelData level in LevelDataLoader.LevelList.ToArray())
+        {
+            if (level.sceneName == round && !replay)
+            {
+                break;
+            }
+            LevelDataLoader.RoundCompleted(level.sceneName, 1);
+            if (level.sceneName == round)
+            {
+                break;
+            }
+        }
+        Tap(stage);
+        EngineLoop.Run(1f);
+        Tap(round);
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+    }
+
     private static string TextOf(string name)
     {
         return GameObject.Find(name).GetComponent<Text>().text;
@@ -109,12 +132,7 @@ public class ScreensTests : RoundTest
     /// <summary>Into the finale, won as its boss manager ends it, on to its LeaderBoard's Next.</summary>
     private static void EndTheStory()
     {
-        Tap("GAMES CONVENTION");
-        EngineLoop.Run(1f);
-        Tap("GamesCon_Round_10");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
+        Enter("GAMES CONVENTION", "GamesCon_Round_10", true);
         Eve.TriggerEvent(new E_RoundState(RoundState.GAME_COMPLETED));
         EngineLoop.Run(0.5f);
         Tap("Next");
@@ -125,7 +143,6 @@ public class ScreensTests : RoundTest
     [Fact]
     public void TheFinalesLeaderBoardAsksWhatsNextLeadingToTheSlaughterHouseOrHome()
     {
-        LevelDataLoader.LevelList.ForEach(l => LevelDataLoader.RoundCompleted(l.sceneName, 0));
         EndTheStory();
         Tap("Home");
         EngineLoop.Run(2f);
@@ -151,15 +168,7 @@ public class ScreensTests : RoundTest
     public void TheFirstChargeOfAnEnemyPausesTheFightOnItsInfo()
     {
         TutorialDataLoader.TutorialData.enemiesHasFirstTimeCharged = false;
-        for (int i = 1; i < 6; i++)
-        {
-            LevelDataLoader.RoundCompleted("Lab_Round_" + i, 1);
-        }
-        Tap("LABS");
-        EngineLoop.Run(1f);
-        Tap("Lab_Round_6");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
+        Enter("LABS", "Lab_Round_6");
         RunUntil(() => Object.FindObjectOfType<InfoPopup>() != null, 30f);
         InfoPausesUntilClosed("Info First time enemy charges Popup");
     }
@@ -208,16 +217,7 @@ public class ScreensTests : RoundTest
     [Fact]
     public void ThePlayersAndTheBossesBarsShowTheirValues()
     {
-        for (int i = 1; i <= 10; i++)
-        {
-            LevelDataLoader.RoundCompleted("Lab_Round_" + i, 1);
-        }
-        Tap("LABS");
-        EngineLoop.Run(1f);
-        Tap("Lab_Round_10");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
+        Enter("LABS", "Lab_Round_10", true);
         Assert.Equal(100, BarOnScreen("Health And Beast"));
         Assert.Equal(0, BarOnScreen("Boss Health(Clone)"));
 
@@ -251,16 +251,7 @@ public class ScreensTests : RoundTest
     [Fact]
     public void AFirstBossFightPlaysTheIntroThemeThenTheBossThemeOnceTheBossLinesEnd()
     {
-        for (int i = 1; i < 10; i++)
-        {
-            LevelDataLoader.RoundCompleted("Lab_Round_" + i, 1);
-        }
-        Tap("LABS");
-        EngineLoop.Run(1f);
-        Tap("Lab_Round_10");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
+        Enter("LABS", "Lab_Round_10");
         AudioSource music = MonoSingleton<SoundManager>.Instance.musicSource;
         Assert.Equal("Boss Intro", music.clip.name);
 
@@ -285,13 +276,7 @@ public class ScreensTests : RoundTest
     [Fact]
     public void CaptAnimesBlownBubbleTrapsThePlayerNearIt()
     {
-        LevelDataLoader.LevelList.ForEach(l => LevelDataLoader.RoundCompleted(l.sceneName, 0));
-        Tap("GAMES CONVENTION");
-        EngineLoop.Run(1f);
-        Tap("GamesCon_Round_10");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
+        Enter("GAMES CONVENTION", "GamesCon_Round_10", true);
         CaptainSailorMoon boss = Object.FindObjectOfType<CaptainSailorMoon>();
         boss.OnHit(CanDamageID.ID.PLAYER, 25f, DamageType.NORMAL, 0f, null);
         RunUntil(() => boss.CurrentState is CaptainAnimeGoToAttack, 3f);
