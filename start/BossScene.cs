@@ -36,13 +36,13 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The intro manager starts the round when the boss's lines end. The scene's intro opens on
-    /// those lines as the game plays it with the main enemies coming in (SkipIntroManager skips it
-    /// in a round won before).
+    /// The intro manager starts the round when the boss's lines end, and its themes turn from the
+    /// intro's to the boss's. The scene's intro opens on those lines as the game plays it with the
+    /// main enemies coming in (SkipIntroManager skips it in a round won before).
     /// </summary>
     private static void BossIntro(string dialog)
     {
-        Root("Boss Intro", typeof(BossIntroManager)).GetComponent<BossIntroManager>().finalId = dialog;
+        Place("Prefabs/Game/Boss Intro").GetComponent<BossIntroManager>().finalId = dialog;
         Eve.Listen<E_RoundState>(e =>
         {
             if (((E_RoundState)e).State == RoundState.SPAWNING_MAIN_ENEMIES)
