@@ -22,9 +22,6 @@ public class HCSystemRenderer : MonoBehaviour {
     }
 
     internal void HideWallet() {
-        // A system made only to be hidden has no wallet yet: nothing to hide.
-        if (currencyWallet == null)
-            return;
         LeanTween.moveLocalY(currencyWallet.gameObject, currencyWallet.HidePos.y, 1f).setEase(LeanTweenType.easeInQuad);
     }
 

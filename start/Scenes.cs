@@ -97,6 +97,9 @@ public static partial class Scenes
     {
         Root("Main Camera", typeof(Camera)).tag = "MainCamera";
         Place("Prefabs/UI/Main Menu");
+        // The menu's wallet system, kept from then on: its MonitorScene shows the wallet in the
+        // scenes it lists and hides it in the others.
+        HCSystem.Init();
         Root("ViewHandler", typeof(ViewHandler));
     }
 }
