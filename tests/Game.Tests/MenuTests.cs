@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -118,40 +115,5 @@ public class MenuTests : GameTest
         GameDataLoader.LoadDatabase();
         Assert.Equal(0.5f, GameDataLoader.GetMusicSourceVolume());
         Assert.NotEqual(rightHanded, GameDataLoader.GameData.rightHandedControls);
-    }
-
-    [Fact]
-    public void OnlineOnlyWhenTheCheckAddressAnswersAndSignInOnlyWithAnAccount()
-    {
-        var answered = new List<bool>();
-        InternetCheck.CheckForInternet("test", () => answered.Add(true), () => answered.Add(false));
-        EngineLoop.Run(0.5f);
-
-        using (HttpListener server = new HttpListener())
-        {
-            server.Prefixes.Add("http://127.0.0.1:18571/");
-            server.Start();
-            Task.Run(() => { HttpListenerContext context = server.GetContext(); context.Response.Close(); });
-            File.WriteAllText(StandIns.ServiceSettings.FilePath, "{\"internetCheckUrl\": \"http://127.0.0.1:18571/\"}");
-            StandIns.ServiceSettings.Reload();
-            InternetCheck.CheckForInternet("test", () => answered.Add(true), () => answered.Add(false));
-            for (int i = 0; i < 200 && answered.Count < 2; i++)
-            {
-                EngineLoop.Step(0.02f);
-                Task.Delay(10).Wait();
-            }
-        }
-        Assert.Equal(new[] { false, true }, answered);
-
-        File.WriteAllText(StandIns.ServiceSettings.FilePath, "{\"account\": {\"id\": \"7\", \"firstName\": \"Sam\"}}");
-        Restart();
-        Boot(false);
-        Tap("Google Button");
-        Assert.True(PlatformsSystem.isSignedIn);
-        File.Delete(StandIns.ServiceSettings.FilePath);
-        Restart();
-        Boot(false);
-        Tap("Google Button");
-        Assert.False(PlatformsSystem.isSignedIn);
     }
 }

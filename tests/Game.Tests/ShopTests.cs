@@ -172,9 +172,11 @@ public class WeaponBoxTests : RoundTest
 }
 
 /// <summary>
-/// Job 15: the daily deal, from its poster on the Weapons tab, for a player with 200 gems.
+/// Job 15: the daily deal, from its poster on the Weapons tab, for a player with 200 gems: today's
+/// deal, a weapon drawn by the day, at half its gem price; then, in the next run, a deal set by the
+/// remote config (kept from the run before) sells its weapon at its price.
 /// </summary>
-public abstract class DailyDealTest : RoundTest
+public class DailyDealTests : RoundTest
 {
     protected override void BeforeStart()
     {
@@ -182,16 +184,16 @@ public abstract class DailyDealTest : RoundTest
         GameDataLoader.GameDataSave();
     }
 
-    protected static string TextOf(string path)
+    private static string TextOf(string path)
     {
         return GameObject.Find(path).GetComponent<Text>().text;
     }
 
     /// <summary>Buys the deal from its poster; once bought the deal shows it owned.</summary>
-    protected static string BuyTheDeal(string percent, int price, int cost)
+    private static void BuyTheDeal(string weapon, string percent, int price, int cost)
     {
         Tap("Weapons");
-        string weapon = TextOf("Weapons Tab/Daily Deal/Name");
+        Assert.Equal(weapon, TextOf("Weapons Tab/Daily Deal/Name"));
         Assert.Equal(percent, TextOf("Weapons Tab/Daily Deal/Percent"));
         Tap("Daily Deal");
         Assert.Equal(percent, TextOf("Daily Deal Panel/Discount"));
@@ -201,48 +203,34 @@ public abstract class DailyDealTest : RoundTest
         int gems = GameDataLoader.GameData.currentHardCurrency;
         Tap("Buy");
         Assert.Equal(gems - cost, GameDataLoader.GameData.currentHardCurrency);
-        Assert.Equal(new[] { weapon }, WeaponDataLoader.PurchasedWeapon);
+        Assert.Equal(weapon, WeaponDataLoader.PurchasedWeapon.Last());
         Assert.Null(GameObject.Find("Daily Deal Panel"));
 
         Tap("Daily Deal");
         Assert.False(GameObject.Find("Daily Deal Panel/Buy").GetComponent<Button>().interactable);
         Assert.True(GameObject.Find("Daily Deal Panel/Buy/Owned").GetComponent<Text>().enabled);
-        return weapon;
     }
-}
 
-/// <summary>
-/// Job 15: today's deal, a weapon drawn by the day, at half its gem price.
-/// </summary>
-public class DailyDealTests : DailyDealTest
-{
     [Fact]
-    public void TodaysDealIsBoughtAtHalfPriceAndThenShownOwned()
+    public void TodaysDealIsBoughtAtHalfPriceAndAConfiguredOneAtItsPriceAndEachIsThenShownOwned()
     {
         Tap("Weapons");
-        int price = HCSystem.HCCostFromRarity(WeaponDataLoader.GetWeaponData(TextOf("Weapons Tab/Daily Deal/Name")).weaponRarety);
-        BuyTheDeal("50% OFF", price, price / 2);
-    }
-}
+        string today = TextOf("Weapons Tab/Daily Deal/Name");
+        int price = HCSystem.HCCostFromRarity(WeaponDataLoader.GetWeaponData(today).weaponRarety);
+        BuyTheDeal(today, "50% OFF", price, price / 2);
 
-/// <summary>
-/// Job 15: a deal set by the remote config (kept from an earlier run) sells its weapon at its price.
-/// </summary>
-public class DailyDealOverrideTests : DailyDealTest
-{
-    protected override void BeforeStart()
-    {
-        base.BeforeStart();
+        // A common weapon not bought yet, its id as the config spells it.
+        string configured = today == "GUITAR" ? "KATANA" : "GUITAR";
         ConfigurationLoader.Configuration.override_weapon_deal_isOn = true;
-        ConfigurationLoader.Configuration.daily_deal_weapon_override = "guitar";
+        ConfigurationLoader.Configuration.daily_deal_weapon_override = configured.ToLower();
         ConfigurationLoader.Configuration.daily_deal_weapon_override_price = 10;
         MobileSaveLoadManager.SaveData<GameConfiguration>(FileNames.Configuration, ConfigurationLoader.Configuration);
-    }
-
-    [Fact]
-    public void TheConfiguredWeaponIsSoldAtItsConfiguredPrice()
-    {
-        Assert.Equal("GUITAR", BuyTheDeal("60% OFF", 25, 10));
+        Restart();
+        StartGame();
+        EngineLoop.Run(3f);
+        Tap("Start Button");
+        EngineLoop.Run(2f);
+        BuyTheDeal(configured, "60% OFF", 25, 10);
     }
 }
 
