@@ -46,10 +46,9 @@ public class ArenaDataLoader
 
     public static void ClearDatabase()
     {
-        // Throws if called before any load, because both lists are still null then.
-        arenaList.Clear();
-        enemiesList.Clear();
-        // The next LoadDatabase reloads into the emptied lists.
+        // The next read makes the lists anew and loads them.
+        arenaList = null;
+        enemiesList = null;
         _isDatabaseLoaded = false;
     }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Stands in a round with several bosses. A boss that dies here only reports it (BossBase's
 /// Event_BossDied, by its name); the round is won, after the level's delay, once every boss of
-/// the list has died. A boss hit again while dead reports again, so each name counts once.
+/// the list has died, and the controls go off then. Each name counts once.
 /// </summary>
 public class BossManager : MonoBehaviour
 {
@@ -38,6 +38,7 @@ public class BossManager : MonoBehaviour
 
         if (deadBosses.Count == bosses.Length)
         {
+            Eve.TriggerEvent(new E_ChangeControls(Controls.CONTROLS_OFF));
             StartCoroutine(RoundEnded(GameSceneManager.LevelInfo.roundEndDelay));
         }
     }

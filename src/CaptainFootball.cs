@@ -62,7 +62,8 @@ public class CaptainFootball : BossBase, IBossDamageable, IDamageable
     }
 
     /// <summary>
-    /// Only hits from the player count, and only while the idle state allows damage. The modifier
+    /// Only hits from the player count, and only while the idle state allows damage and the boss
+    /// lives. The modifier
     /// is applied when the target list names this boss, all enemies or bosses; a null list means
     /// plain damage.
     /// </summary>
@@ -70,7 +71,7 @@ public class CaptainFootball : BossBase, IBossDamageable, IDamageable
     {
         if (ID == CanDamageID.ID.PLAYER)
         {
-            if (CanBeDamaged)
+            if (CanBeDamaged && life > 0)
             {
                 if (ModifierTarget != null)
                 {
@@ -94,8 +95,7 @@ public class CaptainFootball : BossBase, IBossDamageable, IDamageable
     }
 
     /// <summary>
-    /// Life is allowed to drop below zero. Every hit at zero or below replays the death sequence,
-    /// because nothing here stops it from running again.
+    /// Life is allowed to drop below zero.
     /// </summary>
     private void Damage(float value, DamageType damageType)
     {
@@ -115,12 +115,12 @@ public class CaptainFootball : BossBase, IBossDamageable, IDamageable
             stateMachine.SetState<CaptainCosplayDead>();
 
             bosshealthBar.Activate(false);
-            Eve.TriggerEvent(new E_ChangeControls(Controls.CONTROLS_OFF));
 
             // With no boss manager present, this boss ends the round itself after the level's
             // delay. Otherwise it only reports its death.
             if (BossManager.Instance == null)
             {
+                Eve.TriggerEvent(new E_ChangeControls(Controls.CONTROLS_OFF));
                 StartCoroutine(RoundEnded(GameSceneManager.LevelInfo.roundEndDelay));
             }
             else if (Event_BossDied != null)

@@ -56,14 +56,14 @@ public class CaptainSailorMoon : BossBase, IBossDamageable, IDamageable
     }
 
     /// <summary>
-    /// Damage is taken only from the player and only while an attack state allows it. A null target
-    /// list means plain damage.
+    /// Damage is taken only from the player, only while an attack state allows it and only until
+    /// death. A null target list means plain damage.
     /// </summary>
     public void OnHit(CanDamageID.ID ID, float DamageValue, DamageType DamageType, float DamageModifier, CharacterID[] ModifierTarget)
     {
         if (ID == CanDamageID.ID.PLAYER)
         {
-            if (CanBeDamaged)
+            if (CanBeDamaged && life > 0)
             {
                 if (ModifierTarget != null)
                 {
@@ -87,7 +87,7 @@ public class CaptainSailorMoon : BossBase, IBossDamageable, IDamageable
     }
 
     /// <summary>
-    /// Life can go below zero. Every later hit while at zero or below replays the death sequence.
+    /// Life can go below zero.
     /// </summary>
     private void Damage(float value, DamageType damageType)
     {
@@ -105,12 +105,12 @@ public class CaptainSailorMoon : BossBase, IBossDamageable, IDamageable
             stateMachine.SetState<CaptainCosplayDead>();
 
             bosshealthBar.Activate(false);
-            Eve.TriggerEvent(new E_ChangeControls(Controls.CONTROLS_OFF));
 
             // With no boss manager, this boss ends the round itself; otherwise it only raises the
             // death event.
             if (BossManager.Instance == null)
             {
+                Eve.TriggerEvent(new E_ChangeControls(Controls.CONTROLS_OFF));
                 StartCoroutine(RoundEnded(GameSceneManager.LevelInfo.roundEndDelay));
             }
             else if (Event_BossDied != null)

@@ -59,12 +59,12 @@ public class CaptainWizard : BossBase, IBossDamageable, IDamageable
 	}
 
 	/// <summary>
-	/// Only player hits count, and only while CanBeDamaged is true. Any matching modifier target
+	/// Only player hits count, and only while CanBeDamaged is true and the boss lives. Any matching modifier target
 	/// boosts the damage. A null or non-matching target applies the raw value.
 	/// </summary>
 	public void OnHit (CanDamageID.ID ID, float DamageValue, DamageType DamageType, float DamageModifier, CharacterID[] ModifierTarget)
 	{
-		if (ID == CanDamageID.ID.PLAYER && CanBeDamaged)
+		if (ID == CanDamageID.ID.PLAYER && CanBeDamaged && life > 0)
 		{
 			if (ModifierTarget != null)
 			{
@@ -105,13 +105,13 @@ public class CaptainWizard : BossBase, IBossDamageable, IDamageable
 			AnimatorBase.PlayAnimation(WizardAnimator.Dead);
 			stateMachine.SetState<CaptainCosplayDead>();
 
-			Eve.TriggerEvent (new E_ChangeControls (Controls.CONTROLS_OFF));
 			bosshealthBar.Activate (false);
 
 			// Without a BossManager the round ends through a delayed coroutine. Otherwise the
 			// death is reported through Event_BossDied.
 			if (BossManager.Instance == null)
 			{
+				Eve.TriggerEvent (new E_ChangeControls (Controls.CONTROLS_OFF));
 				IEnumerator coroutine = RoundEnded(GameSceneManager.LevelInfo.roundEndDelay);
 				StartCoroutine (coroutine);
 			}

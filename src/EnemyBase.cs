@@ -280,9 +280,7 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
                     break;
                 case DamageType.DOUBLE_DAMAGE:
                 case DamageType.FLIP_KICK:
-                    // Recurses with NORMAL, so these types subtract the same value a second time.
-                    // Example: life 10, value 3 gives 7, then 4, then the damage state.
-                    TakeDamage(value, DamageType.NORMAL);
+                    stateMachine.ChangeState<EnemyDamageState>();
                     break;
                 case DamageType.CHARGE_ATTACK:
                     stateMachine.ChangeState<EnemyKnockBack>();

@@ -232,6 +232,7 @@ public class GameSceneManager : MonoSingleton<GameSceneManager>, EventListener
             }
             Debug.Log("GameSceneManager : ConsumeSpawnedIllumies = " + illumiesCount);
             
+            GameDataLoader.IllumiTopUp(illumiesCount);
             Eve.TriggerEvent(new E_PlayerCollectedIllumi(illumiesCount));
         }
     }

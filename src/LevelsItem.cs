@@ -49,6 +49,7 @@ public class LevelDataImages: ScriptableObject
 public class LevelDataResources : ScriptableObject
 {
     public List<EntityLevelData> enemyPrefabs = new List<EntityLevelData>();
+    public List<Entity> items = new List<Entity>();
 }
 
 [System.Serializable]

@@ -56,7 +56,7 @@ public class PlayerChargingState : State
 	{
 		AnalyticsHelper.CountFartAttack();
 		
-		_player.PlayerIsInvisible(true);
+		_player.PlayerIsInvisible(false);
 		
 		chargeIndicator.gameObject.SetActive(false);
 	}

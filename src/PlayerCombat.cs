@@ -44,8 +44,7 @@ public class PlayerCombat : MonoBehaviour, ICanDamage {
     }
 
     /// <summary>
-    /// With no weapon equipped this falls back to the damage field, which MeleeAttack rewrites on
-    /// every hit.
+    /// With no weapon equipped this falls back to the damage field.
     /// </summary>
     public float DamageValue
     {
@@ -169,16 +168,12 @@ public class PlayerCombat : MonoBehaviour, ICanDamage {
                                         }
                                     }
 
-                                    // This writes back into the damage field, so the multiplier
-                                    // and increase compound with each hit and each extra target in
-                                    // range. For example, 10 boosted by 20% becomes 12, then 14.4
-                                    // on the next target.
-                                    damage = combo.ApplyDamageMultiplier(damage);
-                                    damage = AIHelper.IncreaseDamage(damage, damageIncrease);
+                                    float boosted = combo.ApplyDamageMultiplier(damage);
+                                    boosted = AIHelper.IncreaseDamage(boosted, damageIncrease);
 
                                     // lifeSteal is a percentage: damage 20 with lifeSteal 5 heals
                                     // 1.
-                                    float lifeStealValue = damage * (lifeSteal / 100);
+                                    float lifeStealValue = boosted * (lifeSteal / 100);
 
                                     player.HealthPickedUP(lifeStealValue);
 

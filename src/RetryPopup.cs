@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Continue offer with a countdown bar; when retryTime runs out it animates out and loads the game
 /// over panel.
 /// </summary>
-public class RetryPopup : PopUp
+public class RetryPopup : PopUp, EventListener
 {
     public float retryTime = 5f;
 
@@ -19,6 +19,11 @@ public class RetryPopup : PopUp
 
     bool isActive = false;
 
+    private void Awake()
+    {
+        Eve.Listen<E_GameIsPaused>(GameIsPaused, this);
+    }
+
     private void Start()
     {
         startTime = UnityEngine.Time.time;
@@ -29,7 +34,7 @@ public class RetryPopup : PopUp
 
     private void Update()
     {
-        if (isActive)
+        if (isActive && !GameSceneManager.GameIsPaused)
         {
             if (UnityEngine.Time.time - startTime < retryTime)
             {
@@ -80,6 +85,11 @@ public class RetryPopup : PopUp
         EventBuilder.Build(AdCategories.IS.CONTINUE_POPUP, AdActions.IS.TIME_OUT);
         PrefabMonoSingleton<PopUpManager>.Instance.ClosePopUp();
         PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Game Over Panel");
+    }
+
+    private void OnDestroy()
+    {
+        Eve.CancelListener(this, "RetryPopup");
     }
 
     private void GameIsPaused(BaseEvent bEvent)

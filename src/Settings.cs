@@ -11,11 +11,6 @@ public class Settings : MonoBehaviour
     float sfxVolume;
     float musicVolume;
 
-    /// <summary>
-    /// Added per slider step on top of the normalized value, so SFX volume can go past value/max.
-    /// </summary>
-    float pctModifier = 0.054f;
-
     private void OnEnable()
     {
         MonoSingleton<SoundManager>.Instance.efxSource.volume = sfxVolume = GameDataLoader.GetSFXSourceVolume();
@@ -50,8 +45,7 @@ public class Settings : MonoBehaviour
             sfxSlider.value = 0;
         }
 
-
-        float sliderValue = (sfxSlider.value / sfxSlider.maxValue) + (sfxSlider.value * pctModifier);
+        float sliderValue = sfxSlider.value / sfxSlider.maxValue;
         MonoSingleton<SoundManager>.Instance.efxSource.volume = sfxVolume = sliderValue;
     }
 

@@ -49,7 +49,8 @@ public class SwarmManager : MonoBehaviour, EventListener
     }
 
     /// <summary>
-    /// A story round's enemies are in place, inactive, before the round starts.
+    /// A story round's enemies are in place, inactive, before the round starts, and its items when
+    /// the level has them.
     /// </summary>
     void Start()
     {
@@ -77,6 +78,10 @@ public class SwarmManager : MonoBehaviour, EventListener
             }
 
             MonoSingleton<GameSceneManager>.Instance.SpawnEnemies(enemies);
+            if (GameSceneManager.LevelInfo.hasItems)
+            {
+                MonoSingleton<GameSceneManager>.Instance.SpawnItems(round.items);
+            }
         }
     }
 

@@ -16,6 +16,30 @@ public class UIBattleLabController : UIController, EventListener
 		Eve.Listen<E_RoundState> (RoundCompleted, this);
 	}
 
+	/// <summary>
+	/// Call from Game Over Screen "Retry" button.
+	/// </summary>
+	public override void Retry(bool isRepeat = false)
+	{
+		DoRetry();
+	}
+
+	/// <summary>
+	/// Call from "Home" button.
+	/// </summary>
+	public override void Home()
+	{
+		DoGiveUp();
+	}
+
+	/// <summary>
+	/// The scene opens on its pick, also when it reloads itself, so no loadout comes first.
+	/// </summary>
+	protected override void Start()
+	{
+		StartGame();
+	}
+
 	public override void StartGame()
 	{
 		BattleLabManager battleLab = MonoSingleton<GameSceneManager>.Instance as BattleLabManager;

@@ -48,9 +48,12 @@ public class UIGamePlay : MonoSingleton<UIGamePlay>, EventListener
     public void ComboHit(Combo.ComboPhase phase, int count = 0, float Damage = 0f)
     {
         combo.ComboHit(phase, count);
-        // The same count goes to both the combo display and the score; omitted arguments pass
-        // zero.
-        score.IncreaseScore(Damage, count);
+        // The same count goes to both the combo display and the score; a failed combo scores
+        // nothing.
+        if (phase != Combo.ComboPhase.FAIL)
+        {
+            score.IncreaseScore(Damage, count);
+        }
     }
 
     public void HideUI(bool state)

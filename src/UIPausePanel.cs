@@ -4,8 +4,11 @@ using NormenoFacebook;
 public class UIPausePanel : Panel
 {
 
+    private bool musicMuted;
+    private bool sfxMuted;
+
     /// <summary>
-    /// Pausing toggles music and SFX; every exit path must toggle them back or sound stays flipped.
+    /// Pausing mutes music and SFX; the panel gives back the player's own mute when it goes.
     /// </summary>
     protected override void OnEnable()
     {
@@ -15,14 +18,19 @@ public class UIPausePanel : Panel
 
         //analytics
         AnalyticsHelper.LogIllumiesCollected(AdCategories.IS.PAUSE_GP);
-        MonoSingleton<SoundManager>.Instance.ToggleMuteMusic();
-        MonoSingleton<SoundManager>.Instance.ToggleMuteSFX();
+        musicMuted = MonoSingleton<SoundManager>.Instance.musicSource.mute;
+        sfxMuted = MonoSingleton<SoundManager>.Instance.efxSource.mute;
+        MonoSingleton<SoundManager>.Instance.musicSource.mute = MonoSingleton<SoundManager>.Instance.efxSource.mute = true;
+    }
+
+    private void OnDisable()
+    {
+        MonoSingleton<SoundManager>.Instance.musicSource.mute = musicMuted;
+        MonoSingleton<SoundManager>.Instance.efxSource.mute = sfxMuted;
     }
 
     public void Resume()
     {
-        MonoSingleton<SoundManager>.Instance.ToggleMuteMusic();
-        MonoSingleton<SoundManager>.Instance.ToggleMuteSFX();
         MonoSingleton<SoundManager>.Instance.PlayFXSound(UIAudio.General);
         Eve.TriggerEvent(new E_GameIsPaused(false, false));
         PrefabMonoSingleton<PanelManager>.Instance.ClosePanel();
@@ -34,9 +42,6 @@ public class UIPausePanel : Panel
         PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Settings Panel");
     }
 
-    /// <summary>
-    /// No toggle here, unlike Resume and Home.
-    /// </summary>
     public void Restart()
     {
         MonoSingleton<SoundManager>.Instance.PlayFXSound(UIAudio.General);
@@ -47,8 +52,6 @@ public class UIPausePanel : Panel
 
     public void Home()
     {
-        MonoSingleton<SoundManager>.Instance.ToggleMuteMusic();
-        MonoSingleton<SoundManager>.Instance.ToggleMuteSFX();
         MonoSingleton<SoundManager>.Instance.PlayFXSound(UIAudio.General);
 
         EventBuilder.Build(AdCategories.IS.PAUSE_GP, AdActions.IS.HOME, AdLabels.IS.ROUND, AdValues.IS.DEFAULT);

@@ -120,13 +120,15 @@ public class UIRoundEnd : Panel
     {
         if (AdsConfig.gameCompleteForwardAdzone != null)
             AdsConfig.gameCompleteForwardAdzone.showAd();
-        // Every round except this named scene hides the screen and gameplay UI and raises the
-        // pause event; that scene opens a popup instead.
+        // Every round except the finale hides the screen and gameplay UI, raises the pause event
+        // and goes back to the main menu, where the next round is picked; the finale opens the
+        // what's-next popup instead.
         if (LoadingManager.ActiveScene != "GamesCon_Round_10")
         {
             gameObject.SetActive(false);
             MonoSingleton<UIGamePlay>.Instance.gameObject.SetActive(false);
             Eve.TriggerEvent(new E_GameIsPaused(true, true));
+            LoadingManager.LoadScene("Main Menu");
         }
         else
         {

@@ -27,6 +27,11 @@ public class UISlaughterHouseController : UIController, EventListener
 		Eve.TriggerEvent(new E_RoundState(RoundState.GAME_STARTED));
 	}
 
+	public override void Retry(bool isRepeat = false)
+	{
+		DoRetry();
+	}
+
 	public override void Home()
 	{
 		LoadingManager.LoadScene("Main Menu");

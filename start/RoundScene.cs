@@ -1,7 +1,8 @@
 // The start: the story round scenes ("Lab_Round_1", ...). Every round is laid out alike: the
 // camera, the area with its spawn points, the scene manager, the player's forms (the player and
 // the forms it turns into), the equipped beast's manager and the round's UI. The round's own
-// enemies come from the level resources asset, which the swarm manager reads.
+// enemies and items come from the level resources asset, which the swarm manager reads; a few
+// rounds hold a hazard of their own.
 using UnityEngine;
 
 public static partial class Scenes
@@ -16,5 +17,21 @@ public static partial class Scenes
         Root("Player Forms", typeof(TransformationController));
         Root("Beast Manager", typeof(BeastManager));
         Place("Prefabs/UI/UILevelController");
+        switch (scene)
+        {
+            case "Lab_Round_7":
+                Place("Prefabs/Game/Firenado");
+                Place("Prefabs/Game/Floor Trap");
+                break;
+            case "Sewers_Round_3":
+                Place("Prefabs/Game/Electric Puddle");
+                break;
+            case "Sewers_Round_6":
+                Place("Prefabs/Game/Trains");
+                break;
+            case "GamesCon_Round_4":
+                Place("Prefabs/Game/FootBall Cannons");
+                break;
+        }
     }
 }

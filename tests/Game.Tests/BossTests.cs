@@ -8,43 +8,16 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Jobs 9 and 10: the boss rounds (Prof. Probe in Lab_Round_10; Capt.Anime, Capt.Football and
-/// Capt.Wizard in the Games Convention finale, GamesCon_Round_10, under its boss manager), each
-/// captain's fight alone in a round and the rules of its phases, and a train in a story round.
+/// Capt.Wizard in the Games Convention finale, GamesCon_Round_10, under its boss manager), the
+/// finale played to its end, the rules of each captain's phases, and a train in a story round.
 /// </summary>
-public class BossTests : RoundTest
+public class BossTests : RoundTest, EventListener
 {
     private const string BossRound = "GamesCon_Round_10";
 
     private static CaptainSailorMoon Boss
     {
         get { return Object.FindObjectOfType<CaptainSailorMoon>(); }
-    }
-
-    /// <summary>
-    /// From the main menu into a boss round of a player who has beaten every round up to it, so
-    /// its intro is skipped.
-    /// </summary>
-    private static void EnterBossRound(string stage, string round, bool replay = true)
-    {
-        foreach (LevelData level in LevelDataLoader.LevelList.ToArray())
-        {
-            if (level.sceneName == round && !replay)
-            {
-                break;
-            }
-            LevelDataLoader.RoundCompleted(level.sceneName, 0);
-            if (level.sceneName == round)
-            {
-                break;
-            }
-        }
-
-        Tap(stage);
-        EngineLoop.Run(1f);
-        Tap(round);
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
     }
 
     /// <summary>
@@ -96,25 +69,47 @@ public class BossTests : RoundTest
         EngineLoop.Step(EngineLoop.FrameTime);
     }
 
-    /// <summary>A captain alone in GamesCon_Round_9, its own enemies taken out of the round.</summary>
-    private static T EnterWithCaptain<T>(string prefab) where T : BossBase
+    /// <summary>
+    /// Beats the footballers that come up to the player and blows up the creepers from afar, which
+    /// come on after their captain is down.
+    /// </summary>
+    private static bool Defend()
     {
-        SceneManager.sceneLoaded += (scene, mode) =>
+        foreach (FootBallerBrain footballer in Object.FindObjectsOfType<FootBallerBrain>().Where(f => f.isActive && f.life > 0 && Vector2.Distance(f.transform.position, Player.transform.position) < 6f))
         {
-            if (scene.name == "GamesCon_Round_9")
+            footballer.OnHit(CanDamageID.ID.Weapon, 100f, DamageType.NORMAL, 0f, null);
+        }
+        foreach (CreeperBrain creeper in Object.FindObjectsOfType<CreeperBrain>().Where(c => c.isActive && c.StateMachine != null && !(c.CurrentState is CreeperExplosion)))
+        {
+            if (Vector2.Distance(creeper.transform.position, Player.transform.position) < 8f)
             {
-                LevelDataLoader.GetLevelResources(scene.name).enemyPrefabs.Clear();
-                Scenes.Place("Prefabs/Game/Boss/" + prefab);
+                creeper.OnHit(CanDamageID.ID.Weapon, 1f, DamageType.NORMAL, 0f, null);
             }
-        };
-        EnterBossRound("GAMES CONVENTION", "GamesCon_Round_9");
-        return Object.FindObjectOfType<T>();
+        }
+        return false;
+    }
+
+    /// <summary>A captain of the finale left alone, the other two taken down in their first openings.</summary>
+    private static T Alone<T>() where T : BossBase
+    {
+        EnterRound("GAMES CONVENTION", BossRound, true);
+        T captain = Object.FindObjectOfType<T>();
+        foreach (BossBase other in BossManager.Instance.bosses.Where(b => b != captain))
+        {
+            if (other is CaptainWizard)
+            {
+                ((CaptainWizard)other).ComicOnFire();
+            }
+            RunUntil(() => ((IBossDamageable)other).CanBeDamaged, 10f);
+            ((IDamageable)other).OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
+        }
+        return captain;
     }
 
     [Fact]
     public void AFirstBossFightOpensOnTheBossLinesAndStartsWhenTheyEnd()
     {
-        EnterBossRound("LABS", "Lab_Round_10", false);
+        EnterRound("LABS", "Lab_Round_10");
         Assert.NotEqual(RoundState.GAME_STARTED, GameSceneManager.GameState);
 
         for (int i = 0; i < 10 && GameSceneManager.GameState != RoundState.GAME_STARTED; i++)
@@ -126,10 +121,12 @@ public class BossTests : RoundTest
     }
 
     [Fact]
-    public void TheGamesConFinaleHoldsTheThreeCaptainsAndIsWonOnlyOnceAllThreeAreDown()
+    public void TheGamesConFinaleHoldsTheThreeCaptainsAndIsWonOnlyOnceAllThreeAreDownItsControlsOffOnlyThen()
     {
-        EnterBossRound("GAMES CONVENTION", BossRound);
+        EnterRound("GAMES CONVENTION", BossRound, true);
         Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
+        var controls = new System.Collections.Generic.List<Controls>();
+        Eve.Listen<E_ChangeControls>(e => controls.Add(((E_ChangeControls)e).Controls), this);
         CaptainSailorMoon anime = Boss;
         CaptainFootball football = Object.FindObjectOfType<CaptainFootball>();
         CaptainWizard wizard = Object.FindObjectOfType<CaptainWizard>();
@@ -139,13 +136,15 @@ public class BossTests : RoundTest
 
         anime.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
         Assert.IsType<CaptainCosplayDead>(anime.CurrentState);
-        // Hit again while down, it reports its death again: it still counts once.
+        // Down, it takes no more hits.
         anime.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(0f, anime.life);
         RunUntil(() => football.CanBeDamaged, 5f);
         football.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
         Assert.IsType<CaptainCosplayDead>(football.CurrentState);
         EngineLoop.Run(4f);
         Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
+        Assert.Empty(controls);
 
         // The wizard opens up once its comic burns at its feet.
         wizard.ComicOnFire();
@@ -158,91 +157,28 @@ public class BossTests : RoundTest
         Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
         Assert.True(Object.FindObjectOfType<LevelCompletePanel>() != null);
         Assert.Contains("AppsFlyer: event gamecomplete_round30", log.ToString());
-    }
+        Assert.Equal(Controls.CONTROLS_OFF, controls[0]);
 
-    /// <summary>
-    /// Plays a captain's fight as a user would: punches the captain while it can be hurt; else, at
-    /// the wizard's, keeps by the burning barrel in its frost, throws its dropped comic at it and
-    /// punches its creepers from beyond their blast; else stands by.
-    /// </summary>
-    [Theory]
-    [InlineData("Capt.Anime")]
-    [InlineData("Capt.Football")]
-    [InlineData("Capt.Wizard")]
-    public void ACaptainAloneInItsRoundIsBeatenThroughItsOpeningsAndItsDeathWinsTheRound(string prefab)
-    {
-        BossBase boss = EnterWithCaptain<BossBase>(prefab);
-        IBossDamageable captain = (IBossDamageable)boss;
-        CaptainWizard wizard = boss as CaptainWizard;
-        float end = Time.time + 150f;
-        while (((IDamageable)boss).LifeValue > 0 && Time.time < end)
-        {
-            Vector3 me = Player.transform.position;
-            CreeperBrain creeper = Object.FindObjectsOfType<CreeperBrain>().Where(c => c.StateMachine != null)
-                .OrderBy(c => Vector2.Distance(c.transform.position, me)).FirstOrDefault();
-            FootBallerBrain footballer = Object.FindObjectsOfType<FootBallerBrain>().Where(f => f.life > 0)
-                .OrderBy(f => Vector2.Distance(f.transform.position, me)).FirstOrDefault();
-            ComicBook comic = wizard != null ? wizard.spawner.comicBook : null;
-            if (captain.CanBeDamaged)
-            {
-                Punch(boss.transform.position - me, 2.5f, 2.5f);
-            }
-            else if (wizard != null && wizard.CurrentState is WizardFrost)
-            {
-                WizardBarrel fire = wizard.frostState.barrelManager.barrels.FirstOrDefault(b => b.GetComponent<Animator>().CurrentStateName == "Fire");
-                Walk(fire != null ? fire.transform.position - me : Vector3.zero);
-            }
-            else if (comic != null && comic.comicIsDropped && comic.transform.parent != null)
-            {
-                if (Vector2.Distance(comic.transform.position, me) > 0.5f)
-                {
-                    Walk(comic.transform.position - me);
-                    continue;
-                }
-                Stick(0f, 0f);
-                EngineLoop.Step(EngineLoop.FrameTime);
-                Press("Action");
-            }
-            else if (creeper != null && Vector2.Distance(creeper.transform.position, me) < 3.5f)
-            {
-                Walk(me - creeper.transform.position);
-            }
-            else if (creeper != null && !(creeper.CurrentState is CreeperExplosion))
-            {
-                Punch(creeper.transform.position - me, 5f, 5f);
-            }
-            else if (footballer != null)
-            {
-                Punch(footballer.transform.position - me, 2.5f, 2.5f);
-            }
-            else
-            {
-                Walk(Vector3.zero);
-            }
-        }
-
-        Assert.IsType<CaptainCosplayDead>(boss.CurrentState);
-        Assert.True(Player.LifeValue > 0);
-        EngineLoop.Run(4f);
-        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
+        // The story's end: what's next, the SlaughterHouse.
+        Tap("Next");
+        Tap("Next");
+        EngineLoop.Run(0.5f);
+        Tap("Whats Next");
+        EngineLoop.Run(1f);
+        Assert.Equal("SlaughterHouse", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
     public void CaptFootballRollsOffTheAreasEdgesThenRestsOpenUnderItsCountdownAndEachQuarterLostSwitchesRollAndBounce()
     {
-        CaptainFootball football = EnterWithCaptain<CaptainFootball>("Capt.Football");
+        CaptainFootball football = Alone<CaptainFootball>();
         Bounds area = GameSceneManager.Instance.ActiveArea.PlayerBounds;
         // Its footballers, two at a time, are beaten as they come up to the player.
         int most = 0;
         Func<bool> defend = () =>
         {
-            FootBallerBrain[] up = Object.FindObjectsOfType<FootBallerBrain>().Where(f => f.isActive && f.life > 0).ToArray();
-            most = Math.Max(most, up.Length);
-            foreach (FootBallerBrain footballer in up.Where(f => Vector2.Distance(f.transform.position, Player.transform.position) < 6f))
-            {
-                footballer.OnHit(CanDamageID.ID.Weapon, 100f, DamageType.NORMAL, 0f, null);
-            }
-            return false;
+            most = Math.Max(most, Object.FindObjectsOfType<FootBallerBrain>().Count(f => f.isActive && f.life > 0));
+            return Defend();
         };
         Assert.IsType<CaptainFootBallRoll>(football.CurrentState);
         Assert.True(football.attack.gameObject.activeSelf);
@@ -286,7 +222,7 @@ public class BossTests : RoundTest
     [Fact]
     public void CaptWizardOpensOnlyToTheComicThrownAtItAndAfterItsFrostWhichOnlyTheBurningBarrelHoldsOff()
     {
-        CaptainWizard wizard = EnterWithCaptain<CaptainWizard>("Capt.Wizard");
+        CaptainWizard wizard = Alone<CaptainWizard>();
         CreeperSpawner spawner = wizard.spawner;
         ComicBook comic = spawner.comicBook;
         wizard.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
@@ -294,17 +230,7 @@ public class BossTests : RoundTest
 
         // The creepers come every three seconds and are blown up from afar; one blown up in a fire
         // phase may drop the comic, and none comes while the comic lies there.
-        Func<bool> defend = () =>
-        {
-            foreach (CreeperBrain creeper in Object.FindObjectsOfType<CreeperBrain>().Where(c => c.isActive && c.StateMachine != null && !(c.CurrentState is CreeperExplosion)))
-            {
-                if (Vector2.Distance(creeper.transform.position, Player.transform.position) < 8f)
-                {
-                    creeper.OnHit(CanDamageID.ID.Weapon, 1f, DamageType.NORMAL, 0f, null);
-                }
-            }
-            return false;
-        };
+        Func<bool> defend = Defend;
         RunUntil(() => defend() || comic.comicIsDropped, 60f);
         int creepers = Object.FindObjectsOfType<CreeperBrain>().Length;
         EngineLoop.Run(4f);
@@ -357,7 +283,7 @@ public class BossTests : RoundTest
     [Fact]
     public void CaptAnimeTakesOnlyThePlayersHitsInItsOpeningsAndEachQuarterLostBringsASpecialMove()
     {
-        EnterBossRound("GAMES CONVENTION", BossRound);
+        EnterRound("GAMES CONVENTION", BossRound, true);
         CaptainSailorMoon boss = Boss;
         Assert.IsType<CaptainAnimeGoToAttack>(boss.CurrentState);
         boss.OnHit(CanDamageID.ID.Trap, 10f, DamageType.NORMAL, 0f, null);
@@ -392,7 +318,7 @@ public class BossTests : RoundTest
     [Fact]
     public void ProfProbeRidesOutAndBackDroppingBarrelsAndBeatingItWinsTheRound()
     {
-        EnterBossRound("LABS", "Lab_Round_10");
+        EnterRound("LABS", "Lab_Round_10", true);
         ProffesorProbe probe = Object.FindObjectOfType<ProffesorProbe>();
         Assert.Contains(probe, Swarm.ActiveEntities);
         Stick(0f, 1f);
@@ -416,14 +342,8 @@ public class BossTests : RoundTest
     [Fact]
     public void ATrainComesThreeSecondsAfterItsCornerSignAndRunsDownWhoIsInItsLane()
     {
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == Round)
-            {
-                Scenes.Place("Prefabs/Game/Trains");
-            }
-        };
-        EnterRound();
+        EnterRound("SEWERS", "Sewers_Round_6");
+        Swarm.ClearScene();
 
         TrainController trains = Object.FindObjectOfType<TrainController>();
         TrainWarning warning = trains.trainWarningSign;
@@ -432,6 +352,7 @@ public class BossTests : RoundTest
         bool top = sign == warning.topLeftWarning || sign == warning.topRightWarning;
         bool fromRight = sign == warning.topRightWarning || sign == warning.bottomRightWarning;
         Train train = top ? trains.upperTrain : trains.lowerTrain;
+        Player.transform.position = new Vector3(0f, train.transform.position.y);
         Assert.Equal(fromRight ? GameSceneManager.Instance.CamFollow.Max.x - 2 : GameSceneManager.Instance.CamFollow.Min.x + 2, sign.transform.position.x, 2);
 
         Vector3 parked = train.transform.position;

@@ -87,7 +87,7 @@ public class FightRulesTests : RoundTest
     }
 
     [Fact]
-    public void HeldAttackChargesABlastAndAFlipKickOutOfADodgeHitsTwice()
+    public void HeldAttackChargesABlastAndAFlipKickOutOfADodgeHitsOnce()
     {
         EnterRound();
         EnemyBase[] thugs = Swarm.ActiveEntities.OfType<EnemyBase>().ToArray();
@@ -99,7 +99,7 @@ public class FightRulesTests : RoundTest
         Press("Attack");
         Stick(0f, 0f);
         EngineLoop.Run(0.5f);
-        Assert.Equal(10f, near.life);
+        Assert.Equal(20f, near.life);
 
         RunUntil(() => thugs.All(t => Vector2.Distance(t.transform.position, Player.transform.position) < 8f), 10f);
         UnityEngine.Input.SetButton("Attack", true);

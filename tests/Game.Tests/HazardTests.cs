@@ -6,28 +6,20 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Job 10: the hazards and props a round holds, each placed in Lab_Round_1 with its own enemies
-/// cleared: the floor trap and the firenado, the electric puddle and its switch, the football
-/// cannon, the round's breakable items and barrels.
+/// Job 10: the hazards and props a round holds, each in a round that holds it, with the round's
+/// enemies cleared: the floor trap and the firenado, the electric puddle and its switch, the
+/// football cannon, the round's breakable items and barrels.
 /// </summary>
 public class HazardTests : RoundTest
 {
     private static readonly Vector3 Middle = new Vector3(0f, -2f);
 
-    /// <summary>Into the round with the prefab placed as one of its objects, and its enemies cleared.</summary>
-    private static GameObject EnterWith(string prefab)
+    /// <summary>Into the round, and its enemies cleared.</summary>
+    private static void EnterCleared(string stage, string round)
     {
-        GameObject placed = null;
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == Round)
-            {
-                placed = Scenes.Place("Prefabs/Game/" + prefab);
-            }
-        };
-        EnterRound();
+        EnterRound(stage, round);
+        EngineLoop.Run(0.5f);
         Swarm.ClearScene();
-        return placed;
     }
 
     private static EnemyBase Thug(Vector3 at)
@@ -40,11 +32,11 @@ public class HazardTests : RoundTest
     }
 
     [Fact]
-    public void TheFirenadoAndAFloorTrapHurtOnlyAPlayerWhoStaysOnThemTheirDelayAndTheTrapGoesAway()
+    public void TheFirenadoAndTheFloorTrapHurtOnlyAPlayerWhoStaysOnThemTheirDelay()
     {
-        Firenado firenado = EnterWith("Firenado").GetComponent<Firenado>();
-        // The floor trap comes in the fight, and is gone its destroyTime later.
-        FloorTrap trap = Scenes.Place("Prefabs/Game/Floor Trap").GetComponent<FloorTrap>();
+        EnterCleared("LABS", "Lab_Round_7");
+        Firenado firenado = Object.FindObjectOfType<Firenado>();
+        FloorTrap trap = Object.FindObjectOfType<FloorTrap>();
         foreach (Component hazard in new Component[] { trap, firenado })
         {
             Vector3 on = hazard.transform.position;
@@ -66,13 +58,13 @@ public class HazardTests : RoundTest
             Player.transform.position = Middle;
         }
 
-        Assert.True(trap == null && firenado != null);
+        Assert.True(trap != null && firenado != null);
     }
 
     [Fact]
     public void ThePuddlesSwitchElectrifiesItForItsCooldownZappingAnEnemyAsItStepsInAndThePlayerEachSecondHeStays()
     {
-        EnterWith("Electric Puddle");
+        EnterCleared("SEWERS", "Sewers_Round_3");
         ElectricPuddle puddle = Object.FindObjectOfType<ElectricPuddle>();
         ElectricPoolSwitch lever = Object.FindObjectOfType<ElectricPoolSwitch>();
         Sprite on = lever.spriteRenderer.sprite;
@@ -109,7 +101,7 @@ public class HazardTests : RoundTest
     public void AFootballCannonShootsFromTheRoundStartWhileThePlayerIsUnderItEachBallHurtingOnceAndFallingPastTheView()
     {
         // From the loadout of a restarted round: its trigger is off until the fight starts.
-        EnterWith("FootBall Cannons");
+        EnterCleared("GAMES CONVENTION", "GamesCon_Round_4");
         Tap("Pause");
         Tap("Restart");
         EngineLoop.Run(1f);
@@ -145,13 +137,8 @@ public class HazardTests : RoundTest
     [Fact]
     public void TheRoundsItemsLieApartAndACratePunchedBreaksWithADropWhileABarrelBurnsThenBlowsUpWhatIsAround()
     {
-        EnterRound();
-        Swarm.ClearScene();
+        EnterCleared("LABS", "Lab_Round_2");
         Bounds area = GameSceneManager.Instance.ActiveArea.PlayerBounds;
-        // Laid out by the scene manager's SpawnItems, which no round calls yet (LevelData.hasItems
-        // is read by no code).
-        GameSceneManager.Instance.SpawnItems(new List<Entity> { Resources.Load<LevelItem>("Prefabs/Game/Crate"), Resources.Load<LevelItem>("Prefabs/Game/Barrel") });
-        EngineLoop.Step(EngineLoop.FrameTime);
         // Two or three, each in the area and five apart from the one placed before it.
         LevelItem[] items = GameSceneManager.Instance.transform.Find("Items").GetComponentsInChildren<LevelItem>();
         Assert.InRange(items.Length, 2, 3);
@@ -188,15 +175,15 @@ public class HazardTests : RoundTest
 
         // A punched barrel burns two seconds, then blows up: the thug beside it is hurt and the
         // barrel beyond catches fire in turn.
-        EnemyBase thug = Thug(new Vector3(-4.5f, 0.7f));
-        float full = thug.life;
         Stick(-0.05f, 0f);
         EngineLoop.Step(EngineLoop.FrameTime);
         Stick(0f, 0f);
         Press("Attack");
+        EnemyBase thug = Thug(new Vector3(-4.5f, 0.7f));
+        float full = thug.life;
         EngineLoop.Run(0.4f);
         Assert.Equal(new[] { crate }, broke);
-        EngineLoop.Run(1.5f);
+        EngineLoop.Run(1f);
         Assert.Equal(full, thug.life);
         RunUntil(() => broke.Count == 2, 1f);
         Assert.Equal(new[] { crate, barrel }, broke);

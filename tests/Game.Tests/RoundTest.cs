@@ -54,6 +54,33 @@ public abstract class RoundTest : GameTest
         EngineLoop.Run(1f);
     }
 
+    /// <summary>
+    /// From the main menu into a round of a stage, as a player who has beaten every round before
+    /// it, and the round itself for a replay (a boss round's intro is then skipped).
+    /// </summary>
+    protected static void EnterRound(string stage, string round, bool replay = false)
+    {
+        foreach (LevelData level in LevelDataLoader.LevelList.ToArray())
+        {
+            if (level.sceneName == round && !replay)
+            {
+                break;
+            }
+            LevelDataLoader.RoundCompleted(level.sceneName, 0);
+            if (level.sceneName == round)
+            {
+                break;
+            }
+        }
+
+        Tap(stage);
+        EngineLoop.Run(1f);
+        Tap(round);
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+    }
+
     /// <summary>Runs frames until the condition holds, and fails if it does not within the time.</summary>
     protected static void RunUntil(Func<bool> condition, float seconds)
     {
