@@ -63,9 +63,8 @@ public class CaptainFootball : BossBase, IBossDamageable, IDamageable
 
     /// <summary>
     /// Only hits from the player count, and only while the idle state allows damage and the boss
-    /// lives. The modifier
-    /// is applied when the target list names this boss, all enemies or bosses; a null list means
-    /// plain damage.
+    /// lives. The modifier is applied when the target list names this boss, all enemies or bosses;
+    /// a null list means plain damage.
     /// </summary>
     public void OnHit(CanDamageID.ID ID, float DamageValue, DamageType DamageType, float DamageModifier, CharacterID[] ModifierTarget)
     {

@@ -59,8 +59,8 @@ public class CaptainWizard : BossBase, IBossDamageable, IDamageable
 	}
 
 	/// <summary>
-	/// Only player hits count, and only while CanBeDamaged is true and the boss lives. Any matching modifier target
-	/// boosts the damage. A null or non-matching target applies the raw value.
+	/// Only player hits count, and only while CanBeDamaged is true and the boss lives. Any matching
+	/// modifier target boosts the damage. A null or non-matching target applies the raw value.
 	/// </summary>
 	public void OnHit (CanDamageID.ID ID, float DamageValue, DamageType DamageType, float DamageModifier, CharacterID[] ModifierTarget)
 	{

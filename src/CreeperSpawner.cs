@@ -85,7 +85,7 @@ public class CreeperSpawner : MonoBehaviour, EventListener
 
         // Books drop only from creepers, in fire phases. Random.Range(0, 100) gives 0 to 99, so a
         // dropPercentage of 10 gives an 11 in 100 chance.
-        if (myEvent.enemy is CreeperBrain && wizard.CurrentPhase == BossBase.BossPhases.PHASE_1 || wizard.CurrentPhase == BossBase.BossPhases.PHASE_3)
+        if (myEvent.enemy is CreeperBrain && (wizard.CurrentPhase == BossBase.BossPhases.PHASE_1 || wizard.CurrentPhase == BossBase.BossPhases.PHASE_3))
         {
             var randomValue = UnityEngine.Random.Range(0, 100);
             if (comicBook != null && !comicBook.comicIsDropped && randomValue <= dropPercentage)
