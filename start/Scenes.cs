@@ -45,6 +45,8 @@ public static partial class Scenes
                 if (scene.Contains("_Round_"))
                 {
                     Round(scene);
+                    // A story round's music: its themes before and in the fight, and the beast's.
+                    Place("Prefabs/Game/Round Themes");
                 }
                 else
                 {

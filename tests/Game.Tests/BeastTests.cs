@@ -53,12 +53,15 @@ public abstract class FormsTest : RoundTest
 public class BeastTests : FormsTest
 {
     [Fact]
-    public void AFullBeastBarTurnsThePlayerIntoTheBeastWhichFightsUntilThePlayerComesBack()
+    public void AFullBeastBarTurnsThePlayerIntoTheBeastWhichFightsUntilThePlayerComesBackToItsOwnMusic()
     {
+        AudioSource music = MonoSingleton<SoundManager>.Instance.musicSource;
+        Assert.Equal("Main Menu", music.clip.name);
         GameDataLoader.EquipedWeapon("BRASS KNUCKLES", 0);
         EnterRound();
         Press("Swap");
         Assert.False(BeastButton.activeSelf);
+        Assert.Equal("Round Fight", music.clip.name);
 
         Fight(() => BeastButton.activeSelf, 40f);
         EnemyBase last = Swarm.ActiveEntities.OfType<EnemyBase>().Single(e => e.life > 0);
@@ -73,6 +76,7 @@ public class BeastTests : FormsTest
         Assert.False(GameSceneManager.GameIsPaused);
         Assert.False(Form<Player>().gameObject.activeSelf);
         Assert.False(BeastButton.activeSelf);
+        Assert.Equal("Beast", music.clip.name);
 
         StrikeWith(beast, last);
         EngineLoop.Step(EngineLoop.FrameTime);
@@ -85,6 +89,7 @@ public class BeastTests : FormsTest
         Assert.Equal(beast.transform.position, player.transform.position);
         Assert.True(player.weaponManager.leftHand.enabled);
         Assert.True(player.GetComponent<Collider2D>().enabled);
+        Assert.Equal("Round Fight", music.clip.name);
     }
 
     [Fact]

@@ -185,7 +185,7 @@ public class ScreensTests : RoundTest
     }
 
     [Fact]
-    public void AFilledLoadoutSlotIsEmptiedByItsWeaponAndPickedAgain()
+    public void AFilledLoadoutSlotIsEmptiedByItsWeaponAndPickedAgainOrAllAtRandom()
     {
         string[] equipped = { "GUITAR", "KATANA" };
         WeaponDataLoader.SavePurchasedWeapons(equipped.ToList());
@@ -204,6 +204,10 @@ public class ScreensTests : RoundTest
         Tap("Back");
         Assert.Equal(equipped[0], TextOf("Slot 1/Name"));
         Assert.Equal(equipped, GameDataLoader.EquipedWeapons.Take(2));
+
+        Tap("Weapon 2");
+        Tap("Random");
+        Assert.Equal(equipped.OrderBy(w => w), GameDataLoader.EquipedWeapons.Take(2).OrderBy(w => w));
     }
 
     /// <summary>The value that look shows for the bar under that object.</summary>
