@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The third weapon slot's popup: the slot is unlocked for good for the configuration's
-/// unlock_Slot_Cost gems; a successful spend closes the popup.
+/// unlock_Slot_Cost gems, or for the next fight by a rewarded ad; either closes the popup.
 /// </summary>
 public class UnlockSlotPopUp : PopUp
 {
@@ -18,6 +18,15 @@ public class UnlockSlotPopUp : PopUp
             {
                 { "currency", cost.ToString() }
             });
+        });
+    }
+
+    public void WatchAd()
+    {
+        AdsConfig.slotUnlockAdzone.showAd(delegate
+        {
+            UIWeaponEquip.Instance.TemporarelyUnlockSlot();
+            Close();
         });
     }
 

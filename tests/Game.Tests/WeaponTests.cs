@@ -119,6 +119,21 @@ public class WeaponTests : FormsTest
     }
 
     [Fact]
+    public void ARewardedAdOpensTheThirdSlotWithoutUnlockingItForGood()
+    {
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap(Round);
+        EngineLoop.Run(0.5f);
+        Tap("Unlock Slot");
+        Tap("Watch Ad");
+        EngineLoop.Run(1f);
+        Assert.Null(Object.FindObjectOfType<UnlockSlotPopUp>());
+        Assert.True(GameObject.Find("Pick Weapon 3") != null);
+        Assert.False(GameDataLoader.GameData.slotIsUnlocked);
+    }
+
+    [Fact]
     public void ThawsHammerUnleashedFreezesTheThugItHitsForAWhileAndSpendsACharge()
     {
         GameDataLoader.EquipedWeapon("THAW'S HAMMER", 0);
