@@ -83,9 +83,9 @@ public class CreeperSpawner : MonoBehaviour, EventListener
             spawnedCreepers.Remove(myEvent.enemy);
         }
 
-        // Books drop only from creepers, in fire phases. Random.Range(0, 100) gives 0 to 99, so a
-        // dropPercentage of 10 gives an 11 in 100 chance.
-        if (myEvent.enemy is CreeperBrain && (wizard.CurrentPhase == BossBase.BossPhases.PHASE_1 || wizard.CurrentPhase == BossBase.BossPhases.PHASE_3))
+        // Books drop only from creepers that die where the player can reach them, in fire phases.
+        // Random.Range(0, 100) gives 0 to 99, so a dropPercentage of 10 gives an 11 in 100 chance.
+        if (myEvent.enemy is CreeperBrain && AIHelper.IsInsidePlayerArea(myEvent.enemy.transform) && (wizard.CurrentPhase == BossBase.BossPhases.PHASE_1 || wizard.CurrentPhase == BossBase.BossPhases.PHASE_3))
         {
             var randomValue = UnityEngine.Random.Range(0, 100);
             if (comicBook != null && !comicBook.comicIsDropped && randomValue <= dropPercentage)

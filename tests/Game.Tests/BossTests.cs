@@ -1,15 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
 /// Jobs 9 and 10: the boss rounds (Prof. Probe in Lab_Round_10; Capt.Anime, Capt.Football and
 /// Capt.Wizard in the Games Convention finale, GamesCon_Round_10, under its boss manager), the
-/// finale to its end, the rules of each captain's phases in it, and a train in a story round.
+/// finale played to its win through the controls, the rules of each captain's phases in it, and a
+/// train in a story round.
 /// </summary>
 public class BossTests : RoundTest, EventListener
 {
@@ -73,13 +76,13 @@ public class BossTests : RoundTest, EventListener
     /// Beats the footballers that come up to the player and blows up the creepers from afar, which
     /// come on after their captain is down.
     /// </summary>
-    private static bool Defend()
+    private static bool Defend(bool creepers = true)
     {
         foreach (FootBallerBrain footballer in Object.FindObjectsOfType<FootBallerBrain>().Where(f => f.isActive && f.life > 0 && Vector2.Distance(f.transform.position, Player.transform.position) < 6f))
         {
             footballer.OnHit(CanDamageID.ID.Weapon, 100f, DamageType.NORMAL, 0f, null);
         }
-        foreach (CreeperBrain creeper in Object.FindObjectsOfType<CreeperBrain>().Where(c => c.isActive && c.StateMachine != null && !(c.CurrentState is CreeperExplosion)))
+        foreach (CreeperBrain creeper in Object.FindObjectsOfType<CreeperBrain>().Where(c => creepers && c.isActive && c.StateMachine != null && !(c.CurrentState is CreeperExplosion)))
         {
             if (Vector2.Distance(creeper.transform.position, Player.transform.position) < 8f)
             {
@@ -87,6 +90,190 @@ public class BossTests : RoundTest, EventListener
             }
         }
         return false;
+    }
+
+    private static Bounds Floor
+    {
+        get { return GameSceneManager.Instance.ActiveArea.PlayerBounds; }
+    }
+
+    /// <summary>Where the player is, in whatever form.</summary>
+    private static Vector3 Me
+    {
+        get { return GameSceneManager.Instance.Player.transform.position; }
+    }
+
+    private static bool Down(BossBase captain)
+    {
+        return ((IDamageable)captain).LifeValue <= 0;
+    }
+
+    /// <summary>The fighters of a kind that are in the fight and on the floor.</summary>
+    private static List<T> OnFloor<T>() where T : EnemyBase
+    {
+        return Object.FindObjectsOfType<T>().Where(e => e.isActive && e.life > 0 && e.StateMachine != null
+            && e.transform.position.x > Floor.min.x && e.transform.position.x < Floor.max.x && e.transform.position.y < Floor.max.y + 0.5f).ToList();
+    }
+
+    private static void WalkTo(Vector3 at)
+    {
+        Vector3 to = new Vector3(Mathf.Clamp(at.x, Floor.min.x + 0.2f, Floor.max.x - 0.2f), Mathf.Clamp(at.y, Floor.min.y + 0.2f, Floor.max.y - 0.2f)) - Me;
+        Stick(Mathf.Abs(to.x) > 0.15f ? Mathf.Clamp(to.x * 2f, -1f, 1f) : 0f, Mathf.Abs(to.y) > 0.15f ? Mathf.Clamp(to.y * 2f, -1f, 1f) : 0f);
+        EngineLoop.Step(EngineLoop.FrameTime);
+    }
+
+    private static bool InReach(Vector3 at, float min, float max)
+    {
+        return Mathf.Abs(at.x - Me.x) >= min && Mathf.Abs(at.x - Me.x) <= max && Mathf.Abs(at.y - Me.y) <= 1f;
+    }
+
+    /// <summary>Once the last move is over, turns to that side and punches.</summary>
+    private static void PunchTo(float side)
+    {
+        for (int i = 0; i < 40 && Player != null && !(Player.CurrentState is PlayerMoveState); i++)
+        {
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        if (GameSceneManager.Instance.Player.Direction.x != Mathf.Sign(side))
+        {
+            Stick(Mathf.Sign(side) * 0.05f, 0f);
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        Stick(0f, 0f);
+        Press("Attack");
+        EngineLoop.Run(Player != null ? 0.3f : 0.1f);
+    }
+
+    /// <summary>
+    /// A punch at what stands at "at" from between min and max away, else a step toward there, on
+    /// the player's side of it or the given one.
+    /// </summary>
+    private static void GoPunch(Vector3 at, float min, float max, float side = 0f)
+    {
+        if (InReach(at, min, max))
+        {
+            PunchTo(at.x - Me.x);
+            return;
+        }
+        float x = at.x + (side != 0f ? side : Me.x >= at.x ? 1f : -1f) * (min + max) / 2f;
+        WalkTo(new Vector3(x > Floor.max.x - 0.3f || x < Floor.min.x + 0.3f ? 2f * at.x - x : x, at.y));
+    }
+
+    /// <summary>
+    /// One move of a user playing the finale with the stick and the buttons: unleashes the beast on
+    /// Capt.Anime and Capt.Football, or on the wizard opened after its frost; stands by the burning
+    /// barrel in a frost; keeps out of a lit creeper's blast and a footballer's run; punches the open
+    /// wizard from the barrels' side, else what is in reach: footballers, creepers from afar,
+    /// captains open to hits; once the other two are down throws the comic (B) at the wizard.
+    /// </summary>
+    private static void PlayFinale(CaptainSailorMoon anime, CaptainFootball football, CaptainWizard wizard)
+    {
+        Vector3 me = Me;
+        List<FootBallerBrain> footballers = OnFloor<FootBallerBrain>();
+        List<CreeperBrain> creepers = OnFloor<CreeperBrain>();
+        List<Vector3> walking = creepers.Where(c => !(c.CurrentState is CreeperExplosion)).Select(c => c.transform.position).ToList();
+        Vector3 creeper = walking.OrderBy(c => Vector2.Distance(c, me)).FirstOrDefault();
+        ComicBook comic = wizard.spawner.comicBook;
+        bool open = !Down(wizard) && wizard.CanBeDamaged;
+        bool frostPhase = !Down(wizard) && (wizard.CurrentPhase == BossBase.BossPhases.PHASE_2 || wizard.CurrentPhase == BossBase.BossPhases.PHASE_4);
+        Button beast = Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == "Beast Button");
+        WizardBarrel fire = wizard.frostState.barrelManager.barrels.FirstOrDefault(b => b.gameObject.activeSelf && b.GetComponent<Animator>().CurrentStateName == "Fire");
+        FootBallerBrain run = Object.FindObjectsOfType<FootBallerBrain>().FirstOrDefault(f => f.isActive && f.StateMachine != null && f.CurrentState is FootBallerChargeAttack
+            && Mathf.Abs(f.transform.position.y - me.y) <= 2.6f && Mathf.Sign(me.x - f.transform.position.x) == f.Direction.x);
+        List<Vector3> inReach = footballers.Select(f => f.transform.position).Where(v => InReach(v, 1f, 5.2f))
+            .Concat(new BossBase[] { anime, football }.Where(b => !Down(b) && ((IBossDamageable)b).CanBeDamaged && InReach(b.transform.position, 1f, 5.2f)).Select(b => b.transform.position))
+            .Concat(walking.Where(v => InReach(v, 3.9f, 5.3f))).ToList();
+        bool creeperClose = walking.Any(c => Vector2.Distance(c, me) < 3.8f);
+        if (!GameSceneManager.Instance.Player.isActive)
+        {
+            Stick(0f, 0f);
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        else if (beast != null && Player != null && ((!frostPhase && !open && !comic.comicIsDropped && !(Down(anime) && Down(football))) || wizard.CurrentState is WizardDefrost))
+        {
+            beast.Press();
+            EngineLoop.Step(EngineLoop.FrameTime);
+        }
+        else if (Player == null)
+        {
+            // The beast, which cannot warm by a barrel, keeps to the captains open to hits and the footballers.
+            Component prey = open ? wizard : !Down(anime) && anime.CanBeDamaged ? anime : !Down(football) && football.CanBeDamaged ? (Component)football : footballers.FirstOrDefault();
+            if (prey != null)
+            {
+                GoPunch(prey.transform.position, 1f, 7f);
+            }
+            else
+            {
+                WalkTo(me);
+            }
+        }
+        else if (wizard.CurrentState is WizardFrost && fire != null)
+        {
+            List<Vector3> near = inReach.Where(v => InReach(v, 1f, 4.5f)).ToList();
+            if (Mathf.Abs(fire.transform.position.x - me.x) <= 1.2f && Mathf.Abs(fire.transform.position.y - me.y) <= 0.8f && near.Count > 0)
+            {
+                PunchTo(near.Count(v => v.x > me.x) * 2 >= near.Count ? 1f : -1f);
+            }
+            else
+            {
+                WalkTo(fire.transform.position);
+            }
+        }
+        else if (creepers.Any(c => c.CurrentState is CreeperExplosion && Vector2.Distance(c.transform.position, me) < 3.8f))
+        {
+            Vector3 away = creepers.Where(c => c.CurrentState is CreeperExplosion).Aggregate(Vector3.zero, (sum, c) => sum + (me - c.transform.position).normalized / Mathf.Max(0.1f, Vector2.Distance(c.transform.position, me)));
+            WalkTo(me + away.normalized * 3f);
+        }
+        else if (run != null)
+        {
+            float up = run.transform.position.y + 2.8f, down = run.transform.position.y - 2.8f;
+            WalkTo(new Vector3(me.x, up > Floor.max.y ? down : down < Floor.min.y ? up : Mathf.Abs(up - me.y) < Mathf.Abs(down - me.y) ? up : down));
+        }
+        else if (open && !creeperClose)
+        {
+            GoPunch(wizard.transform.position, 3.5f, 5.2f, -1f);
+        }
+        else if (inReach.Count > 0 && !creeperClose)
+        {
+            PunchTo(inReach.Count(v => v.x > me.x) * 2 >= inReach.Count ? 1f : -1f);
+        }
+        else if (walking.Count > 0 && Vector2.Distance(creeper, me) < 7f)
+        {
+            GoPunch(creeper, 3.9f, 5.3f);
+        }
+        else if (Down(anime) && Down(football) && comic.comicIsDropped && comic.gameObject.activeSelf && !footballers.Any(f => Vector2.Distance(f.transform.position, me) < 3f))
+        {
+            if (Vector2.Distance(comic.transform.position, me) > 0.3f)
+            {
+                WalkTo(comic.transform.position);
+            }
+            else
+            {
+                WalkTo(me);
+                Press("Action");
+            }
+        }
+        else
+        {
+            // Capt.Football at rest, the nearest footballer, Capt.Anime, else the wizard's side.
+            FootBallerBrain footballer = footballers.OrderBy(f => Vector2.Distance(f.transform.position, me)).FirstOrDefault();
+            if (!Down(football) && football.CanBeDamaged)
+            {
+                GoPunch(football.transform.position, 1.5f, 5f);
+            }
+            else if (footballer != null && (Vector2.Distance(footballer.transform.position, me) < 7f || Down(anime) || !anime.CanBeDamaged))
+            {
+                GoPunch(footballer.transform.position, 3.6f, 5.2f);
+            }
+            else if (!Down(anime) && anime.CanBeDamaged)
+            {
+                GoPunch(anime.transform.position, 3.3f, 5.2f);
+            }
+            else
+            {
+                WalkTo(Down(wizard) ? me : wizard.transform.position + new Vector3(-6f, 0f));
+            }
+        }
     }
 
     /// <summary>A captain of the finale left alone, the other two taken down in their first openings.</summary>
@@ -121,43 +308,54 @@ public class BossTests : RoundTest, EventListener
     }
 
     [Fact]
-    public void TheGamesConFinaleHoldsTheThreeCaptainsAndIsWonOnlyOnceAllThreeAreDownItsControlsOffOnlyThen()
+    public void TheGamesConFinaleIsWonAsAUserPlaysItTheControlsShownUntilTheLastOfItsThreeCaptainsIsDown()
     {
         EnterRound("GAMES CONVENTION", BossRound, true);
         Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
-        var controls = new System.Collections.Generic.List<Controls>();
-        Eve.Listen<E_ChangeControls>(e => controls.Add(((E_ChangeControls)e).Controls), this);
-        CaptainSailorMoon anime = Boss;
-        CaptainFootball football = Object.FindObjectOfType<CaptainFootball>();
-        CaptainWizard wizard = Object.FindObjectOfType<CaptainWizard>();
-        BossBase[] captains = { anime, football, wizard };
-        Assert.Equal(captains, BossManager.Instance.bosses);
-        Assert.All(captains, c => Assert.True(c.isActive && Swarm.ActiveEntities.Contains(c)));
-
-        anime.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
-        Assert.IsType<CaptainCosplayDead>(anime.CurrentState);
-        // Down, it takes no more hits.
-        anime.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
-        Assert.Equal(0f, anime.life);
-        RunUntil(() => football.CanBeDamaged, 5f);
-        football.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
-        Assert.IsType<CaptainCosplayDead>(football.CurrentState);
-        EngineLoop.Run(4f);
-        Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
-        Assert.Empty(controls);
-
-        // The wizard opens up once its comic burns at its feet.
-        wizard.ComicOnFire();
-        wizard.OnHit(CanDamageID.ID.PLAYER, 100f, DamageType.NORMAL, 0f, null);
+        var shown = new List<bool>();
+        BossBase.BossDelegate died = id => shown.Add(UIControlsManager.Instance.CurrentControls.gameObject.activeSelf);
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
-        EngineLoop.Run(4f);
+
+        // A lost fight is fought again from the Game Over panel, as a user would, while the energy
+        // of a new save lasts.
+        for (int fight = 1; GameSceneManager.GameState != RoundState.GAME_COMPLETED; fight++)
+        {
+            Assert.True(fight <= 10, "ten fights lost");
+            BossBase[] captains = { Boss, Object.FindObjectOfType<CaptainFootball>(), Object.FindObjectOfType<CaptainWizard>() };
+            Assert.Equal(captains, BossManager.Instance.bosses);
+            shown.Clear();
+            // Told after the boss manager, which turns the controls off at the last.
+            BossBase.Event_BossDied -= died;
+            BossBase.Event_BossDied += died;
+            float end = Time.time + 240f;
+            while (GameSceneManager.GameState != RoundState.GAME_COMPLETED && Object.FindObjectOfType<UIGameOver>() == null)
+            {
+                Assert.True(Time.time < end, "the fight went on for four minutes");
+                PlayFinale((CaptainSailorMoon)captains[0], (CaptainFootball)captains[1], (CaptainWizard)captains[2]);
+            }
+            Stick(0f, 0f);
+            if (GameSceneManager.GameState != RoundState.GAME_COMPLETED)
+            {
+                Tap("Retry");
+                EngineLoop.Run(1f);
+                Tap("Fight");
+                EngineLoop.Run(0.5f);
+            }
+        }
         Console.SetOut(console);
-        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
+
+        // Won once all three were down, each once, the controls off only at the last.
+        Assert.Equal(new[] { true, true, false }, shown);
+        Assert.All(BossManager.Instance.bosses, c => Assert.True(((IDamageable)c).LifeValue <= 0));
+        // Down, a captain takes no more hits.
+        float life = Boss.life;
+        Boss.OnHit(CanDamageID.ID.PLAYER, 10f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(life, Boss.life);
+        EngineLoop.Run(1f);
         Assert.True(Object.FindObjectOfType<LevelCompletePanel>() != null);
         Assert.Contains("AppsFlyer: event gamecomplete_round30", log.ToString());
-        Assert.Equal(Controls.CONTROLS_OFF, controls[0]);
 
         // The story's end: what's next, the SlaughterHouse.
         Tap("Next");
@@ -229,16 +427,32 @@ public class BossTests : RoundTest, EventListener
         Assert.Equal(100f, wizard.life);
 
         // The creepers come every three seconds and are blown up from afar; one blown up in a fire
-        // phase may drop the comic, and none comes while the comic lies there.
-        Func<bool> defend = Defend;
-        RunUntil(() => defend() || comic.comicIsDropped, 60f);
+        // phase may drop the comic, on the floor where the player can stand in it: the first ones,
+        // blown up as they come in from the side or from above, drop none. None comes while the
+        // comic lies there.
+        Bounds floor = GameSceneManager.Instance.ActiveArea.PlayerBounds;
+        int comers = 0;
+        Func<bool> defend = () => Defend();
+        RunUntil(() =>
+        {
+            foreach (CreeperBrain comer in Object.FindObjectsOfType<CreeperBrain>().Where(c => comers < 6 && c.isActive && c.StateMachine != null
+                && !(c.CurrentState is CreeperExplosion) && (Mathf.Abs(c.transform.position.x) > floor.max.x || c.transform.position.y > floor.max.y)))
+            {
+                comer.OnHit(CanDamageID.ID.Weapon, 1f, DamageType.NORMAL, 0f, null);
+                comers++;
+            }
+            return defend() || comic.comicIsDropped;
+        }, 60f);
+        Assert.Equal(6, comers);
+        Assert.True(Mathf.Abs(comic.transform.position.x) <= floor.max.x && comic.transform.position.y <= floor.max.y);
         int creepers = Object.FindObjectsOfType<CreeperBrain>().Length;
         EngineLoop.Run(4f);
         Assert.Equal(creepers, Object.FindObjectsOfType<CreeperBrain>().Length);
 
         // Thrown (B) from where it lies, it burns at the wizard's feet: a four second opening.
-        while (Vector2.Distance(comic.transform.position, Player.transform.position) > 0.5f)
+        for (float t = 0f; Vector2.Distance(comic.transform.position, Player.transform.position) > 0.5f; t += EngineLoop.FrameTime)
         {
+            Assert.True(t < 5f, "timed out");
             Walk(comic.transform.position - Player.transform.position);
         }
         Stick(0f, 0f);
@@ -252,6 +466,7 @@ public class BossTests : RoundTest, EventListener
 
         // A quarter lost: the frost, its three barrels dropped with one on fire. The frost creeps
         // over the screen, winds back by the fire and creeps on once the player leaves it.
+        Player.transform.position = wizard.transform.position + new Vector3(4f, 0f);
         wizard.OnHit(CanDamageID.ID.PLAYER, 30f, DamageType.NORMAL, 0f, null);
         Assert.IsType<WizardFrost>(wizard.CurrentState);
         Assert.False(wizard.CanBeDamaged);
