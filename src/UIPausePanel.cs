@@ -61,8 +61,9 @@ public class UIPausePanel : Panel
         string scene = LoadingManager.ActiveScene;
 
         MonoSingleton<UIController>.Instance.Home();
-        // These two scenes reload themselves; any other goes to the main menu.
-        if (scene == "SlaughterHouse" || scene == "Battlelab")
+        // The Battle Lab reloads itself onto its pick; any other scene, the SlaughterHouse too (its
+        // own Home), goes to the main menu.
+        if (scene == "Battlelab")
         {
             LoadingManager.LoadScene(scene);
         }

@@ -114,6 +114,21 @@ public class ArenaTests : ArenaTest
     }
 
     [Fact]
+    public void TheSlaughterHousesPauseHomeLeadsBackToTheMainMenu()
+    {
+        Tap("SLAUGHTERHOUSE");
+        EngineLoop.Run(0.5f);
+        Tap("Play");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Tap("Pause");
+        Tap("Home");
+        EngineLoop.Run(1.5f);
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void WithoutEnergyTheArenaIsNotEntered()
     {
         GameDataLoader.GameData.energy_system_units = 0;
