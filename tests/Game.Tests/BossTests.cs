@@ -318,33 +318,39 @@ public class BossTests : RoundTest, EventListener
         StringWriter log = new StringWriter();
         Console.SetOut(log);
 
-        // A lost fight is fought again from the Game Over panel, as a user would, while the energy
-        // of a new save lasts.
-        for (int fight = 1; GameSceneManager.GameState != RoundState.GAME_COMPLETED; fight++)
+        try
         {
-            Assert.True(fight <= 10, "ten fights lost");
-            BossBase[] captains = { Boss, Object.FindObjectOfType<CaptainFootball>(), Object.FindObjectOfType<CaptainWizard>() };
-            Assert.Equal(captains, BossManager.Instance.bosses);
-            shown.Clear();
-            // Told after the boss manager, which turns the controls off at the last.
-            BossBase.Event_BossDied -= died;
-            BossBase.Event_BossDied += died;
-            float end = Time.time + 240f;
-            while (GameSceneManager.GameState != RoundState.GAME_COMPLETED && Object.FindObjectOfType<UIGameOver>() == null)
+            // A lost fight is fought again from the Game Over panel, as a user would, while the
+            // energy of a new save lasts.
+            for (int fight = 1; GameSceneManager.GameState != RoundState.GAME_COMPLETED; fight++)
             {
-                Assert.True(Time.time < end, "the fight went on for four minutes");
-                PlayFinale((CaptainSailorMoon)captains[0], (CaptainFootball)captains[1], (CaptainWizard)captains[2]);
-            }
-            Stick(0f, 0f);
-            if (GameSceneManager.GameState != RoundState.GAME_COMPLETED)
-            {
-                Tap("Retry");
-                EngineLoop.Run(1f);
-                Tap("Fight");
-                EngineLoop.Run(0.5f);
+                Assert.True(fight <= 10, "ten fights lost");
+                BossBase[] captains = { Boss, Object.FindObjectOfType<CaptainFootball>(), Object.FindObjectOfType<CaptainWizard>() };
+                Assert.Equal(captains, BossManager.Instance.bosses);
+                shown.Clear();
+                // Told after the boss manager, which turns the controls off at the last.
+                BossBase.Event_BossDied -= died;
+                BossBase.Event_BossDied += died;
+                float end = Time.time + 240f;
+                while (GameSceneManager.GameState != RoundState.GAME_COMPLETED && Object.FindObjectOfType<UIGameOver>() == null)
+                {
+                    Assert.True(Time.time < end, "the fight went on for four minutes");
+                    PlayFinale((CaptainSailorMoon)captains[0], (CaptainFootball)captains[1], (CaptainWizard)captains[2]);
+                }
+                Stick(0f, 0f);
+                if (GameSceneManager.GameState != RoundState.GAME_COMPLETED)
+                {
+                    Tap("Retry");
+                    EngineLoop.Run(1f);
+                    Tap("Fight");
+                    EngineLoop.Run(0.5f);
+                }
             }
         }
-        Console.SetOut(console);
+        finally
+        {
+            Console.SetOut(console);
+        }
 
         // Won once all three were down, each once, the controls off only at the last.
         Assert.Equal(new[] { true, true, false }, shown);
