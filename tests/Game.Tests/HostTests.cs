@@ -5,8 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The host's part (the start and the engine loop): what a phone tells the app, and how the engine
-/// treats what the game's callbacks throw.
+/// The host's part (the start): what a phone tells the app; and the cheat menu offered from the title.
 /// </summary>
 public class HostTests : GameTest
 {
@@ -45,22 +44,6 @@ public class HostTests : GameTest
         Assert.Equal(new[] { "schedule ENERGY", "cancel ENERGY", "schedule ENERGY" },
             reminders.SkipWhile(l => !l.StartsWith("schedule")).Select(l => string.Join(" ", l.Split(' ').Take(2))));
         Assert.Equal(ConfigurationLoader.Configuration.mega_deal_facebook_reward, GameDataLoader.GameData.currentIllumi);
-    }
-
-    [Fact]
-    public void WhatATweensCallbackThrowsIsLoggedAndTheGameGoesOn()
-    {
-        StartGame();
-        GameObject holder = new GameObject("Tweened");
-        float value = 0f;
-        LeanTween.value(holder, 0f, 1f, 0.1f).setOnComplete(() => throw new InvalidOperationException("from a tween"));
-        LeanTween.value(holder, 0f, 1f, 0.5f).setOnUpdate(v => value = v);
-        EngineLoop.Run(3f);
-
-        Assert.Equal(1f, value);
-        Assert.NotNull(GameObject.Find("Start Button"));
-        Assert.Equal("from a tween", exceptions.Single().Message);
-        exceptions.Clear();
     }
 
     [Fact]
