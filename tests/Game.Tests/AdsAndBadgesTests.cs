@@ -114,15 +114,14 @@ public class AdEventTests : MenuMissionsTest
     public void ARewardedAdLogsItsSuccessOnceAndTheFightInterstitialLogsItsAction()
     {
         EngineLoop.Run(1f);
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        Cards[1].watchVideo.GetComponent<Button>().Press();
-        EngineLoop.Run(1f);
-        EnterRound();
-        Console.SetOut(console);
-        Assert.Single(output.ToString().Split('\n'), l => l.Contains("_ad_success"));
-        Assert.Contains("wep_slot_unlock_mm / weapon_select_fight_int_ad / round#1", output.ToString());
+        string output = Printed(() =>
+        {
+            Cards[1].watchVideo.GetComponent<Button>().Press();
+            EngineLoop.Run(1f);
+            EnterRound();
+        });
+        Assert.Single(output.Split('\n'), l => l.Contains("_ad_success"));
+        Assert.Contains("wep_slot_unlock_mm / weapon_select_fight_int_ad / round#1", output);
     }
 }
 
@@ -162,13 +161,12 @@ public class ScreenLogTests : MenuMissionsTest
     [Fact]
     public void TheMenuTabsAndPanelsLogTheirScreensAndTheirEventsCarryThem()
     {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        Tap("Weapons");
-        Tap("Weapon Shop");
-        Console.SetOut(console);
+        string output = Printed(() =>
+        {
+            Tap("Weapons");
+            Tap("Weapon Shop");
+        });
         Assert.Equal(new[] { "screen weapons_tab_mm", "event weapons_tab_mm / weapons_shop / - / 1", "screen weapons_shop_mm" },
-            output.ToString().Split('\n').Where(l => l.StartsWith("[Analytics]")).Select(l => l.Substring(12).Trim()));
+            output.Split('\n').Where(l => l.StartsWith("[Analytics]")).Select(l => l.Substring(12).Trim()));
     }
 }

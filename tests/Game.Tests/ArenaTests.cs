@@ -13,6 +13,17 @@ public abstract class ArenaTest : RoundTest
         return Object.FindObjectOfType<T>();
     }
 
+    /// <summary>From the main menu: the fight tab's SlaughterHouse, its Play, the loadout, and into the arena.</summary>
+    protected static void EnterSlaughterHouse()
+    {
+        Tap("SLAUGHTERHOUSE");
+        EngineLoop.Run(0.5f);
+        Tap("Play");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+    }
+
     protected static string[] EnemyNames()
     {
         return Swarm.ActiveEntities.OfType<EnemyBase>().Select(e => e.Name).OrderBy(n => n).ToArray();
@@ -93,12 +104,7 @@ public class ArenaTests : ArenaTest
     public void SlaughterHouseSpendsEnergySendsInTheArenaAndScoresUntilThePlayerFalls()
     {
         int energy = GameDataLoader.GameData.energy_system_units;
-        Tap("SLAUGHTERHOUSE");
-        EngineLoop.Run(0.5f);
-        Tap("Play");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(1f);
+        EnterSlaughterHouse();
         Assert.Equal("SlaughterHouse", SceneManager.GetActiveScene().name);
         Assert.Equal(energy - 1, GameDataLoader.GameData.energy_system_units);
         Assert.Equal(ArenaDataLoader.ArenaItemList.Select(a => a.Name).OrderBy(n => n), EnemyNames());
@@ -116,12 +122,7 @@ public class ArenaTests : ArenaTest
     [Fact]
     public void TheSlaughterHousesPauseHomeLeadsBackToTheMainMenu()
     {
-        Tap("SLAUGHTERHOUSE");
-        EngineLoop.Run(0.5f);
-        Tap("Play");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(1f);
+        EnterSlaughterHouse();
         Tap("Pause");
         Tap("Home");
         EngineLoop.Run(1.5f);

@@ -61,6 +61,23 @@ public abstract class GameTest : IDisposable
         ForgetStatics();
     }
 
+    /// <summary>What the game prints (its log) while the user does this.</summary>
+    protected static string Printed(Action act)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     /// <summary>
     /// Starts the program as the start does: each scene is built when it loads, beginning with the
     /// title screen.

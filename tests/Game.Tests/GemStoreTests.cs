@@ -111,12 +111,7 @@ public class GemStoreTests : OnlineTest
         Assert.False(Shown("Purchase Succeed Popup(Clone)"));
 
         GoogleIAB.SucceedPurchasesForTests(true);
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        Buy(HCShopItemType.HC_PACK_1);
-        Console.SetOut(console);
-        Assert.Contains(" / IAP / Pile of Gems / pack1 / 1.49", output.ToString());
+        Assert.Contains(" / IAP / Pile of Gems / pack1 / 1.49", Printed(() => Buy(HCShopItemType.HC_PACK_1)));
         Assert.Equal(50, Gems);
         Assert.Equal(200, GameDataLoader.GameData.currentIllumi);
         Assert.Equal(energy + 5, EnergySystemManager.Instance.CurrentUnits);

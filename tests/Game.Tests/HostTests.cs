@@ -13,20 +13,15 @@ public class HostTests : GameTest
     private static string RunTheStart(string actions)
     {
         TextReader input = Console.In;
-        TextWriter output = Console.Out;
-        StringWriter printed = new StringWriter();
         Console.SetIn(new StringReader(actions));
-        Console.SetOut(printed);
         try
         {
-            Program.Main(new string[0]);
+            return Printed(() => Program.Main(new string[0]));
         }
         finally
         {
             Console.SetIn(input);
-            Console.SetOut(output);
         }
-        return printed.ToString();
     }
 
     [Fact]

@@ -72,14 +72,13 @@ public class OfflineOfferTests : RoundTest
         Assert.Equal(videoWait, GameDataLoader.GameData.watch_video_wait_time);
         Tap("Close");
 
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        Tap("Facebook Deal(Clone)");
-        Tap("Custom Deal(Clone)");
-        Console.SetOut(console);
-        Assert.Contains("OpenURL https://www.facebook.com/ExampleGamePage", output.ToString());
-        Assert.Contains("OpenURL " + ConfigurationLoader.Configuration.mega_deal_link_3, output.ToString());
+        string output = Printed(() =>
+        {
+            Tap("Facebook Deal(Clone)");
+            Tap("Custom Deal(Clone)");
+        });
+        Assert.Contains("OpenURL https://www.facebook.com/ExampleGamePage", output);
+        Assert.Contains("OpenURL " + ConfigurationLoader.Configuration.mega_deal_link_3, output);
         Assert.Equal(0, GameDataLoader.GameData.currentIllumi);
         EngineLoop.SendApplicationMessage("OnApplicationFocus", true);
         EngineLoop.SendApplicationMessage("OnApplicationFocus", true);

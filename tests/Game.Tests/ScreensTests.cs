@@ -41,29 +41,6 @@ public class ScreensTests : RoundTest
         Assert.True(Shown<UIPausePanel>());
     }
 
-    /// <summary>From the main menu into the stage's round, each round before it won (and it too for a replay).</summary>
-    private static void Enter(string stage, string round, bool replay = false)
-    {
-        foreach (LevelData level in LevelDataLoader.LevelList.ToArray())
-        {
-            if (level.sceneName == round && !replay)
-            {
-                break;
-            }
-            LevelDataLoader.RoundCompleted(level.sceneName, 1);
-            if (level.sceneName == round)
-            {
-                break;
-            }
-        }
-        Tap(stage);
-        EngineLoop.Run(1f);
-        Tap(round);
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
-    }
-
     private static string TextOf(string name)
     {
         return GameObject.Find(name).GetComponent<Text>().text;
@@ -132,7 +109,7 @@ public class ScreensTests : RoundTest
     /// <summary>Into the finale, won as its boss manager ends it, on to its LeaderBoard's Next.</summary>
     private static void EndTheStory()
     {
-        Enter("GAMES CONVENTION", "GamesCon_Round_10", true);
+        EnterRound("GAMES CONVENTION", "GamesCon_Round_10", true);
         Eve.TriggerEvent(new E_RoundState(RoundState.GAME_COMPLETED));
         EngineLoop.Run(0.5f);
         Tap("Next");
@@ -168,7 +145,7 @@ public class ScreensTests : RoundTest
     public void TheFirstChargeOfAnEnemyPausesTheFightOnItsInfo()
     {
         TutorialDataLoader.TutorialData.enemiesHasFirstTimeCharged = false;
-        Enter("LABS", "Lab_Round_6");
+        EnterRound("LABS", "Lab_Round_6");
         RunUntil(() => Object.FindObjectOfType<InfoPopup>() != null, 30f);
         InfoPausesUntilClosed("Info First time enemy charges Popup");
     }
@@ -221,7 +198,7 @@ public class ScreensTests : RoundTest
     [Fact]
     public void ThePlayersAndTheBossesBarsShowTheirValues()
     {
-        Enter("LABS", "Lab_Round_10", true);
+        EnterRound("LABS", "Lab_Round_10", true);
         Assert.Equal(100, BarOnScreen("Health And Beast"));
         Assert.Equal(0, BarOnScreen("Boss Health(Clone)"));
 
@@ -255,7 +232,7 @@ public class ScreensTests : RoundTest
     [Fact]
     public void AFirstBossFightPlaysTheIntroThemeThenTheBossThemeOnceTheBossLinesEnd()
     {
-        Enter("LABS", "Lab_Round_10");
+        EnterRound("LABS", "Lab_Round_10");
         AudioSource music = MonoSingleton<SoundManager>.Instance.musicSource;
         Assert.Equal("Boss Intro", music.clip.name);
 
@@ -280,7 +257,7 @@ public class ScreensTests : RoundTest
     [Fact]
     public void CaptAnimesBlownBubbleTrapsThePlayerNearIt()
     {
-        Enter("GAMES CONVENTION", "GamesCon_Round_10", true);
+        EnterRound("GAMES CONVENTION", "GamesCon_Round_10", true);
         CaptainSailorMoon boss = Object.FindObjectOfType<CaptainSailorMoon>();
         boss.OnHit(CanDamageID.ID.PLAYER, 25f, DamageType.NORMAL, 0f, null);
         RunUntil(() => boss.CurrentState is CaptainAnimeGoToAttack, 3f);

@@ -220,12 +220,7 @@ public class StoryRoundTests : ArenaTest
     [Fact]
     public void TheSlaughterHousesGameOverRetryFightsTheArenaAgain()
     {
-        Tap("SLAUGHTERHOUSE");
-        EngineLoop.Run(0.5f);
-        Tap("Play");
-        EngineLoop.Run(0.5f);
-        Tap("Fight");
-        EngineLoop.Run(1f);
+        EnterSlaughterHouse();
         Die();
         RunUntil(() => Find<UIGameOver>() != null, 5f);
         Tap("Retry");
