@@ -339,8 +339,9 @@ namespace UnityEngine.UI
             var drawn = new List<Transform>();
             foreach (GameObject root in GameObject.SceneObjects.Where(go => go.transform.parent == null)) Draw(root.transform, drawn);
             Func<Transform, (int, int)> depth = t => (SortingOrder(t), drawn.IndexOf(t));
+            (int, int) mine = depth(transform);
             return !Object.FindObjectsOfType<Graphic>().Any(g => TakesTaps(g) && g.rectTransform.anchorMin == Vector2.zero
-                && g.rectTransform.anchorMax == Vector2.one && depth(g.transform).CompareTo(depth(transform)) > 0 && !g.transform.IsChildOf(transform));
+                && g.rectTransform.anchorMax == Vector2.one && depth(g.transform).CompareTo(mine) > 0 && !g.transform.IsChildOf(transform));
         }
 
         /// <summary>The sorting order of the canvas that draws the object: the root's, or a nested one that overrides it.</summary>
