@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -229,6 +230,24 @@ public class StoryRoundTests : ArenaTest
         EngineLoop.Run(1f);
         Assert.Equal(ArenaDataLoader.ArenaItemList.Select(a => a.Name).OrderBy(n => n), EnemyNames());
         Assert.True(Player.LifeValue > 0);
+    }
+
+    [Fact]
+    public void EachWaveShowsItsNumberOnABannerInAStoryRoundAndInTheSlaughterHouse()
+    {
+        EnterRound();
+        Text banner = Find<UIWaveCount>().roundText;
+        RunUntil(() => banner.gameObject.activeInHierarchy, 3f);
+        Assert.Equal("WAVE 1/2", banner.text);
+        RunUntil(() => !banner.gameObject.activeInHierarchy, 2f);
+
+        Tap("Pause");
+        Tap("Home");
+        EngineLoop.Run(1.5f);
+        EnterSlaughterHouse();
+        banner = Find<UIWaveCount>().roundText;
+        RunUntil(() => banner.gameObject.activeInHierarchy, 3f);
+        Assert.Equal("WAVE 1", banner.text);
     }
 }
 
