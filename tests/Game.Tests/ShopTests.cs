@@ -74,6 +74,32 @@ public class WeaponShopTests : RoundTest
     }
 
     [Fact]
+    public void APickSlidesTheBigCardInInTheShopAndInTheLoadout()
+    {
+        Tap("Weapons");
+        Tap("Weapon Shop");
+        string weapon = TodaysCommon;
+        RectTransform card = (RectTransform)GameObject.Find("Weapon Shop Panel/Big Card").transform;
+        Tap(weapon);
+        Assert.InRange(card.anchoredPosition.x, 1f, 641f);
+        EngineLoop.Run(0.2f);
+        Assert.Equal(new Vector2(642f, 0f), card.anchoredPosition);
+
+        Tap("Buy");
+        Tap("Back");
+        Tap("Fight");
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap(Round);
+        Tap("Pick Weapon 1");
+        card = (RectTransform)GameObject.Find("Weapon Selection Panel/Big Card").transform;
+        Tap("WS " + weapon);
+        Assert.InRange(card.anchoredPosition.x, 1f, 641f);
+        EngineLoop.Run(0.2f);
+        Assert.Equal(new Vector2(642f, 0f), card.anchoredPosition);
+    }
+
+    [Fact]
     public void TodaysShopHasOneLegendaryThreeRareAndFourCommonAnOwnedWeaponCannotBeBoughtAgainAndTooFewGemsOpenNotEnoughGems()
     {
         Tap("Weapons");
