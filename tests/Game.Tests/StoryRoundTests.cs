@@ -59,6 +59,14 @@ public class StoryRoundTests : ArenaTest
     }
 
     [Fact]
+    public void ARoundClearedOfEnemiesPlaysThePlayersVoiceLine()
+    {
+        EnterRound();
+        BeatTheRound();
+        Assert.Equal("VO_10", MonoSingleton<SoundManager>.Instance.efxSource.clip.name);
+    }
+
+    [Fact]
     public void APauseStopsTheContinueOffersCountdown()
     {
         EnterRound();
