@@ -1,8 +1,9 @@
 // The start: the boss round scenes ("Lab_Round_10", "GamesCon_Round_10"). A boss round is laid
-// out as a story round, with its boss standing in it from the start and the intro manager that
-// starts the round when the boss's dialog ends; the scene's intro opens on that dialog when the
-// game plays it. The Games Convention finale holds the three captains, and the boss manager that
-// wins the round once all three are down.
+// out as a story round, with its boss standing in it from the start and the boss intro's themes.
+// In Lab_Round_10 the intro manager starts the round when the boss's dialog ends; the scene's intro
+// opens on that dialog when the game plays it. The Games Convention finale holds the three
+// captains, the boss manager that wins the round once all three are down, and its own intro
+// (GamesConIntro: the camera from Capt.Anime to the player, the intro's lines, the round's start).
 using UnityEngine;
 
 public static partial class Scenes
@@ -30,7 +31,9 @@ public static partial class Scenes
                     Place("Prefabs/Game/Boss/Capt.Football").GetComponent<BossBase>(),
                     Place("Prefabs/Game/Boss/Capt.Wizard").GetComponent<BossBase>()
                 };
-                BossIntro(DialogIDs.GamesConBoss);
+                // Only its themes: GamesConIntro starts the round.
+                Place("Prefabs/Game/Boss Intro");
+                Place("Prefabs/Game/GamesCon Intro").GetComponent<GamesConIntro>().boss = BossManager.Instance.bosses[0].transform;
                 break;
         }
     }

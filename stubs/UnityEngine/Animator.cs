@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Animator and its controller asset. The animator
 // keeps its parameters; Play, or a trigger or a true bool named like one of its controller's
-// states, plays that state; each frame the state's clip events are sent at their times to the
+// states, plays that state (a trigger that the playing state has a transition on plays that
+// transition's state first); each frame the state's clip events are sent at their times to the
 // object's scripts (SendMessage with the function and argument), as Unity's clip events are, and
 // the children the state's clip shows are active while it plays.
 // A controller that names its default state plays it whenever the animator becomes active, as
@@ -27,6 +28,16 @@ namespace UnityEngine
         public List<AnimationEventData> events = new List<AnimationEventData>();
         /// <summary>The children the clip turns on while the state plays (a curve on their active flag, written back off as the state is left).</summary>
         public List<string> shows = new List<string>();
+        /// <summary>The states a trigger leads to from this one (the controller's arrows with a trigger condition).</summary>
+        public List<AnimatorTransitionData> transitions = new List<AnimatorTransitionData>();
+    }
+
+    /// <summary>Not Unity's: a transition as the asset gives it, on a trigger to a state.</summary>
+    [Serializable]
+    public class AnimatorTransitionData
+    {
+        public string trigger;
+        public string to;
     }
 
     /// <summary>Not Unity's: a clip event as the asset gives it.</summary>
@@ -79,7 +90,10 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            if (HasState(name)) Play(name);
+            AnimatorTransitionData transition = null;
+            if (currentState != null && runtimeAnimatorController.states.TryGetValue(currentState, out AnimatorStateData state)) transition = state.transitions.Find(t => t.trigger == name);
+            if (transition != null) Play(transition.to);
+            else if (HasState(name)) Play(name);
             else triggers.Add(name);
         }
 

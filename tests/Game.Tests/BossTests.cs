@@ -308,6 +308,35 @@ public class BossTests : RoundTest, EventListener
     }
 
     [Fact]
+    public void TheGamesConFinaleFirstPlayedOpensOnItsTourAndIntroLinesThenStartsOnceWithThePlayerOnTheFloor()
+    {
+        EnterRound("GAMES CONVENTION", BossRound);
+        int started = 0;
+        Eve.Listen<E_RoundState>(e => started += ((E_RoundState)e).State == RoundState.GAME_STARTED ? 1 : 0, this);
+        CameraFollow camera = GameSceneManager.Instance.CamFollow;
+        // The tour opens on Capt.Anime, the player off screen, and goes on to the intro's lines.
+        Assert.Same(Boss.transform, camera.Target);
+        Assert.Equal(new Vector3(-1000f, -1000f), Player.transform.position);
+        RunUntil(() => Object.FindObjectOfType<UIDialogs>() != null && Object.FindObjectOfType<UIDialogs>().id == DialogIDs.GamesConIntro, 5f);
+
+        // The lines tapped through, the camera turns to the fake player, then to the player.
+        Transform fakePlayer = Object.FindObjectOfType<GamesConIntro>().fakePlayer;
+        for (int i = 0; i < 10 && camera.Target != fakePlayer; i++)
+        {
+            Assert.Equal(0, started);
+            Tap("Next");
+            EngineLoop.Run(0.5f);
+        }
+        Assert.Same(fakePlayer, camera.Target);
+        RunUntil(() => started > 0, 5f);
+        EngineLoop.Run(2f);
+        Assert.Equal(1, started);
+        Assert.Same(Player.transform, camera.Target);
+        Assert.True(Player.isActive && AIHelper.IsInsidePlayerArea(Player.transform));
+        Assert.True(UIControlsManager.Instance.CurrentControls.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheGamesConFinaleIsWonAsAUserPlaysItTheControlsShownUntilTheLastOfItsThreeCaptainsIsDown()
     {
         EnterRound("GAMES CONVENTION", BossRound, true);
