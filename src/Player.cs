@@ -442,15 +442,6 @@ public class Player : PlayerBase, IDamageable {
 		stateMachine.SetState<PlayerMoveState>();
 	}
 
-	/// <summary>
-	/// The player waits where the intro puts him (off screen, out of the walk's floor) until the
-	/// round starts.
-	/// </summary>
-	protected override void IntroStarted()
-	{
-		isActive = false;
-	}
-
 	protected override void GameStarted()
 	{
 		base.GameStarted ();

@@ -314,9 +314,8 @@ public class BossTests : RoundTest, EventListener
         int started = 0;
         Eve.Listen<E_RoundState>(e => started += ((E_RoundState)e).State == RoundState.GAME_STARTED ? 1 : 0, this);
         CameraFollow camera = GameSceneManager.Instance.CamFollow;
-        // The tour opens on Capt.Anime, the player off screen, and goes on to the intro's lines.
+        // The tour opens on Capt.Anime and goes on to the intro's lines.
         Assert.Same(Boss.transform, camera.Target);
-        Assert.Equal(new Vector3(-1000f, -1000f), Player.transform.position);
         RunUntil(() => Object.FindObjectOfType<UIDialogs>() != null && Object.FindObjectOfType<UIDialogs>().id == DialogIDs.GamesConIntro, 5f);
 
         // The lines tapped through, the camera turns to the fake player, then to the player.
