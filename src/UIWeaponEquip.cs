@@ -75,6 +75,12 @@ public class UIWeaponEquip : MonoBehaviour
             slotsCount = 3;
         }
 
+        // A slot opened by a video is emptied once its fight has started.
+        if (!unlocked && !isThirdSlotUnlocked)
+        {
+            GameDataLoader.EquipedWeapon(string.Empty, 2);
+        }
+
         // The saved array length decides how many slots are loaded and must not exceed three.
         for (int i = 0; i < GameDataLoader.EquipedWeapons.Length; i++)
         {

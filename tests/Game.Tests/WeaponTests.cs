@@ -119,8 +119,12 @@ public class WeaponTests : FormsTest
     }
 
     [Fact]
-    public void ARewardedAdOpensTheThirdSlotWithoutUnlockingItForGood()
+    public void ARewardedAdOpensTheThirdSlotForOneFightOnly()
     {
+        System.Func<string[]> wheel = () => UIGamePlay.Instance.uiWheel.spawnedSlots.Where(s => s.Weapon != null).Select(s => s.Weapon.weaponName).OrderBy(w => w).ToArray();
+        WeaponDataLoader.SavePurchasedWeapons(new List<string> { "KATANA", "PIPE", "GUITAR" });
+        GameDataLoader.EquipedWeapon("KATANA", 0);
+        GameDataLoader.EquipedWeapon("PIPE", 1);
         Tap("LABS");
         EngineLoop.Run(1f);
         Tap(Round);
@@ -129,8 +133,26 @@ public class WeaponTests : FormsTest
         Tap("Watch Ad");
         EngineLoop.Run(1f);
         Assert.Null(Object.FindObjectOfType<UnlockSlotPopUp>());
-        Assert.True(GameObject.Find("Pick Weapon 3") != null);
+        Tap("Pick Weapon 3");
+        Tap("WS GUITAR");
+        Tap("Equip");
         Assert.False(GameDataLoader.GameData.slotIsUnlocked);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Assert.Equal(new[] { "GUITAR", "KATANA", "PIPE" }, wheel());
+
+        Tap("Pause");
+        Tap("Home");
+        EngineLoop.Run(2f);
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap(Round);
+        EngineLoop.Run(0.5f);
+        Assert.NotNull(GameObject.Find("Unlock Slot"));
+        Assert.Equal(string.Empty, GameDataLoader.EquipedWeapons[2]);
+        Tap("Fight");
+        EngineLoop.Run(1f);
+        Assert.Equal(new[] { "KATANA", "PIPE" }, wheel());
     }
 
     [Fact]
