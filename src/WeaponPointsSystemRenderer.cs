@@ -11,7 +11,7 @@ public class WeaponPointsSystemRenderer : MonoBehaviour {
 
 	/// <summary>
 	/// Count shown on screen: the stored total on Start and Show; then it moves one step per
-	/// finished animation.
+	/// finished animation, up to the stored total.
 	/// </summary>
 	int DisplayedPoints;
 
@@ -37,7 +37,7 @@ public class WeaponPointsSystemRenderer : MonoBehaviour {
 	}
 
 	public void PointAnimatedIn(){
-		DisplayedPoints++;
+		DisplayedPoints = Mathf.Min(DisplayedPoints + 1, WeaponPointsSystem.AvailablePoints);
 		RenderWP();
 	}
 

@@ -115,10 +115,11 @@ public class BeastTreeTests : RoundTest
     {
         WeaponDataLoader.SavePurchasedWeapons(WeaponDataLoader.GetAllWeapons());
         PrefabMonoSingleton<PanelManager>.Instance.LoadPanel("Weapon Box Panel", "GUITAR");
-        EngineLoop.Run(3f);
+        EngineLoop.Run(0.5f);
         Tap("Close");
         int points = 60 + WeaponPointsSystem.GetPointsFromRarety(Rarety.COMMON);
         Visit();
+        EngineLoop.Run(3f);
         Assert.Equal(points.ToString(), PointsShown);
         Tap("Rage Beast Button");
         EngineLoop.Run(1.5f);
