@@ -14,11 +14,12 @@ public class PopUpManager : PrefabMonoSingleton<PopUpManager>
     /// <summary>
     /// Popup prefabs live under Resources, e.g. "Internet Error Popup" loads
     /// Prefabs/UI/PopUps/Internet Error Popup. The same popup already open stays, so one that is
-    /// asked for every frame (a challenge failing on) keeps its buttons; another one replaces it.
+    /// asked for every frame (a challenge failing on) keeps its buttons; another one replaces it,
+    /// except the Force Update Popup, which stays.
     /// </summary>
     public void LoadPopUp(string popUpName, string title = "", string message = "", Action closeAction = null, Action yesAction = null)
     {
-        if (lastPopUp != null && lastPopUp.popup == popUpName)
+        if (lastPopUp != null && (lastPopUp.popup == popUpName || lastPopUp.popup == "Force Update Popup"))
         {
             return;
         }

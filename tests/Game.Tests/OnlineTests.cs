@@ -68,13 +68,20 @@ public class OnlineTests : GameTest
     }
 
     [Fact]
-    public void ANewerVersionOnTheServerAsksForTheUpdate()
+    public void ANewerVersionOnTheServerAsksForTheUpdateAndLetsThePlayerNoFurther()
     {
-        Settings("{\"internetCheckUrl\": \"" + Address + "\", \"config\": {\"version_code\": 99}}");
+        Settings("{\"internetCheckUrl\": \"" + Address + "\", \"config\": {\"version_code\": 25}}");
+        GameDataLoader.LoadDatabase();
+        GameDataLoader.TutorialCompleted();
+        Restart();
         StartGame();
 
         RunUntil(() => Shown("Force Update Popup(Clone)"));
-        EngineLoop.Run(0.5f);
+        EngineLoop.Run(3f);
+        Assert.False(Shown("Facebook Popup(Clone)"));
+        Assert.False(Program.Tap("Start Button"));
+        EngineLoop.Run(3f);
+        Assert.Equal("Title Screen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(Program.Tap("Update"));
     }
 
