@@ -17,7 +17,6 @@ public class TutorialTests : GameTest
     private void Start()
     {
         StartGame();
-        // Builds the tutorial scenes where the start's dispatch does not yet.
         EngineLoop.Run(3f);
         Tap("Start Button");
         EngineLoop.Run(2f);

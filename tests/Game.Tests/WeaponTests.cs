@@ -73,7 +73,7 @@ public class WeaponTests : FormsTest
     }
 
     [Fact]
-    public void EachLegendaryKeepsItsOwnChargesAcrossSwaps()
+    public void EachLegendarySpendsItsOwnChargesAcrossSwapsAndIsUsedUpAfterTheLast()
     {
         GameDataLoader.EquipedWeapon("SONIC SCREWER", 0);
         GameDataLoader.EquipedWeapon("THAW'S HAMMER", 1);
@@ -86,7 +86,9 @@ public class WeaponTests : FormsTest
             {
                 Assert.Equal(name, Swap());
                 SpecialWeapons special = Player.weaponManager.SpecialWeaponBehaviour;
+                Assert.False(special.IsUsed);
                 HoldAttack();
+                Assert.IsType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
                 counters.Add(Centre.chargedCounter.text + "/" + special.WeaponCharges);
                 RunUntil(() => !special.isActive && Player.CurrentState is PlayerMoveState, 10f);
             }
@@ -95,6 +97,10 @@ public class WeaponTests : FormsTest
         Assert.Equal(new[] { "2/2", "2/2", "1/1", "1/1", "0/0", "0/0" }, counters);
         Assert.Equal("THAW'S HAMMER", Swap());
         Assert.True(Player.weaponManager.SpecialWeaponBehaviour.IsUsed);
+
+        HoldAttack();
+        Assert.IsNotType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
+        Assert.Equal("0", Centre.chargedCounter.text);
     }
 
     [Fact]
@@ -156,16 +162,21 @@ public class WeaponTests : FormsTest
     }
 
     [Fact]
-    public void ThawsHammerUnleashedFreezesTheThugItHitsForAWhileAndSpendsACharge()
+    public void ThawsHammerUnleashedFreezesTheThugsInReachForAWhileThoughOneDiesOfTheHitAndSpendsACharge()
     {
         GameDataLoader.EquipedWeapon("THAW'S HAMMER", 0);
         EnterRound();
         Assert.Equal("THAW'S HAMMER", Swap());
-        EnemyBase thug = Swarm.ActiveEntities.OfType<EnemyBase>().First();
-        Approach(Player, thug, 6f);
+        EnemyBase[] thugs = Swarm.ActiveEntities.OfType<EnemyBase>().Take(2).ToArray();
+        Assert.Same(thugs[1], Swarm.ActiveEntities[Swarm.ActiveEntities.IndexOf(thugs[0]) + 1]);
+        thugs[0].life = 1f;
+        RunUntil(() => thugs.All(t => t.isActive), 5f);
+        foreach (EnemyBase t in thugs) t.transform.position = Player.transform.position + Player.Direction * 2f;
         HoldAttack();
         EngineLoop.Run(0.2f);
 
+        EnemyBase thug = thugs[1];
+        Assert.Equal(0f, thugs[0].life);
         Assert.IsType<ThawedState>(thug.CurrentState);
         Assert.True(thug.specialFX.thawsIce.activeSelf);
         Assert.Equal(30f - Player.weaponManager.SpecialWeaponBehaviour.weaponDamage, thug.life);
@@ -176,48 +187,6 @@ public class WeaponTests : FormsTest
 
         RunUntil(() => !(thug.CurrentState is ThawedState), 2f);
         Assert.False(thug.specialFX.thawsIce.activeSelf);
-    }
-
-    [Fact]
-    public void ThawsHammerHitsTheNextThugInReachThoughTheOneBeforeItDiesOfTheHit()
-    {
-        GameDataLoader.EquipedWeapon("THAW'S HAMMER", 0);
-        EnterRound();
-        Swap();
-        EnemyBase[] thugs = Swarm.ActiveEntities.OfType<EnemyBase>().Take(2).ToArray();
-        Assert.Same(thugs[1], Swarm.ActiveEntities[Swarm.ActiveEntities.IndexOf(thugs[0]) + 1]);
-        thugs[0].life = 1f;
-        RunUntil(() => thugs.All(t => t.isActive), 5f);
-        foreach (EnemyBase thug in thugs) thug.transform.position = Player.transform.position + Player.Direction * 2f;
-        HoldAttack();
-        EngineLoop.Run(0.2f);
-
-        Assert.Equal(0f, thugs[0].life);
-        Assert.IsType<ThawedState>(thugs[1].CurrentState);
-    }
-
-    [Fact]
-    public void ALegendarySpendsOneChargeEachTimeItIsUnleashedAndIsUsedUpAfterTheLast()
-    {
-        GameDataLoader.EquipedWeapon("SONIC SCREWER", 0);
-        EnterRound();
-        Swap();
-        SpecialWeapons screwer = Player.weaponManager.SpecialWeaponBehaviour;
-        var counters = new List<string>();
-        for (int i = 0; i < 3; i++)
-        {
-            Assert.False(screwer.IsUsed);
-            HoldAttack();
-            Assert.IsType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
-            counters.Add(Centre.chargedCounter.text);
-            RunUntil(() => !screwer.isActive && Player.CurrentState is PlayerMoveState, 3f);
-        }
-        Assert.Equal(new[] { "2", "1", "0" }, counters);
-        Assert.True(screwer.IsUsed);
-
-        HoldAttack();
-        Assert.IsNotType<PlayerSpecialWeaponAttackState>(Player.CurrentState);
-        Assert.Equal("0", Centre.chargedCounter.text);
     }
 
     [Fact]
