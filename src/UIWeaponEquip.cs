@@ -78,7 +78,7 @@ public class UIWeaponEquip : MonoBehaviour
         // A slot opened by a video is emptied once its fight has started.
         if (!unlocked && !isThirdSlotUnlocked)
         {
-            GameDataLoader.EquipedWeapon(string.Empty, 2);
+            GameDataLoader.EquipedWeapon(null, 2);
         }
 
         // The saved array length decides how many slots are loaded and must not exceed three.

@@ -155,7 +155,7 @@ public class WeaponTests : FormsTest
         Tap(Round);
         EngineLoop.Run(0.5f);
         Assert.NotNull(GameObject.Find("Unlock Slot"));
-        Assert.Equal(string.Empty, GameDataLoader.EquipedWeapons[2]);
+        Assert.Null(GameDataLoader.EquipedWeapons[2]);
         Tap("Fight");
         EngineLoop.Run(1f);
         Assert.Equal(new[] { "KATANA", "PIPE" }, wheel());
