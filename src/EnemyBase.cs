@@ -177,8 +177,9 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
         isActive = false;
         IsInvulnerable = true;
 
-        // Read before E_EnemyDied, whose round end turns the beast back.
-        if (TransformationController.IsTransformationOn)
+        // The kill missions count here only for a death that TakeDamage has not counted (life
+        // left above zero). Read before E_EnemyDied, whose round end turns the beast back.
+        if (TransformationController.IsTransformationOn && life > 0)
         {
             MissionManager.KillEnemiesInBeastMode();
         }
@@ -191,7 +192,7 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
             player = MonoSingleton<GameSceneManager>.Instance.Player as Player;
         }
 
-        if (player != null && player.weaponManager.CurrentWeapon != null)
+        if (player != null && player.weaponManager.CurrentWeapon != null && life > 0)
         {
             MissionManager.KillEnemies(player.weaponManager.CurrentWeapon.weaponType);
         }
@@ -202,7 +203,7 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
 
         }
 
-        if(player != null)
+        if(player != null && life > 0)
         {
             MissionManager.KillEnemiesInLowHealth(player.LifeValue, player.initialHealth);
         }
@@ -325,6 +326,11 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
             if(player != null && player.weaponManager.CurrentWeapon != null)
             {
                 isKilledByWeapon = true;
+                MissionManager.KillEnemies(player.weaponManager.CurrentWeapon.weaponType);
+            }
+            if(player != null)
+            {
+                MissionManager.KillEnemiesInLowHealth(player.LifeValue, player.initialHealth);
             }
             if(Event_Enemy_Died_By_Damage_Type != null)
             {

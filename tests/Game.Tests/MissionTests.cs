@@ -38,4 +38,22 @@ public class MissionTests : RoundTest
         Restart();
         Assert.Equal(new[] { "A2", "A4", "A3" }, MissionDataLoader.ActiveMissions.Select(m => m.reference));
     }
+
+    [Fact]
+    public void AnOrdinaryKillWithAWeaponOnLowHealthCountsOnceForTheWeaponsAndTheLowHealthMissions()
+    {
+        GameDataLoader.EquipedWeapon("KATANA", 0);
+        EnterRound();
+        MissionList list = Resources.Load<MissionList>("Missions/MissionList");
+        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(list.missions.Find(m => m.reference == "B2"));
+        MissionDataLoader.ActiveMissions[1] = Object.Instantiate(list.missions.Find(m => m.reference == "B3"));
+        Press("Swap");
+        Player.TakeDamage(Player.LifeValue * 0.8f, DamageType.ELECTRICITY);
+        EnemyBase thug = null;
+        RunUntil(() => (thug = Swarm.ActiveEntities.OfType<EnemyBase>().FirstOrDefault(e => e.isActive)) != null, 5f);
+
+        thug.OnHit(CanDamageID.ID.Weapon, thug.life, DamageType.NORMAL, 0f, null);
+        EngineLoop.Run(0.5f);
+        Assert.Equal((1, 1), (MissionDataLoader.ActiveMissions[0].Progress, MissionDataLoader.ActiveMissions[1].Progress));
+    }
 }
