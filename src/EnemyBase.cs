@@ -282,7 +282,9 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
                     break;
                 case DamageType.DOUBLE_DAMAGE:
                 case DamageType.FLIP_KICK:
-                    stateMachine.ChangeState<EnemyDamageState>();
+                    // Takes the same value a second time, as NORMAL while it leaves life; a kill
+                    // by the second take keeps this damage type.
+                    TakeDamage(value, life > value ? DamageType.NORMAL : damageType);
                     break;
                 case DamageType.CHARGE_ATTACK:
                     stateMachine.ChangeState<EnemyKnockBack>();

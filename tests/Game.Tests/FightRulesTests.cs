@@ -99,7 +99,8 @@ public class FightRulesTests : RoundTest
         Press("Attack");
         Stick(0f, 0f);
         EngineLoop.Run(0.5f);
-        Assert.Equal(20f, near.life);
+        // One kick, whose value is taken twice.
+        Assert.Equal(10f, near.life);
 
         RunUntil(() => thugs.All(t => Vector2.Distance(t.transform.position, Player.transform.position) < 8f), 10f);
         UnityEngine.Input.SetButton("Attack", true);

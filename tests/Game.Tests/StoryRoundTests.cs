@@ -232,7 +232,10 @@ public class StoryRoundTests : ArenaTest
     }
 }
 
-/// <summary>Flip Em Off, whose every kill is a flip kick, also when the kick finishes a thug a punch started on.</summary>
+/// <summary>
+/// A flip kick takes its value twice; Flip Em Off, whose every kill is a flip kick, also when the
+/// kick's second take finishes a thug a punch started on.
+/// </summary>
 public class FlipKickTests : ChallengeRulesTest
 {
     protected override string[] Picks
@@ -241,14 +244,15 @@ public class FlipKickTests : ChallengeRulesTest
     }
 
     [Fact]
-    public void AFlipKickTakesItsDamageOnceAndAFlipKickKillCountsForFlipEmOff()
+    public void AFlipKickTakesItsDamageTwiceAndAKillByTheSecondTakeCountsForFlipEmOff()
     {
         Play("FlipEmOff");
         EnemyBase thug = Enemies[0];
         Hit(thug, 10f);
-        Hit(thug, 10f, DamageType.FLIP_KICK);
+        Hit(thug, 5f, DamageType.FLIP_KICK);
         Assert.Equal(10f, thug.life);
-        Hit(thug, 10f, DamageType.FLIP_KICK);
+        Hit(thug, 5f, DamageType.FLIP_KICK);
+        Assert.Equal(0f, thug.life);
         Assert.False(Failed);
     }
 }
