@@ -96,8 +96,15 @@ public class CameraFreeze : MonoBehaviour
         frostState = FrostState.DEFROST;
     }
 
+    /// <summary>
+    /// A full frost kills the player once: it stops and clears, so after a continue it creeps
+    /// again only from the next frost.
+    /// </summary>
     private void Gameover()
     {
+        frostState = FrostState.OFF;
+        timer = 0.0f;
+        frostScript.coverage = 0.0f;
         var player = GameSceneManager.Instance.Player as Player;
         Eve.TriggerEvent(new E_PlayerDied(player));
     }

@@ -491,14 +491,26 @@ public class BossTests : RoundTest, EventListener
         Assert.True(frost.coverage > covered);
 
         // Then a five second opening, and in a frost phase the frost again, which goes on from
-        // where the last one stopped: away from the fire the player freezes.
+        // where the last one stopped: away from the fire the player freezes, once.
+        int deaths = 0;
+        Eve.Listen<E_PlayerDied>(e => deaths++, this);
         RunUntil(() => defend() || wizard.CurrentState is WizardDefrost, 4f);
         Assert.True(wizard.CanBeDamaged);
         Assert.All(barrels, b => Assert.False(b.gameObject.activeSelf));
         RunUntil(() => defend() || !(wizard.CurrentState is WizardDefrost), 5.5f);
         Assert.IsType<WizardFrost>(wizard.CurrentState);
-        RunUntil(() => defend() || GameSceneManager.GameState == RoundState.GAME_LOST, 6f);
-        Assert.True(frost.coverage >= 1f);
+        RunUntil(() => defend() || deaths > 0, 6f);
+        Assert.True(Player.LifeValue > 0);
+        RunUntil(() => GameSceneManager.GameState == RoundState.GAME_LOST, 3f);
+        EngineLoop.Run(1f);
+        Assert.Equal(1, deaths);
+
+        // The continue by video: the player fights on.
+        Tap("Watch Video");
+        EngineLoop.Run(3f);
+        Assert.Equal(1, deaths);
+        Assert.True(Player.isActive && Player.LifeValue > 0);
+        Assert.Null(Object.FindObjectOfType<UIGameOver>());
     }
 
     [Fact]
