@@ -34,7 +34,11 @@ public class LevelItem : Entity, IDamageable
         }
     }
 
-    protected virtual void Start()
+    /// <summary>
+    /// The parts are looked up when the prop is made, so a hit in its first frame, before Start,
+    /// finds them.
+    /// </summary>
+    protected virtual void Awake()
     {
         animator = GetComponent<Animator>();
         mycollider = GetComponent<BoxCollider2D>();
@@ -50,7 +54,10 @@ public class LevelItem : Entity, IDamageable
                 animator = GetComponentInParent<Animator>();
             }
         }
+    }
 
+    protected virtual void Start()
+    {
         // The Contains check keeps the prop from being listed twice.
         if (!GameSceneManager.Instance.SwarmManager.ActiveEntities.Contains(this))
         {

@@ -572,6 +572,19 @@ public class BossTests : RoundTest, EventListener
         EngineLoop.Run(4f);
         Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
     }
+
+    [Fact]
+    public void ABarrelProfProbeDropsTakesABlastInTheFrameItIsDroppedAndBurnsThenBlowsUp()
+    {
+        EnterRound("LABS", "Lab_Round_10", true);
+        Object.FindObjectOfType<ProffesorProbe>().goOutOfTheScreenState.barrelLauncher.DropBarrel();
+        ExplodingBarrel barrel = Object.FindObjectsOfType<ExplodingBarrel>().Single();
+
+        // Before its first frame, as by a lit barrel's blast beside it.
+        barrel.OnHit(CanDamageID.ID.Player, 10f, DamageType.EXPLOSION, 0f, null);
+        RunUntil(() => !barrel.GetComponent<BoxCollider2D>().enabled, 3f);
+    }
+
     [Fact]
     public void ATrainComesThreeSecondsAfterItsCornerSignAndRunsDownWhoIsInItsLane()
     {
