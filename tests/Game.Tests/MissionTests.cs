@@ -4,7 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 18 in the main menu: the three active missions on the fight tab, claimed or skipped by an ad.
+/// Job 18 in the main menu: the three active missions on the fight tab, claimed or skipped by an ad;
+/// and one checked in play, the Sewer Mutants' grabs of B41.
 /// </summary>
 public class MissionTests : RoundTest
 {
@@ -37,5 +38,27 @@ public class MissionTests : RoundTest
 
         Restart();
         Assert.Equal(new[] { "A2", "A4", "A3" }, MissionDataLoader.ActiveMissions.Select(m => m.reference));
+    }
+
+    [Fact]
+    public void ThreeTentacleGrabsEscapedInAWonSewersRoundCompleteB41()
+    {
+        EnterRound("SEWERS", "Sewers_Round_9");
+        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == "B41"));
+        SewerMutantBrain[] mutants = Swarm.ActiveEntities.OfType<SewerMutantBrain>().ToArray();
+        Assert.Equal(2, mutants.Length);
+
+        // A mutant's tentacle takes the player off the floor; he gets up in front of it.
+        Fight(() => mutants.Any(m => m.GetComponent<Animator>().CurrentStateName == "Tentacle Slam"), 20f);
+        SewerMutantBrain grabber = mutants.Single(m => m.GetComponent<Animator>().CurrentStateName == "Tentacle Slam");
+        Assert.False(Mathf.Abs(Player.transform.position.x) < 30f, "off the floor");
+        RunUntil(() => SewerMutantTentacleGrab.ChargeAttacks == 1, 2f);
+        Assert.Equal(9f, Mathf.Abs(Player.transform.position.x - grabber.transform.position.x), 2);
+
+        Fight(() => GameSceneManager.GameState == RoundState.ALL_ENEMIES_DIED, 60f);
+        Assert.Equal(RoundState.ALL_ENEMIES_DIED, GameSceneManager.GameState);
+        Assert.Equal(3, SewerMutantTentacleGrab.ChargeAttacks);
+        EngineLoop.Run(4f);
+        Assert.True(MissionDataLoader.ActiveMissions[0].completed);
     }
 }
