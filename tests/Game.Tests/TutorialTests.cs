@@ -250,9 +250,19 @@ public class TutorialTests : GameTest
         RunUntil(() => !GameSceneManager.GameIsPaused, 3f);
         Assert.All(victims, v => Assert.IsType<RaptureState>(v.CurrentState));
 
-        // The cart brings the assassins, who beat the player: part 4.
+        // The cart brings the assassins: they fall in from above and shoot the player down: part 4.
         RunUntil(() => Text("Left Text") == "Tutorial, part 7.", 10f);
         Tap("Next");
+        AssasinBrain[] assassins = Object.FindObjectsOfType<AssasinBrain>();
+        Assert.Equal(2, assassins.Length);
+        Assert.All(assassins, a => Assert.IsType<FallState>(a.CurrentState));
+        Assert.All(assassins, a => Assert.True(a.transform.position.y > 1f, "above the floor"));
+        float life = Player.LifeValue;
+        RunUntil(() => assassins.All(a => !(a.CurrentState is FallState)), 2f);
+        Assert.All(assassins, a => Assert.True(a.transform.position.y <= 1f, "on the floor"));
+        RunUntil(() => Player.LifeValue < life, 5f);
+        Assert.Equal(life - 50f, Player.LifeValue);
+        Assert.All(assassins, a => Assert.True(Vector2.Distance(a.transform.position, Player.transform.position) > 3f, "a shot from afar"));
         RunUntil(() => Scene == "Tutorial Part 4", 30f);
     }
 
