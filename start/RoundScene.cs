@@ -16,7 +16,6 @@ public static partial class Scenes
         Place("Prefabs/Game/GameSceneManager");
         Root("Player Forms", typeof(TransformationController));
         Root("Beast Manager", typeof(BeastManager));
-        Place("Prefabs/UI/UILevelController");
         switch (scene)
         {
             case "Lab_Round_7":
@@ -33,5 +32,7 @@ public static partial class Scenes
                 Place("Prefabs/Game/FootBall Cannons");
                 break;
         }
+        // The round's UI last: its Start may start the round, and the hazards' own Starts come first.
+        Place("Prefabs/UI/UILevelController");
     }
 }

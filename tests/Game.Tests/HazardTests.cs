@@ -100,19 +100,9 @@ public class HazardTests : RoundTest
     [Fact]
     public void AFootballCannonShootsFromTheRoundStartWhileThePlayerIsUnderItEachBallHurtingOnceAndFallingPastTheView()
     {
-        // From the loadout of a restarted round: its trigger is off until the fight starts.
+        // From the main menu the fight starts at once, and the cannon with it.
         EnterCleared("GAMES CONVENTION", "GamesCon_Round_4");
-        Tap("Pause");
-        Tap("Restart");
-        EngineLoop.Run(1f);
         FootBallCannon cannon = Object.FindObjectOfType<FootBallCannon>();
-        BoxCollider2D reach = cannon.GetComponent<BoxCollider2D>();
-        Assert.False(reach.enabled);
-        Tap("Fight");
-        EngineLoop.Run(0.5f);
-        Assert.True(reach.enabled);
-        Swarm.ClearScene();
-
         FootBallCannonBall[] balls = cannon.balls;
         Vector3 muzzle = balls[0].transform.position;
         Player.transform.position = cannon.transform.position;
@@ -132,6 +122,16 @@ public class HazardTests : RoundTest
         EngineLoop.Run(2f);
         Assert.DoesNotContain(balls, b => b.gameObject.activeSelf);
         Assert.Equal(life - balls[0]._damageValue, Player.LifeValue);
+
+        // From the loadout of a restarted round: its trigger is off until the fight starts.
+        Tap("Pause");
+        Tap("Restart");
+        EngineLoop.Run(1f);
+        BoxCollider2D reach = Object.FindObjectOfType<FootBallCannon>().GetComponent<BoxCollider2D>();
+        Assert.False(reach.enabled);
+        Tap("Fight");
+        EngineLoop.Run(0.5f);
+        Assert.True(reach.enabled);
     }
 
     [Fact]
