@@ -228,7 +228,11 @@ public class GameSceneManager : MonoSingleton<GameSceneManager>, EventListener
                 IllumiPickUp illumi = pickedUpItem.GetComponent<IllumiPickUp>();
                 if (illumi != null)
                     if (illumi.gameObject.activeSelf)
+                    {
                         illumiesCount++;
+                        illumi.gameObject.SetActive(false);
+                        pickUpItems.IllumiPool.Enqueue(illumi);
+                    }
             }
             Debug.Log("GameSceneManager : ConsumeSpawnedIllumies = " + illumiesCount);
             

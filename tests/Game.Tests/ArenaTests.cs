@@ -73,6 +73,31 @@ public class ArenaTests : ArenaTest
     }
 
     [Fact]
+    public void BattleLabCreditsTheIllumiLeftOnTheFloorAtTheWinOnce()
+    {
+        int illumi = GameDataLoader.GameData.currentIllumi;
+        EnterBattleLab();
+        for (int fight = 0; fight < 3; fight++)
+        {
+            Tap("Right");
+            Tap("Right");
+            Assert.Equal("Blue Thug", Find<BattleLab>().nameText.text);
+            Tap("Add");
+            Tap("Add");
+            Tap("Next");
+            EngineLoop.Run(0.5f);
+            // Illumi still on the floor at the win is credited and taken off, so the next fight's
+            // walk does not credit it again: each thug's drop counts once.
+            Fight(() => !Swarm.ActiveEntities.OfType<EnemyBase>().Any(e => e.life > 0), 60f);
+            RunUntil(() => GameSceneManager.GameState == RoundState.GAME_COMPLETED, 10f);
+            Assert.Empty(Object.FindObjectsOfType<IllumiPickUp>());
+            EngineLoop.Run(0.5f);
+        }
+
+        Assert.Equal(illumi + 6, GameDataLoader.GameData.currentIllumi);
+    }
+
+    [Fact]
     public void BattleLabTakesAtMostFifteenAndRemoveOrClearEmptiesThePick()
     {
         EnterBattleLab();
