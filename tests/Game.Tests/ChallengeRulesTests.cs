@@ -516,18 +516,28 @@ public class StartAndControlsChallengeTests : ChallengeRulesTest
     [Fact]
     public void EachRuleFromTheStartToItsEnd()
     {
-        // Not won by the start: a kill outside beast mode fails it; the beast's kills win it.
+        // Not won by the start: a kill outside beast mode fails it. Two punches into the crowd fill
+        // the bar (it fills for each enemy struck) and leave every thug standing; the beast's
+        // kills win it.
         Play("BeastBash");
         EngineLoop.Run(1f);
         Assert.False(Completed);
         Hit(Enemies[0], 30f);
         Assert.True(Failed);
         Retry("BeastBash");
-        UIGamePlay.Instance.healthAndBeast.UpdateBeastBar(100f);
+        for (int punch = 0; punch < 2; punch++)
+        {
+            Stand(Player.transform.position + Player.Direction * 5f, Enemies);
+            Press("Attack");
+            EngineLoop.Run(0.6f);
+        }
+        Assert.False(Failed);
         Tap("Beast Button");
         EngineLoop.Run(2f);
         Assert.False(Completed);
-        Array.ForEach(Enemies, e => Hit(e, 30f));
+        Beast beast = Form<Beast>();
+        Stand(beast.transform.position + beast.Direction * 3f, Enemies);
+        Press("Attack");
         Won("BeastBash");
 
         Play("JoustMissed");
