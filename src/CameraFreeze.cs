@@ -97,8 +97,8 @@ public class CameraFreeze : MonoBehaviour
     }
 
     /// <summary>
-    /// A full frost kills the player once: it stops and clears, so after a continue it creeps
-    /// again only from the next frost.
+    /// A full frost kills the player once, by his own death path: it stops and clears, so after
+    /// a continue it creeps again only from the next frost.
     /// </summary>
     private void Gameover()
     {
@@ -106,6 +106,6 @@ public class CameraFreeze : MonoBehaviour
         timer = 0.0f;
         frostScript.coverage = 0.0f;
         var player = GameSceneManager.Instance.Player as Player;
-        Eve.TriggerEvent(new E_PlayerDied(player));
+        player.DrainHealth(0f);
     }
 }

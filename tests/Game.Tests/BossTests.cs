@@ -519,7 +519,8 @@ public class BossTests : RoundTest, EventListener
         Assert.True(frost.coverage > covered);
 
         // Then a five second opening, and in a frost phase the frost again, which goes on from
-        // where the last one stopped: away from the fire the player freezes, once.
+        // where the last one stopped: away from the fire the player freezes and dies, once, and
+        // the round is lost with nothing won after it.
         int deaths = 0;
         Eve.Listen<E_PlayerDied>(e => deaths++, this);
         RunUntil(() => defend() || wizard.CurrentState is WizardDefrost, 4f);
@@ -527,11 +528,13 @@ public class BossTests : RoundTest, EventListener
         Assert.All(barrels, b => Assert.False(b.gameObject.activeSelf));
         RunUntil(() => defend() || !(wizard.CurrentState is WizardDefrost), 5.5f);
         Assert.IsType<WizardFrost>(wizard.CurrentState);
-        RunUntil(() => defend() || deaths > 0, 6f);
-        Assert.True(Player.LifeValue > 0);
+        RunUntil(() => defend() || deaths > 0, 8f);
+        Assert.False(Player.isActive);
+        Assert.Equal(0f, Player.LifeValue);
         RunUntil(() => GameSceneManager.GameState == RoundState.GAME_LOST, 3f);
         EngineLoop.Run(1f);
         Assert.Equal(1, deaths);
+        Assert.Equal(RoundState.GAME_LOST, GameSceneManager.GameState);
 
         // The continue by video: the player fights on.
         Tap("Watch Video");
