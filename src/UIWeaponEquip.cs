@@ -153,7 +153,7 @@ public class UIWeaponEquip : MonoBehaviour
 
         Weapons[Slot] = null;
 
-        GameDataLoader.EquipedWeapon(string.Empty, Slot);
+        GameDataLoader.EquipedWeapon(null, Slot);
 
         AnalyticsHelper.WeaponEquip(AdActions.IS.SLOT_UNEQUIP, AdLabels.IS.SLOT, new Dictionary<string, object>
         {

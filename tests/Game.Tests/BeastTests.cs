@@ -266,11 +266,18 @@ public class BeastTests : FormsTest
     }
 
     [Fact]
-    public void TheTimeBeastMendsTheLastEquippedWeaponWhenItBreaks()
+    public void TheTimeBeastMendsTheLastEquippedWeaponWhenItBreaksWithTheSlotEmptiedInTheLoadoutLeftOut()
     {
         GameDataLoader.EquipedBeast("Time Beast");
         GameDataLoader.EquipedWeapon("PIPE", 0);
-        EnterRound();
+        GameDataLoader.EquipedWeapon("KATANA", 1);
+        Tap("LABS");
+        EngineLoop.Run(1f);
+        Tap(Round);
+        Tap("Weapon 2");
+        EngineLoop.Run(0.5f);
+        Tap("Fight");
+        EngineLoop.Run(1f);
         Press("Swap");
         for (int i = 0; i < 8; i++)
         {

@@ -174,7 +174,7 @@ public class ScreensTests : RoundTest
         Assert.Null(GameObject.Find("Pick Weapon 1"));
 
         Tap("Weapon 1");
-        Assert.Equal(string.Empty, GameDataLoader.EquipedWeapons[0]);
+        Assert.Null(GameDataLoader.EquipedWeapons[0]);
         Tap("Pick Weapon 1");
         Tap("WS " + equipped[0]);
         Tap("Equip");
