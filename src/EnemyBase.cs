@@ -283,7 +283,11 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
                 case DamageType.DOUBLE_DAMAGE:
                 case DamageType.FLIP_KICK:
                     // Takes the same value a second time, as NORMAL while it leaves life; a kill
-                    // by the second take keeps this damage type.
+                    // by the second take keeps this damage type and counts as a NORMAL kill.
+                    if (life <= value)
+                    {
+                        MissionManager.killedEnemyCounter += 1;
+                    }
                     TakeDamage(value, life > value ? DamageType.NORMAL : damageType);
                     break;
                 case DamageType.CHARGE_ATTACK:

@@ -42,10 +42,11 @@ public class StoryRoundTests : ArenaTest
     }
 
     [Fact]
-    public void AWonRoundBanksTheIllumiLeftOnTheFloorAndItsNextGoesBackToTheMainMenu()
+    public void AWonRoundPlaysThePlayersVoiceLineBanksTheIllumiLeftOnTheFloorAndItsNextGoesBackToTheMainMenu()
     {
         EnterRound();
         BeatTheRound();
+        Assert.Equal("VO_10", MonoSingleton<SoundManager>.Instance.efxSource.clip.name);
         RunUntil(() => Find<LevelCompletePanel>() != null, 5f);
         EngineLoop.Run(4f);
         Assert.True(GameDataLoader.GameData.currentIllumi > ConfigurationLoader.Configuration.round_complete_illumi_reward);
@@ -56,14 +57,6 @@ public class StoryRoundTests : ArenaTest
         EngineLoop.Run(1f);
         Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
         Assert.True(LevelDataLoader.GetLevelDetailsbySceneName("Lab_Round_2").unlocked);
-    }
-
-    [Fact]
-    public void ARoundClearedOfEnemiesPlaysThePlayersVoiceLine()
-    {
-        EnterRound();
-        BeatTheRound();
-        Assert.Equal("VO_10", MonoSingleton<SoundManager>.Instance.efxSource.clip.name);
     }
 
     [Fact]
@@ -260,8 +253,8 @@ public class StoryRoundTests : ArenaTest
 }
 
 /// <summary>
-/// A flip kick takes its value twice; Flip Em Off, whose every kill is a flip kick, also when the
-/// kick's second take finishes a thug a punch started on.
+/// A kill by a flip kick's second take: Flip Em Off, whose every kill is a flip kick, and "Kill 2
+/// enemies with one hit" (A11) for a kick whose second take finishes two thugs punches started on.
 /// </summary>
 public class FlipKickTests : ChallengeRulesTest
 {
@@ -271,15 +264,21 @@ public class FlipKickTests : ChallengeRulesTest
     }
 
     [Fact]
-    public void AFlipKickTakesItsDamageTwiceAndAKillByTheSecondTakeCountsForFlipEmOff()
+    public void AFlipKickWhoseSecondTakeKillsTwoThugsCountsForFlipEmOffAndForA11()
     {
         Play("FlipEmOff");
-        EnemyBase thug = Enemies[0];
-        Hit(thug, 10f);
-        Hit(thug, 5f, DamageType.FLIP_KICK);
-        Assert.Equal(10f, thug.life);
-        Hit(thug, 5f, DamageType.FLIP_KICK);
-        Assert.Equal(0f, thug.life);
-        Assert.False(Failed);
+        MissionList list = Resources.Load<MissionList>("Missions/MissionList");
+        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(list.missions.Find(m => m.reference == "A11"));
+        EnemyBase[] thugs = Enemies;
+        System.Array.ForEach(thugs, t => Hit(t, 10f));
+        Stand(Player.transform.position + Player.Direction * 2f, thugs);
+        Stick(Player.Direction.x, 0f);
+        Press("Action");
+        Press("Attack");
+        Stick(0f, 0f);
+        EngineLoop.Run(0.5f);
+        Assert.Equal(new[] { 0f, 0f }, thugs.Select(t => t.life));
+        Assert.True(MissionDataLoader.ActiveMissions[0].completed);
+        Won("FlipEmOff");
     }
 }
