@@ -19,7 +19,7 @@ public class PopUpManager : PrefabMonoSingleton<PopUpManager>
     /// </summary>
     public void LoadPopUp(string popUpName, string title = "", string message = "", Action closeAction = null, Action yesAction = null)
     {
-        if (lastPopUp != null && (lastPopUp.popup == popUpName || lastPopUp.popup == "Force Update Popup"))
+        if (lastPopUp != null && (lastPopUp.popup == popUpName || lastPopUp.popup == PopUpNames.FORCE_UPDATE))
         {
             return;
         }

@@ -45,56 +45,40 @@ public class ArenaTests : ArenaTest
     }
 
     [Fact]
-    public void BattleLabFightsThePickedEnemiesAndOffersANewPickAfterTheWin()
+    public void BattleLabFightsThePickedEnemiesAndOffersANewPickAfterTheWinCreditingTheIllumiLeftOnTheFloorOnce()
     {
         int energy = GameDataLoader.GameData.energy_system_units;
+        int illumi = GameDataLoader.GameData.currentIllumi;
         EnterBattleLab();
         Assert.Equal("Battlelab", SceneManager.GetActiveScene().name);
         Assert.Equal(energy - 1, GameDataLoader.GameData.energy_system_units);
         Assert.False(Find<BattleLab>().nextButton.gameObject.activeSelf);
 
-        Tap("Right");
-        Tap("Right");
-        Assert.Equal("Blue Thug", Find<BattleLab>().nameText.text);
-        Tap("Add");
-        Tap("Add");
-        UIEnemyEntry row = Find<UIEnemyEntry>();
-        Assert.Equal(("Blue Thug", "x 2"), (row.EnemyName, row.countText.text));
-
-        Tap("Next");
-        EngineLoop.Run(0.5f);
-        Assert.Null(Find<BattleLab>());
-        Assert.Equal(new[] { "Blue Thug", "Blue Thug" }, EnemyNames());
-        Fight(() => GameSceneManager.GameState == RoundState.GAME_COMPLETED, 60f);
-        Assert.Equal(RoundState.GAME_COMPLETED, GameSceneManager.GameState);
-        EngineLoop.Run(0.5f);
-        Assert.NotNull(Find<BattleLab>());
-        Assert.Null(Find<UIEnemyEntry>());
-    }
-
-    [Fact]
-    public void BattleLabCreditsTheIllumiLeftOnTheFloorAtTheWinOnce()
-    {
-        int illumi = GameDataLoader.GameData.currentIllumi;
-        EnterBattleLab();
-        for (int fight = 0; fight < 3; fight++)
+        for (int fight = 0; fight < 2; fight++)
         {
             Tap("Right");
             Tap("Right");
             Assert.Equal("Blue Thug", Find<BattleLab>().nameText.text);
             Tap("Add");
             Tap("Add");
+            UIEnemyEntry row = Find<UIEnemyEntry>();
+            Assert.Equal(("Blue Thug", "x 2"), (row.EnemyName, row.countText.text));
+
             Tap("Next");
             EngineLoop.Run(0.5f);
+            Assert.Null(Find<BattleLab>());
+            Assert.Equal(new[] { "Blue Thug", "Blue Thug" }, EnemyNames());
             // Illumi still on the floor at the win is credited and taken off, so the next fight's
             // walk does not credit it again: each thug's drop counts once.
             Fight(() => !Swarm.ActiveEntities.OfType<EnemyBase>().Any(e => e.life > 0), 60f);
             RunUntil(() => GameSceneManager.GameState == RoundState.GAME_COMPLETED, 10f);
             Assert.Empty(Object.FindObjectsOfType<IllumiPickUp>());
             EngineLoop.Run(0.5f);
+            Assert.NotNull(Find<BattleLab>());
+            Assert.Null(Find<UIEnemyEntry>());
         }
 
-        Assert.Equal(illumi + 6, GameDataLoader.GameData.currentIllumi);
+        Assert.Equal(illumi + 4, GameDataLoader.GameData.currentIllumi);
     }
 
     [Fact]

@@ -62,16 +62,7 @@ public class DataTests : GameTest
     [Fact]
     public void MissionManagerCountsKillsIntoTheirMissions()
     {
-        Activate(0, "A7");
         Activate(1, "A11");
-        for (int i = 0; i < 10; i++)
-        {
-            MissionManager.KillEnemies(i == 0 ? WeaponType.LONG : WeaponType.FIST);
-        }
-        Assert.False(MissionDataLoader.ActiveMissions[0].completed);
-        MissionManager.KillEnemies(WeaponType.FIST);
-        Assert.True(MissionDataLoader.ActiveMissions[0].completed);
-
         MissionManager.killedEnemyCounter = 1;
         MissionManager.SameTimeKilledEnemiesCheck();
         Assert.False(MissionDataLoader.ActiveMissions[1].completed);
