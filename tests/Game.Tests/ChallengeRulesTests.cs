@@ -516,28 +516,23 @@ public class StartAndControlsChallengeTests : ChallengeRulesTest
     [Fact]
     public void EachRuleFromTheStartToItsEnd()
     {
-        // Not won by the start: a kill outside beast mode fails it. Two punches into the crowd fill
-        // the bar (it fills for each enemy struck) and leave every thug standing; the beast's
-        // kills win it.
+        // Not won by the start: a kill outside beast mode fails it. Punches that kill nothing fill
+        // the bar (it fills for each enemy struck, a blocking one too); the beast's blows win it.
         Play("BeastBash");
         EngineLoop.Run(1f);
         Assert.False(Completed);
-        Hit(Enemies[0], 30f);
+        Hit(Enemies[0], Enemies[0].life);
         Assert.True(Failed);
         Retry("BeastBash");
-        for (int punch = 0; punch < 2; punch++)
-        {
-            Stand(Player.transform.position + Player.Direction * 5f, Enemies);
-            Press("Attack");
-            EngineLoop.Run(0.6f);
-        }
+        Fight(() => BeastButton.activeSelf, 30f, e => e.life <= 10f);
         Assert.False(Failed);
         Tap("Beast Button");
         EngineLoop.Run(2f);
         Assert.False(Completed);
-        Beast beast = Form<Beast>();
-        Stand(beast.transform.position + beast.Direction * 3f, Enemies);
-        Press("Attack");
+        while (Enemies.Length > 0)
+        {
+            StrikeWith(Form<Beast>(), Enemies[0]);
+        }
         Won("BeastBash");
 
         Play("JoustMissed");

@@ -121,16 +121,18 @@ public abstract class RoundTest : GameTest
 
     /// <summary>
     /// Plays as a user would: walks onto dropped illumi, else up to the nearest enemy, turns to it
-    /// and punches, until done or the time is up.
+    /// and punches, until done or the time is up; it walks up to no enemy it spares, and throws no
+    /// punch while one is within reach.
     /// </summary>
-    protected static void Fight(Func<bool> done, float seconds)
+    protected static void Fight(Func<bool> done, float seconds, Func<EnemyBase, bool> spare = null)
     {
+        spare = spare ?? (e => false);
         float end = Time.time + seconds;
         while (!done() && Time.time < end)
         {
             Vector3 me = Player.transform.position;
             IllumiPickUp illumi = UnityEngine.Object.FindObjectsOfType<IllumiPickUp>().FirstOrDefault();
-            EnemyBase enemy = Swarm.ActiveEntities.OfType<EnemyBase>().Where(e => e.life > 0)
+            EnemyBase enemy = Swarm.ActiveEntities.OfType<EnemyBase>().Where(e => e.life > 0 && !spare(e))
                 .OrderBy(e => Vector2.Distance(e.transform.position, me)).FirstOrDefault();
             Component goal = illumi != null ? (Component)illumi : enemy;
             if (goal == null)
@@ -159,7 +161,10 @@ public abstract class RoundTest : GameTest
             Stick(Mathf.Sign(to.x) * 0.05f, 0f);
             EngineLoop.Step(EngineLoop.FrameTime);
             Stick(0f, 0f);
-            Press("Attack");
+            if (!Swarm.ActiveEntities.OfType<EnemyBase>().Any(e => spare(e) && Vector2.Distance(e.transform.position, me) < 6f))
+            {
+                Press("Attack");
+            }
             EngineLoop.Run(0.4f);
         }
 
