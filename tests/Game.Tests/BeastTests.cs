@@ -247,7 +247,7 @@ public class BeastTests : FormsTest
     public void EachKillOfTheBeastCountsForItsMissionTheOneThatEndsTheRoundToo()
     {
         EnterRound();
-        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == "A8"));
+        SetActiveMission(0, "A8");
         int kills = 0;
         RunUntil(() =>
         {

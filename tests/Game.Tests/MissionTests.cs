@@ -45,9 +45,8 @@ public class MissionTests : RoundTest
     {
         GameDataLoader.EquipedWeapon("KATANA", 0);
         EnterRound();
-        MissionList list = Resources.Load<MissionList>("Missions/MissionList");
-        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(list.missions.Find(m => m.reference == "B2"));
-        MissionDataLoader.ActiveMissions[1] = Object.Instantiate(list.missions.Find(m => m.reference == "B3"));
+        SetActiveMission(0, "B2");
+        SetActiveMission(1, "B3");
         Press("Swap");
         Player.TakeDamage(Player.LifeValue * 0.8f, DamageType.ELECTRICITY);
         EnemyBase thug = null;
@@ -62,7 +61,7 @@ public class MissionTests : RoundTest
     public void ThreeTentacleGrabsEscapedInAWonSewersRoundCompleteB41()
     {
         EnterRound("SEWERS", "Sewers_Round_9");
-        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == "B41"));
+        SetActiveMission(0, "B41");
         SewerMutantBrain[] mutants = Swarm.ActiveEntities.OfType<SewerMutantBrain>().ToArray();
         Assert.Equal(2, mutants.Length);
 

@@ -85,6 +85,12 @@ public abstract class RoundTest : GameTest
         EngineLoop.Run(0.5f);
     }
 
+    /// <summary>Makes a fresh copy of the listed mission of that reference the active one in that slot.</summary>
+    protected static void SetActiveMission(int slot, string reference)
+    {
+        MissionDataLoader.ActiveMissions[slot] = UnityEngine.Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == reference));
+    }
+
     /// <summary>Runs frames until the condition holds, and fails if it does not within the time.</summary>
     protected static void RunUntil(Func<bool> condition, float seconds)
     {

@@ -267,8 +267,7 @@ public class FlipKickTests : ChallengeRulesTest
     public void AFlipKickWhoseSecondTakeKillsTwoThugsCountsForFlipEmOffAndForA11()
     {
         Play("FlipEmOff");
-        MissionList list = Resources.Load<MissionList>("Missions/MissionList");
-        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(list.missions.Find(m => m.reference == "A11"));
+        SetActiveMission(0, "A11");
         EnemyBase[] thugs = Enemies;
         System.Array.ForEach(thugs, t => Hit(t, 10f));
         Stand(Player.transform.position + Player.Direction * 2f, thugs);

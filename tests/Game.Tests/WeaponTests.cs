@@ -56,7 +56,7 @@ public class WeaponTests : FormsTest
         GameDataLoader.EquipedWeapon("KATANA", 0);
         GameDataLoader.EquipedWeapon("PIPE", 1);
         EnterRound();
-        MissionDataLoader.ActiveMissions[0] = Object.Instantiate(Resources.Load<MissionList>("Missions/MissionList").missions.Find(m => m.reference == "A15"));
+        SetActiveMission(0, "A15");
         Assert.Equal("PIPE", Swap());
         for (int i = 0; i < 4; i++)
         {
