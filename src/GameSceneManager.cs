@@ -18,7 +18,7 @@ public class GameSceneManager : MonoSingleton<GameSceneManager>, EventListener
 
     public static bool GameIsPaused { get { return gameIsPaused; } }
     public static LevelData LevelInfo { get { return level; } }
-    public static RoundState GameState { get; private set; }
+    public static RoundState GameState { get; set; }
 
 
     protected virtual void Awake()

@@ -69,8 +69,12 @@ public class RetryPopup : PopUp, EventListener
     }
     
 
+    /// <summary>
+    /// The round is in play again without a new start, which would replay its banner and intro.
+    /// </summary>
     private void Retry()
     {
+        GameSceneManager.GameState = RoundState.GAME_STARTED;
         Eve.TriggerEvent(new E_RessurectPlayer());
         PrefabMonoSingleton<PopUpManager>.Instance.ClosePopUp();
     }

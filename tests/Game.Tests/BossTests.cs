@@ -519,29 +519,58 @@ public class BossTests : RoundTest, EventListener
         Assert.True(frost.coverage > covered);
 
         // Then a five second opening, and in a frost phase the frost again, which goes on from
-        // where the last one stopped: away from the fire the player freezes and dies, once, and
-        // the round is lost with nothing won after it.
+        // where the last one stopped: full with the beast on, it clears and kills nobody.
         int deaths = 0;
         Eve.Listen<E_PlayerDied>(e => deaths++, this);
         RunUntil(() => defend() || wizard.CurrentState is WizardDefrost, 4f);
         Assert.True(wizard.CanBeDamaged);
         Assert.All(barrels, b => Assert.False(b.gameObject.activeSelf));
-        RunUntil(() => defend() || !(wizard.CurrentState is WizardDefrost), 5.5f);
-        Assert.IsType<WizardFrost>(wizard.CurrentState);
-        RunUntil(() => defend() || deaths > 0, 8f);
-        Assert.False(Player.isActive);
-        Assert.Equal(0f, Player.LifeValue);
-        RunUntil(() => GameSceneManager.GameState == RoundState.GAME_LOST, 3f);
+        UIGamePlay.Instance.healthAndBeast.UpdateBeastBar(100f);
+        Tap("Beast Button");
+        RunUntil(() => wizard.CurrentState is WizardFrost, 8f);
+        RunUntil(() => frost.coverage == 0f, 4f);
+        EngineLoop.Run(1f);
+        Assert.IsType<Beast>(GameSceneManager.Instance.Player);
+        Assert.Equal(0, deaths);
+
+        // Filled again from clear, it is full when the next frost comes: over a player killed by a
+        // hit before that, it kills him no second time.
+        RunUntil(() => (Player != null && defend()) || Player != null && wizard.CurrentState is WizardDefrost && frost.coverage > 0.9f, 25f);
+        float hit = Time.time + 3.5f;
+        RunUntil(() => defend() || Time.time > hit, 4f);
+        Player.TakeDamage(200f, DamageType.NORMAL);
+        RunUntil(() => wizard.CurrentState is WizardFrost && frost.coverage < 0.5f, 3f);
+        RunUntil(() => GameSceneManager.GameState == RoundState.GAME_LOST, 6f);
         EngineLoop.Run(1f);
         Assert.Equal(1, deaths);
-        Assert.Equal(RoundState.GAME_LOST, GameSceneManager.GameState);
 
-        // The continue by video: the player fights on.
+        // The continue by video: the player fights on, the round in play again, and new creepers come.
+        CreeperBrain[] standing = Object.FindObjectsOfType<CreeperBrain>();
         Tap("Watch Video");
         EngineLoop.Run(3f);
         Assert.Equal(1, deaths);
         Assert.True(Player.isActive && Player.LifeValue > 0);
         Assert.Null(Object.FindObjectOfType<UIGameOver>());
+        Assert.Equal(RoundState.GAME_STARTED, GameSceneManager.GameState);
+        RunUntil(() => defend() || Object.FindObjectsOfType<CreeperBrain>().Except(standing).Any(), 4f);
+
+        // Away from the fire the player freezes and dies, once, and the round is lost with
+        // nothing won after it.
+        RunUntil(() =>
+        {
+            WizardBarrel lit = barrels.FirstOrDefault(b => b.gameObject.activeSelf && b.GetComponent<Animator>().CurrentStateName == "Fire");
+            if (lit != null && Player.isActive)
+            {
+                Player.transform.position = new Vector3(lit.transform.position.x >= 0f ? -4f : 4f, lit.transform.position.y);
+            }
+            return defend() || deaths > 1;
+        }, 25f);
+        Assert.False(Player.isActive);
+        Assert.Equal(0f, Player.LifeValue);
+        RunUntil(() => GameSceneManager.GameState == RoundState.GAME_LOST, 3f);
+        EngineLoop.Run(1f);
+        Assert.Equal(2, deaths);
+        Assert.Equal(RoundState.GAME_LOST, GameSceneManager.GameState);
     }
 
     [Fact]
