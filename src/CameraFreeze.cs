@@ -97,9 +97,9 @@ public class CameraFreeze : MonoBehaviour
     }
 
     /// <summary>
-    /// A full frost kills a live player in his own shape once, by his own death path (a form or a
-    /// dead player it spares): it stops and clears, so after a continue it creeps again only from
-    /// the next frost.
+    /// A full frost kills a live player in his own shape once, by his own death path, while the
+    /// round is in play (a form, or a dead player whose health the lost round has restored, it
+    /// spares): it stops and clears, so after a continue it creeps again only from the next frost.
     /// </summary>
     private void Gameover()
     {
@@ -107,7 +107,7 @@ public class CameraFreeze : MonoBehaviour
         timer = 0.0f;
         frostScript.coverage = 0.0f;
         var player = GameSceneManager.Instance.Player as Player;
-        if (player != null && player.LifeValue > 0)
+        if (GameSceneManager.GameState == RoundState.GAME_STARTED && player != null && player.LifeValue > 0)
             player.DrainHealth(0f);
     }
 }

@@ -533,15 +533,15 @@ public class BossTests : RoundTest, EventListener
         Assert.IsType<Beast>(GameSceneManager.Instance.Player);
         Assert.Equal(0, deaths);
 
-        // Filled again from clear, it is full when the next frost comes: over a player killed by a
-        // hit before that, it kills him no second time.
-        RunUntil(() => (Player != null && defend()) || Player != null && wizard.CurrentState is WizardDefrost && frost.coverage > 0.9f, 25f);
-        float hit = Time.time + 3.5f;
-        RunUntil(() => defend() || Time.time > hit, 4f);
+        // Killed by a hit before the next frost, the player lies dead while it fills on through the
+        // continue's offer: full, it kills him no second time.
+        RunUntil(() => Player != null && wizard.CurrentState is WizardDefrost, 10f);
+        float hit = Time.time + 2.5f;
+        RunUntil(() => defend() || Time.time > hit, 3f);
         Player.TakeDamage(200f, DamageType.NORMAL);
-        RunUntil(() => wizard.CurrentState is WizardFrost && frost.coverage < 0.5f, 3f);
         RunUntil(() => GameSceneManager.GameState == RoundState.GAME_LOST, 6f);
-        EngineLoop.Run(1f);
+        RunUntil(() => frost.coverage > 0.9f, 4f);
+        RunUntil(() => frost.coverage == 0f, 1f);
         Assert.Equal(1, deaths);
 
         // The continue by video: the player fights on, the round in play again, and new creepers come.
