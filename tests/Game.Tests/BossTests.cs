@@ -144,6 +144,18 @@ public class BossTests : RoundTest, EventListener
         EngineLoop.Run(Player != null ? 0.3f : 0.1f);
     }
 
+    /// <summary>The dropped barrel that burns in the wizard's frost, if any.</summary>
+    private static WizardBarrel Lit(CaptainWizard wizard)
+    {
+        return wizard.frostState.barrelManager.barrels.FirstOrDefault(b => b.gameObject.activeSelf && b.GetComponent<Animator>().CurrentStateName == "Fire");
+    }
+
+    /// <summary>A spot at the burning barrel's height, on the other side of the floor, out of its warmth.</summary>
+    private static Vector3 AwayFrom(WizardBarrel fire)
+    {
+        return new Vector3(fire.transform.position.x >= 0f ? -4f : 4f, fire.transform.position.y);
+    }
+
     /// <summary>
     /// A punch at what stands at "at" from between min and max away, else a step toward there, on
     /// the player's side of it or the given one.
@@ -177,7 +189,7 @@ public class BossTests : RoundTest, EventListener
         bool open = !Down(wizard) && wizard.CanBeDamaged;
         bool frostPhase = !Down(wizard) && (wizard.CurrentPhase == BossBase.BossPhases.PHASE_2 || wizard.CurrentPhase == BossBase.BossPhases.PHASE_4);
         Button beast = Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == "Beast Button");
-        WizardBarrel fire = wizard.frostState.barrelManager.barrels.FirstOrDefault(b => b.gameObject.activeSelf && b.GetComponent<Animator>().CurrentStateName == "Fire");
+        WizardBarrel fire = Lit(wizard);
         FootBallerBrain run = Object.FindObjectsOfType<FootBallerBrain>().FirstOrDefault(f => f.isActive && f.StateMachine != null && f.CurrentState is FootBallerChargeAttack
             && Mathf.Abs(f.transform.position.y - me.y) <= 2.6f && Mathf.Sign(me.x - f.transform.position.x) == f.Direction.x);
         List<Vector3> inReach = footballers.Select(f => f.transform.position).Where(v => InReach(v, 1f, 5.2f))
@@ -514,7 +526,7 @@ public class BossTests : RoundTest, EventListener
         EngineLoop.Run(0.5f);
         Assert.True(frost.coverage < covered);
         covered = frost.coverage;
-        Player.transform.position = new Vector3(fire.transform.position.x >= 0f ? -4f : 4f, fire.transform.position.y);
+        Player.transform.position = AwayFrom(fire);
         EngineLoop.Run(0.5f);
         Assert.True(frost.coverage > covered);
 
@@ -558,10 +570,10 @@ public class BossTests : RoundTest, EventListener
         // nothing won after it.
         RunUntil(() =>
         {
-            WizardBarrel lit = barrels.FirstOrDefault(b => b.gameObject.activeSelf && b.GetComponent<Animator>().CurrentStateName == "Fire");
+            WizardBarrel lit = Lit(wizard);
             if (lit != null && Player.isActive)
             {
-                Player.transform.position = new Vector3(lit.transform.position.x >= 0f ? -4f : 4f, lit.transform.position.y);
+                Player.transform.position = AwayFrom(lit);
             }
             return defend() || deaths > 1;
         }, 25f);
