@@ -131,7 +131,7 @@ public class MeleeSwarmState : State
                 break;
             case SwarmStates.CHARGE:
                 // check if it has charging enemies
-                if (GameSceneManager.Instance.SwarmManager.SwarmingEnemies.Count < 1)
+                if (GameSceneManager.Instance.SwarmManager.ChargingEnemies.Count < 1)
                 {
                     if (stateMachine.HasBehaviour<EnemyChargingState>())
                     {

@@ -92,6 +92,31 @@ public class EnemyTests : RoundTest
     }
 
     [Fact]
+    public void ASwarmerThatRollsAChargeChargesOnlyWhileNobodyElseIsCharging()
+    {
+        EnemyBase[] enemies = Spawn(("Makeup Monkey", -6f, -2f), ("FootBaller", 10f, -2f));
+        ApeBrain winder = (ApeBrain)enemies[0];
+        EnemyBase swarmer = enemies[1];
+        // No attack slot, so the winder's death calls nobody to the attack. The swarmer rolls a
+        // charge within each wait (with the tests' seed it rolls in the first minute).
+        Swarm.maxAttackingEnemies = 0;
+        Eve.TriggerEvent(new E_EnemyRequestsAgro(swarmer, Aggro.LEAVE));
+        winder.ChargingState.chargingTime = 1000f;
+        winder.StateMachine.ChangeState<EnemyChargingState>();
+        for (float t = 0f; t < 60f; t += EngineLoop.FrameTime)
+        {
+            EngineLoop.Step(EngineLoop.FrameTime);
+            Assert.False(swarmer.CurrentState is EnemyChargingState, "charged beside a charging enemy");
+        }
+        Assert.Equal(SwarmStatus.SWARMING, swarmer.SwarmStatus);
+
+        winder.TakeDamage(winder.life, DamageType.NORMAL);
+        RunUntil(() => swarmer.CurrentState is EnemyChargingState, 300f);
+        Assert.Equal(SwarmStatus.ATTACKING, swarmer.SwarmStatus);
+        Assert.DoesNotContain(swarmer, Swarm.SwarmingEnemies);
+    }
+
+    [Fact]
     public void TheGuardRidesIntoThePlayerOncePerPassAndStopsOnceItHasPassedLongEnough()
     {
         SecurityGuardBrain guard = (SecurityGuardBrain)Spawn(("Security Guard", -8f, -2f))[0];
