@@ -137,6 +137,7 @@ public class MeleeSwarmState : State
                     {
                         GameSceneManager.Instance.SwarmManager.FromSwarmingToAgro(_enemyBase);
                         stateMachine.ChangeState<EnemyChargingState>();
+                        break;
                     }
                 }
                 

@@ -98,12 +98,13 @@ public class EnemyTests : RoundTest
         ApeBrain winder = (ApeBrain)enemies[0];
         EnemyBase swarmer = enemies[1];
         // No attack slot, so the winder's death calls nobody to the attack. The swarmer rolls a
-        // charge within each wait (with the tests' seed it rolls in the first minute).
+        // charge within each wait (with the tests' seed it rolls in the first minute, and the
+        // second wait's roll comes inside the view).
         Swarm.maxAttackingEnemies = 0;
         Eve.TriggerEvent(new E_EnemyRequestsAgro(swarmer, Aggro.LEAVE));
         winder.ChargingState.chargingTime = 1000f;
         winder.StateMachine.ChangeState<EnemyChargingState>();
-        for (float t = 0f; t < 60f; t += EngineLoop.FrameTime)
+        for (float t = 0f; t < 65f; t += EngineLoop.FrameTime)
         {
             EngineLoop.Step(EngineLoop.FrameTime);
             Assert.False(swarmer.CurrentState is EnemyChargingState, "charged beside a charging enemy");
@@ -112,6 +113,7 @@ public class EnemyTests : RoundTest
 
         winder.TakeDamage(winder.life, DamageType.NORMAL);
         RunUntil(() => swarmer.CurrentState is EnemyChargingState, 300f);
+        Assert.Equal("Start Charge", swarmer.GetComponent<Animator>().CurrentStateName);
         Assert.Equal(SwarmStatus.ATTACKING, swarmer.SwarmStatus);
         Assert.DoesNotContain(swarmer, Swarm.SwarmingEnemies);
     }
