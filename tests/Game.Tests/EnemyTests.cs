@@ -112,10 +112,10 @@ public class EnemyTests : RoundTest
         Assert.Equal(SwarmStatus.SWARMING, swarmer.SwarmStatus);
 
         winder.TakeDamage(winder.life, DamageType.NORMAL);
-        RunUntil(() => swarmer.CurrentState is EnemyChargingState, 300f);
+        RunUntil(() => !Swarm.SwarmingEnemies.Contains(swarmer), 300f);
+        Assert.IsType<EnemyChargingState>(swarmer.CurrentState);
         Assert.Equal("Start Charge", swarmer.GetComponent<Animator>().CurrentStateName);
         Assert.Equal(SwarmStatus.ATTACKING, swarmer.SwarmStatus);
-        Assert.DoesNotContain(swarmer, Swarm.SwarmingEnemies);
     }
 
     [Fact]
