@@ -50,7 +50,7 @@ public class AdsConfig
 		if (zone == null)
 		{
 			Init();
-			return GetAdzone(zone);
+			return zone;
 		}
 
 		return zone;
