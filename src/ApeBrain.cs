@@ -38,8 +38,8 @@ public class ApeBrain : EnemyBase {
         if (!BlockState.IsInvisible || TransformationController.IsTransformationOn)
         {
 
-            // Subtracted here and again in base.TakeDamage, so non-blocked hits remove the value
-            // twice.
+            // Subtracted here so the block checks see the new value; restored before
+            // base.TakeDamage applies it.
             life -= value;
 
             enemyUI.healthBar.UpdateHealth(life);
@@ -60,11 +60,13 @@ public class ApeBrain : EnemyBase {
                 }
                 else
                 {
+                    life += value;
                     base.TakeDamage(value, damageType);
                 }
             }
             else
             {
+                life += value;
                 base.TakeDamage(value, damageType);
             }
         }

@@ -89,6 +89,8 @@ public class EnemyTests : RoundTest
         chargers[1].OnHit(CanDamageID.ID.Weapon, 5f, DamageType.NORMAL, 0f, null);
         EngineLoop.Run(5f);
         Assert.False(chargers[1].CurrentState is FootBallerChargeAttack, "a hit wind-up does not charge");
+        chargers[0].OnHit(CanDamageID.ID.Weapon, 5f, DamageType.NORMAL, 0f, null);
+        Assert.Equal(55f, chargers[0].life);
     }
 
     [Fact]
