@@ -28,9 +28,9 @@ public class AssetBundleManager : MonoBehaviour
         www = WWW.LoadFromCacheOrDownload(url, version);
         yield return www;
         Debug.Log("Ending Download");
-        AssetBundle bundle = www.assetBundle;
+        AssetBundle bundle = string.IsNullOrEmpty(www.error) ? www.assetBundle : null;
 
-        foreach (string path in bundle.GetAllScenePaths())
+        foreach (string path in bundle != null ? bundle.GetAllScenePaths() : new string[0])
         {
             Debug.Log(path);
         }
