@@ -41,4 +41,9 @@ public class BossPlayAudioThemes : MonoBehaviour
 
         UIDialogs.Event_DialogWithIdCompleted -= UIDialogs_Event_DialogCompleted;
     }
+
+    void OnDisable ()
+    {
+        UIDialogs.Event_DialogWithIdCompleted -= UIDialogs_Event_DialogCompleted;
+    }
 }
