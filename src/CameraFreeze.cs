@@ -63,7 +63,7 @@ public class CameraFreeze : MonoBehaviour
                 }
                 else if (frostState == FrostState.DEFROST)
                 {
-                    timer -= Time.deltaTime;
+                    timer = Mathf.Max(0.0f, timer - Time.deltaTime);
                     // Defrost winds the same timer down, so coverage falls back at the same rate.
                     frostScript.coverage = timer / totalTime;
                 }
