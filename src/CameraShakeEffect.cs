@@ -61,13 +61,15 @@ public class CameraShakeEffect: MonoBehaviour, EventListener
 	{
 		// Each frame picks a fresh offset. With decreaseFactor 1 a duration of 3 lasts about 3 s,
 		// with 2 about 1.5 s. Zero or negative never ends.
+		Vector3 origin = transform.localPosition;
 		while(duration > 0.0f)
 		{
-			Vector3 shakeVector = Random.insideUnitSphere * magnitude + transform.position;
+			Vector3 shakeVector = Random.insideUnitSphere * magnitude + origin;
 			transform.localPosition = new Vector3(shakeVector.x,shakeVector.y,zAxisPosition);
 			duration -= Time.deltaTime*decreaseFactor;
 			yield return 0;
 		}
+		transform.localPosition = new Vector3(origin.x,origin.y,zAxisPosition);
 		duration = 0.0f;
 	}
 
@@ -84,14 +86,16 @@ public class CameraShakeEffect: MonoBehaviour, EventListener
 			shakeMagnitude = 0.1f;
 		}
 
+		Vector3 origin = transform.localPosition;
 		while(duration > 0.0f)
 		{
 			Vector3 spherePosition = Random.insideUnitSphere * shakeMagnitude;
-			Vector3 shakeVector = spherePosition + transform.position;
+			Vector3 shakeVector = spherePosition + origin;
 			transform.localPosition = new Vector3(shakeVector.x,shakeVector.y,zAxisPosition);
 			duration -= Time.deltaTime*decrease;
 			yield return 0;
 		}
+		transform.localPosition = new Vector3(origin.x,origin.y,zAxisPosition);
 		duration = 0.0f;
 	}
 }
