@@ -207,8 +207,9 @@ public class ChallengeDataLoader : MonoBehaviour {
         {
             index = challengeIDs.FindIndex(item => item.id == id);
         }
+        ChallengeBackgrounds background = backgroundList.challenges[index];
         Resources.UnloadAsset(backgroundList);
-        return backgroundList.challenges[index];
+        return background;
     }
 
     public static void ChallengeCompleted(string id)
