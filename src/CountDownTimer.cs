@@ -34,8 +34,8 @@ public class CountDownTimer : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         Debug.Log("Countdown ended");
-        // Throws if OnTimeOver is null.
-        OnTimeOver();
+        // Does nothing if OnTimeOver is null.
+        OnTimeOver?.Invoke();
         // Cleared so callbacks never run again on a later countdown.
         OnTimeOver = null;
     }
