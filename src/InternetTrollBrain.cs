@@ -30,19 +30,17 @@ public class InternetTrollbrain : EnemyBase
         // block effect.
         if(!BlockState.IsInvisible || TransformationController.IsTransformationOn)  
         {
-            // Life is reduced here and then again inside base.TakeDamage. Example: life 20, hit 5
-            // leaves 15 here, then 10 after the base call.
-            life -= value;
+            // Life after this hit; it is applied here only on the block path, otherwise
+            // base.TakeDamage applies it.
+            float remaining = life - value;
 
-            if (enemyUI != null)
-                enemyUI.healthBar.UpdateHealth(life);
-
-            if (life > 0)
+            if (remaining > 0)
             {
                 // Below LowHealth with block uses remaining, it blocks instead of taking the
                 // damage reaction, and a block already in progress is not restarted.
-                if (life < BlockState.LowHealth && BlockState.LowHealthBehaviorCounter > 0)
+                if (remaining < BlockState.LowHealth && BlockState.LowHealthBehaviorCounter > 0)
                 {
+                    life = remaining;
                     if (!(stateMachine.CurrentState is EnemyBlockState))
                     {
                         stateMachine.ChangeState<EnemyBlockState>();
@@ -57,6 +55,9 @@ public class InternetTrollbrain : EnemyBase
             {
                 base.TakeDamage(value, damageType);
             }
+
+            if (enemyUI != null)
+                enemyUI.healthBar.UpdateHealth(life);
         }
         else
         {

@@ -181,6 +181,7 @@ public class EnemyTests : RoundTest
         EngineLoop.Run(1f);
         troll.OnHit(CanDamageID.ID.Weapon, 5f, DamageType.NORMAL, 0f, null);
         Assert.IsType<EnemyDamageState>(troll.CurrentState);
+        Assert.Equal(45f, troll.life);
         EngineLoop.Run(2.2f);
         Assert.Equal(90f, Player.LifeValue);
     }
