@@ -78,9 +78,9 @@ public class LoadingManager : MonoBehaviour
     #region Fields
 
     /// <summary>
-    /// Zero means no index request is pending, so build index 0 can never be loaded by index.
+    /// -1 means no index request is pending, so build index 0 can still be loaded by index.
     /// </summary>
-    private static int sceneToLoadByIndex;
+    private static int sceneToLoadByIndex = -1;
     private static string sceneToLoadByName = string.Empty;
 
     #endregion
@@ -116,7 +116,7 @@ public class LoadingManager : MonoBehaviour
         }
 
         // An index request wins over a name request when both are set.
-        if (sceneToLoadByIndex != 0)
+        if (sceneToLoadByIndex != -1)
         {
             StartCoroutine(LoadLevelAsyncCoroutine(sceneToLoadByIndex));
         }
@@ -186,8 +186,8 @@ public class LoadingManager : MonoBehaviour
     {
         // Start an asynchronous operation to load the target scene
         AsyncOperation operation = SceneManager.LoadSceneAsync(levelIndex);
-        // Reset to 0, the "no index request" marker.
-        sceneToLoadByIndex = 0;
+        // Reset to -1, the "no index request" marker.
+        sceneToLoadByIndex = -1;
 
         while (!operation.isDone)
         {
