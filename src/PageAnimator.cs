@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Pages horizontally by a fixed 1350 units per swipe and keeps the counter in step.
 /// </summary>
-public class PageAnimator : MonoBehaviour, IDragHandler
+public class PageAnimator : MonoBehaviour, IBeginDragHandler, IDragHandler
 {
 
     private const int size = 1350;
@@ -12,6 +12,7 @@ public class PageAnimator : MonoBehaviour, IDragHandler
     public RectTransform pageHandler;
 
     private bool moving;
+    private bool turnedThisDrag;
     private Rect initialRect;
 
     #region Unity LifeCycle
@@ -55,10 +56,16 @@ public class PageAnimator : MonoBehaviour, IDragHandler
 
     #region PRIVATE API
 
+    public void OnBeginDrag(PointerEventData eventData)
+    {
+        turnedThisDrag = false;
+    }
+
     public void OnDrag(PointerEventData eventData)
     {
-        // A drag during a running tween is ignored, so one swipe moves exactly one page.
-        if (moving)
+        // A drag during a running tween, or after this drag already turned a page, is ignored,
+        // so one swipe moves exactly one page.
+        if (moving || turnedThisDrag)
             return;
 
         float pressPosX = eventData.pressPosition.x;
@@ -74,6 +81,7 @@ public class PageAnimator : MonoBehaviour, IDragHandler
                 pageCounting.IncreasePage();
                 AnalyticsHelper.WeaponEquip(AdActions.IS.PAGE_TURN, AdLabels.IS.DEFAULT);
                 moving = true;
+                turnedThisDrag = true;
             }
         }
         else
@@ -84,6 +92,7 @@ public class PageAnimator : MonoBehaviour, IDragHandler
                 pageCounting.DecreasePage();
                 AnalyticsHelper.WeaponEquip(AdActions.IS.PAGE_TURN, AdLabels.IS.DEFAULT);
                 moving = true;
+                turnedThisDrag = true;
             }
         }
     }
