@@ -78,6 +78,7 @@ public class PanelManager : PrefabMonoSingleton<PanelManager>
             if(tracePanels.ContainsKey(currentPanel))
             {
                 tracePanels.Remove(currentPanel);
+                tracePanels = new Dictionary<string, string>(tracePanels);
             }
 
             // Relies on Dictionary insertion order to find the most recently added panel.
@@ -117,7 +118,8 @@ public class PanelManager : PrefabMonoSingleton<PanelManager>
         {
             if(pair.Key == id)
             {
-                Destroy(lastPanel.gameObject);
+                if (lastPanel != null)
+                    Destroy(lastPanel.gameObject);
                 break;
             }
         }
