@@ -44,6 +44,7 @@ public class RetryPopup : PopUp, EventListener
             }
             else
             {
+                isActive = false;
                 Close();
             }
         }
