@@ -67,6 +67,7 @@ public class ScrollController : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && rcm.GetButtonUnderPointer() == null)
         {
             Scrolling = true;
+            LastPosition = Input.mousePosition;
         }
 
         if (Input.GetMouseButtonUp(0))
