@@ -41,6 +41,7 @@ public class SewerMutantTentacleGrab : State
 		}
 		else
 		{
+			animationStarted = false;
 			if (TransformationController.IsTransformationOn)
 			{
 				return;

@@ -168,6 +168,24 @@ public class EnemyTests : RoundTest
     }
 
     [Fact]
+    public void AMutantsGrabInReachOfTheBeastAfterASlamNeitherEndsNorCounts()
+    {
+        EnemyBase mutant = Spawn(("Sewer Mutant", -5f, -2f))[0];
+        mutant.StateMachine.ChangeState<SewerMutantTentacleGrab>();
+        RunUntil(() => SewerMutantTentacleGrab.ChargeAttacks == 1, 2f);
+
+        UIGamePlay.Instance.healthAndBeast.UpdateBeastBar(100f);
+        Tap("Beast Button");
+        RunUntil(() => TransformationController.IsTransformationOn, 2f);
+        GameSceneManager.Instance.Player.transform.position = mutant.transform.position + new Vector3(4f, 0f);
+        int grabs = SewerMutantTentacleGrab.ChargeAttacks;
+        mutant.StateMachine.ChangeState<SewerMutantTentacleGrab>();
+        EngineLoop.Run(2f);
+        Assert.Equal(grabs, SewerMutantTentacleGrab.ChargeAttacks);
+        Assert.IsType<SewerMutantTentacleGrab>(mutant.CurrentState);
+    }
+
+    [Fact]
     public void ATrollLeftTypingHurtsThePlayerFromAfarAndAHitStopsItsComment()
     {
         EnemyBase troll = Spawn(("Internet Troll", -19f, -2f))[0];
