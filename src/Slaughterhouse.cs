@@ -24,9 +24,8 @@ public class Slaughterhouse : Panel, EventListener
 
     protected void Awake()
     {
-        // Reads CurrentAccessToken without a login check, so it needs a current access token at
-        // this point.
-        LeaderboardFBEntry player = ParseLeaderboardsManager.ArenaGlobalLeaderboard.Find(item => item.FacebookID == AccessToken.CurrentAccessToken.UserId);
+        // Without a current access token the player is treated as not on the board.
+        LeaderboardFBEntry player = ParseLeaderboardsManager.ArenaGlobalLeaderboard.Find(item => AccessToken.CurrentAccessToken != null && item.FacebookID == AccessToken.CurrentAccessToken.UserId);
 
         if (player != null)
         {
@@ -116,6 +115,9 @@ public class Slaughterhouse : Panel, EventListener
         MonoSingleton<SoundManager>.Instance.PlayFXSound(UIAudio.General, false);
 
         PrefabMonoSingleton<PopUpManager>.Instance.LoadPopUp("Soft loader Popup", string.Empty, string.Empty);
+
+        FacebookManager.Event_LoginFailed -= LoginFailed;
+        FacebookManager.Event_LoginFailed += LoginFailed;
 
         InternetCheck.CheckForInternet("slaugterhouse : facebook", HasInternet, NoInternet);
     }
@@ -319,6 +321,7 @@ public class Slaughterhouse : Panel, EventListener
     void LoginSuccesfull()
     {
         FacebookManager.Event_LoginSuccessful -= LoginSuccesfull;
+        FacebookManager.Event_LoginFailed -= LoginFailed;
         facebookButton.gameObject.SetActive(false);
         inviteButton.gameObject.SetActive(true);
 
