@@ -19,7 +19,7 @@ public class TutorialHoleButtonManager : MonoBehaviour
 	{
 		SetupTarget();
 
-		if (Target == null)
+		if (buttons == null)
 		{
 			// Retries only when the first attempt failed; SetupTarget stops the repeat once every
 			// name is found.
@@ -65,13 +65,15 @@ public class TutorialHoleButtonManager : MonoBehaviour
 		{
 			foreach(var button in buttons)
 			{
-				// Captures every button, the target included, and then unlocks only the last
-				// target found.
+				// Captures every button, the targets included, and then unlocks every target.
 				ButtonStates[button] = button.interactable;
 				button.interactable = false;
 			}
 
-			Target.interactable = true;
+			foreach (string targetName in TargetsName)
+			{
+				GameObject.Find(targetName).GetComponent<Button>().interactable = true;
+			}
 		}
 	}
 
