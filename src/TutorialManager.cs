@@ -147,9 +147,10 @@ public class TutorialManager : GameSceneManager
                     enemiesDiedCounter = 0;
                     ActivateEnemyWave(enemiesPerWave);
                     break;
-                // The counter is not reset here. Any further removal still matches enemiesPerWave
-                // and would start the shop coroutine again.
+                // The counter is reset here so a further removal does not start the shop
+                // coroutine again.
                 case EnemyWaves.WAVE3:
+                    enemiesDiedCounter = 0;
                     shopArea.gameObject.SetActive(true);
                     shopEntranceAnimation.enabled = true;
                     StartCoroutine(ShowChatWithDelay());

@@ -166,6 +166,9 @@ public class TutorialTests : GameTest
         Assert.Equal(13, downed);
         RunUntil(() => Text("Left Text") == "Tutorial, part 4.", 3f);
         Tap("Next");
+        // The wave's last removals start dialogue 4 once only.
+        EngineLoop.Run(3f);
+        Assert.NotEqual("Tutorial, part 4.", Text("Left Text"));
         Assert.False(TutorialDataLoader.TutorialData.tutorialPartOneCompleted);
 
         WalkTo(GameObject.Find("Shop").transform.position);
