@@ -18,9 +18,9 @@ public class TutorialShopEntrance : MonoBehaviour
             if (player != null)
             {
                 MonoSingleton<UIControlsManager>.Instance.ActivateJoystick(false);
-                StartCoroutine(FlipPlayer());
-                // The coroutine runs on this object, so deactivating it right after start stops
-                // FlipPlayer before its 0.1 s wait ends.
+                player.StartCoroutine(FlipPlayer());
+                // The coroutine runs on the player, so deactivating this object right after start
+                // does not stop FlipPlayer before its 0.1 s wait ends.
                 gameObject.SetActive(false);
                 TutorialManager.Instance.ActivatGreenSoloThug();
                 activatedOneTime = true;
