@@ -11,9 +11,11 @@ public class UIAnimations
 	//rotate a UI object with a target rotation
 	public static void Rotate(RectTransform currentTransform, Vector3 targetRotation, float time)
 	{
-		// Euler angles are compared as raw numbers, so 350 to 10 travels 340 degrees rather than
-		// 20.
-		float dist = Vector3.Distance(currentTransform.localEulerAngles, targetRotation);
+		// Each axis takes the shorter way round, so 350 to 10 travels 20 degrees rather than
+		// 340.
+		Vector3 current = currentTransform.localEulerAngles;
+		Vector3 goal = current + new Vector3(Mathf.DeltaAngle(current.x, targetRotation.x), Mathf.DeltaAngle(current.y, targetRotation.y), Mathf.DeltaAngle(current.z, targetRotation.z));
+		float dist = Vector3.Distance(current, goal);
 		// Each frame covers dt/time of the remaining distance, so motion slows as it nears.
 		// Distance 100, time 0.5, dt 0.02 gives a step of 4. A time of zero jumps straight to the
 		// target.
@@ -22,7 +24,7 @@ public class UIAnimations
 		// The remaining gap shrinks but never vanishes, so it snaps once under minValue.
 		if(dist > minValue)
 		{
-			currentTransform.localEulerAngles = Vector3.MoveTowards(currentTransform.localEulerAngles, targetRotation,velocity);
+			currentTransform.localEulerAngles = Vector3.MoveTowards(current, goal, velocity);
 			dist = Vector3.Distance(currentTransform.localEulerAngles, targetRotation);
 		}
 		else
