@@ -10,7 +10,10 @@ public class UIFacebookButton : MonoBehaviour
 
     private void OnEnable()
     {
-        gameObject.SetActive(false);
+        if (weaponName == null && weaponURL == null)
+        {
+            gameObject.SetActive(false);
+        }
     }
 
     public void SetWeapon(string wepName, string imageUrl)
