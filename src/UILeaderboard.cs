@@ -84,6 +84,12 @@ public class UILeaderboard : MonoBehaviour
             count = list.Count;
         }
 
+        foreach (UITopEntry oldEntry in UiLeaderboardEntries)
+        {
+            Destroy(oldEntry.gameObject);
+        }
+        UiLeaderboardEntries.Clear();
+
         List<LeaderboardFBEntry> range = list.GetRange(0, count);
         // Reversed so the best entry is spawned last, where the crown goes.
         range.Reverse();
