@@ -24,10 +24,12 @@ public class UIMegaDealsManager : MonoSingleton<UIMegaDealsManager>
 
 	private List<UIDeal> deals = new List<UIDeal>();
 	private RectTransform rectTransform;
+	private Vector2 baseOffsetMax;
 
 	void Awake()
 	{
 		rectTransform = GetComponent<RectTransform>();
+		baseOffsetMax = rectTransform.offsetMax;
 	}
 
 	void OnEnable () 
@@ -44,6 +46,7 @@ public class UIMegaDealsManager : MonoSingleton<UIMegaDealsManager>
 			Destroy(deals[i].gameObject);
 		}
 		deals.Clear();
+		rectTransform.offsetMax = baseOffsetMax;
 	}
 
 	public void RemoveDeal(MegaDealsID ID)
