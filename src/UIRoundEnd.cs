@@ -155,6 +155,9 @@ public class UIRoundEnd : Panel
     {
         PrefabMonoSingleton<PopUpManager>.Instance.LoadPopUp("Soft loader Popup");
 
+        FacebookManager.Event_LoginFailed -= LoginFailed;
+        FacebookManager.Event_LoginFailed += LoginFailed;
+
         InternetCheck.CheckForInternet("UIRoundEnd : facebook", HasInternet, NoInternet);
     }
 
@@ -211,6 +214,7 @@ public class UIRoundEnd : Panel
     private void LoginSuccesfull()
     {
         FacebookManager.Event_LoginSuccessful -= LoginSuccesfull;
+        FacebookManager.Event_LoginFailed -= LoginFailed;
         facebookLoginButton.image.enabled = false;
 
         PrefabMonoSingleton<PopUpManager>.Instance.ClosePopUp();

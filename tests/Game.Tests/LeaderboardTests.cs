@@ -243,6 +243,38 @@ public class LeaderboardTests : ArenaTest, IDisposable
     }
 
     [Fact]
+    public void EachRefusedSignInClosesItsLoaderOnTheArenaPanelAndOnTheRoundEnd()
+    {
+        string settings = File.ReadAllText(StandIns.ServiceSettings.FilePath);
+        // No account to sign in with: every sign-in is refused.
+        File.WriteAllText(StandIns.ServiceSettings.FilePath, "{\"internetCheckUrl\": \"" + StandIns.ServiceSettings.InternetCheckUrl + "\"}");
+        StandIns.ServiceSettings.Reload();
+        Online(true);
+        Tap("SLAUGHTERHOUSE");
+        for (int i = 0; i < 2; i++)
+        {
+            Tap("Facebook");
+            RunReal(() => Find<UISoftLoader>() == null);
+            Assert.Null(Find<UISoftLoader>());
+        }
+        Tap("Close");
+        WinTheRound();
+        EngineLoop.Run(0.5f);
+        for (int i = 0; i < 2; i++)
+        {
+            Tap("Facebook");
+            RunReal(() => Find<UISoftLoader>() == null);
+            Assert.Null(Find<UISoftLoader>());
+        }
+        // The account is back: the next tap signs in.
+        File.WriteAllText(StandIns.ServiceSettings.FilePath, settings);
+        StandIns.ServiceSettings.Reload();
+        Tap("Facebook");
+        RunReal(() => FacebookManager.IsLoggedIn && Find<UISoftLoader>() == null);
+        Assert.Null(Find<UISoftLoader>());
+    }
+
+    [Fact]
     public void SigningInOnTheRoundEndSubmitsTheRoundsScoreAndShowsTheRoundsBoard()
     {
         Board(Round, ("Alex", 90000, "1002", new[] { "1001", "1002" }));
