@@ -44,7 +44,9 @@ public class UISettingsPanel : MonoBehaviour
 
     public void GooglePlay()
     {
-        if (!PlatformsSystem.isSignedIn)
+        bool signingIn = !PlatformsSystem.isSignedIn;
+
+        if (signingIn)
         {
             // Subscribes before Login so a result is not missed; the handler unsubscribes itself
             // on first call, so repeated taps do not stack handlers.
@@ -61,6 +63,12 @@ public class UISettingsPanel : MonoBehaviour
 
         // Updates at once as well, covering logout and logins that finish synchronously.
         UpdateGoogleButtonText();
+
+        // The direct call above drops the handler, so it is added back while a login is still pending.
+        if (signingIn && !PlatformsSystem.isSignedIn)
+        {
+            PlatformsSystem.OnActivationComplete += UpdateGoogleButtonText;
+        }
     }
 
     /// <summary>
