@@ -31,10 +31,12 @@ public class UIWeaponShieldAnimator : MonoBehaviour
 			// gives 101.67, slowing near the end.
 			points = Mathf.Lerp(points, totalPoints, Time.deltaTime);
 			counter.text = Mathf.FloorToInt(points).ToString();
-			// Lerp only approaches the target, so the check compares floored values to stop
-			// counting.
-			if (Mathf.FloorToInt(points) == Mathf.FloorToInt(totalPoints))
+			// Lerp only approaches the target, so counting stops once within one point of it
+			// and the counter shows the total.
+			if (Mathf.Abs(totalPoints - points) < 1f)
 			{
+				points = totalPoints;
+				counter.text = Mathf.FloorToInt(points).ToString();
 				giveWeaponPoints = false;
 			}
 		}

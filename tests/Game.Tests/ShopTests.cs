@@ -193,6 +193,8 @@ public class WeaponBoxTests : RoundTest
         Assert.Equal(0, GameDataLoader.GameData.currentIllumi);
         Rarety rarity = WeaponDataLoader.GetWeaponData(BoxWeapon).weaponRarety;
         Assert.Equal(WeaponPointsSystem.GetPointsFromRarety(rarity), WeaponPointsSystem.AvailablePoints);
+        EngineLoop.Run(4f);
+        Assert.Equal(WeaponPointsSystem.AvailablePoints.ToString(), GameObject.Find("Weapon Box Panel(Clone)/Shield/Points").GetComponent<Text>().text);
         Assert.Equal(WeaponDataLoader.GetAllWeapons().Count, WeaponDataLoader.PurchasedWeapon.Count);
     }
 }
