@@ -33,7 +33,7 @@ public class UIWheel : MonoBehaviour, EventListener
 
     /// <summary>
     /// Index of the slot that rotates into position 1 on ScrollUp; EquipWeapons sets it to 2 with
-    /// one weapon and 4 with three.
+    /// one weapon, 3 with two and 4 with three.
     /// </summary>
     int topSlot = 3;
 
@@ -256,6 +256,7 @@ public class UIWheel : MonoBehaviour, EventListener
             {
                 spawnedSlots[3].SetWeaponData(UIWheelSlot.SlotState.Weapon, weapons[1]);
                 spawnedSlots[3].name = spawnedSlots[3].Weapon.weaponName;
+                topSlot = 3;
             }
             else
             {
