@@ -13,8 +13,7 @@ public class WarningPositionLimiter : MonoBehaviour
 		if (!GameSceneManager.GameIsPaused)
 		{
 			var pos = transform.position;
-			// Only one axis is corrected per frame, X before Y, so a corner overshoot takes two
-			// frames to settle.
+			// X and Y are each corrected every frame, so a corner overshoot settles at once.
 			if (pos.x > GameSceneManager.Instance.CamFollow.Max.x - xOffset)
 			{
 				pos.x = GameSceneManager.Instance.CamFollow.Max.x - xOffset;
@@ -23,7 +22,8 @@ public class WarningPositionLimiter : MonoBehaviour
 			{
 				pos.x = GameSceneManager.Instance.CamFollow.Min.x + xOffset;
 				transform.position = pos;
-			} else if (pos.y > GameSceneManager.Instance.CamFollow.Max.y - yOffset)
+			}
+			if (pos.y > GameSceneManager.Instance.CamFollow.Max.y - yOffset)
 			{
 				pos.y = GameSceneManager.Instance.CamFollow.Max.y - yOffset;
 				transform.position = pos;
