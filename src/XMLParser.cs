@@ -64,7 +64,8 @@ public class XMLParser
         }
         else
         {
-            xmlDoc.LoadXml(GameAsset.text);
+            if (GameAsset != null)
+                xmlDoc.LoadXml(GameAsset.text);
             Debug.LogWarning("XML file doesnt exist in path " + fileName);
         }
     }
