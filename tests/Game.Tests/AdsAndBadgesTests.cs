@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 23 in the main menu: a rewarded ad zone's daily cap (the remote config's, kept from an
+/// In the main menu: a rewarded ad zone's daily cap (the remote config's, kept from an
 /// earlier run, then what is left of it in the save), the push tag of the ads watched, and the
 /// badges on the tabs.
 /// </summary>

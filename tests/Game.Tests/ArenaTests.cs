@@ -31,7 +31,7 @@ public abstract class ArenaTest : RoundTest
 }
 
 /// <summary>
-/// Jobs 12 and 13 from the program's start: the fight tab's Battle Lab and SlaughterHouse, through
+/// From the program's start: the fight tab's Battle Lab and SlaughterHouse, through
 /// the loadout into their scenes, as a user taps and fights.
 /// </summary>
 public class ArenaTests : ArenaTest

@@ -48,7 +48,7 @@ public abstract class FormsTest : RoundTest
 }
 
 /// <summary>
-/// Job 7: beast mode and the other forms in Lab_Round_1, and an equipped beast's perk.
+/// Beast mode and the other forms in Lab_Round_1, and an equipped beast's perk.
 /// </summary>
 public class BeastTests : FormsTest
 {

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Job 20: the beast unlock tree (the "WeaponPoints" scene) and the beast selection in the main
+/// The beast unlock tree (the "WeaponPoints" scene) and the beast selection in the main
 /// menu.
 /// </summary>
 public class BeastTreeTests : RoundTest

@@ -9,7 +9,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 9 and 10: the boss rounds (Prof. Probe in Lab_Round_10; Capt.Anime, Capt.Football and
+/// The boss rounds (Prof. Probe in Lab_Round_10; Capt.Anime, Capt.Football and
 /// Capt.Wizard in the Games Convention finale, GamesCon_Round_10, under its boss manager), the
 /// finale played to its win through the controls, the rules of each captain's phases in it, and a
 /// train in a story round.

@@ -6,7 +6,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Job 11: each challenge's own rule, lost and then won. Three challenges of a kind are today's
+/// Each challenge's own rule, lost and then won. Three challenges of a kind are today's
 /// picks; each is played from its card of the Challenges tab, into the "Challenges" scene, by the
 /// challenge panel's Start; a loss is retried from the fail popup, a win closes back to the menu.
 /// </summary>

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 11: today's challenges on the main menu's Challenges tab; Thug Life (both thugs down within
+/// Today's challenges on the main menu's Challenges tab; Thug Life (both thugs down within
 /// its 15 seconds) fought in the "Challenges" scene, won or lost on its timer; the card's reward and
 /// the final card claimed.
 /// </summary>
@@ -116,7 +116,7 @@ public class ChallengeTests : RoundTest
 }
 
 /// <summary>
-/// Job 11: the day's picks, made by the Challenges tab for a player with none yet today.
+/// The day's picks, made by the Challenges tab for a player with none yet today.
 /// </summary>
 public class TodaysChallengesTests : GameTest
 {

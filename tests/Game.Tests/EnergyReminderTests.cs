@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 17: the energy reminders and the refill by the clock. The device notifications are printed
+/// The energy reminders and the refill by the clock. The device notifications are printed
 /// as they would be sent.
 /// </summary>
 public class EnergyReminderTests : GameTest

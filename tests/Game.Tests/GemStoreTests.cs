@@ -78,7 +78,7 @@ public abstract class OnlineTest : GameTest, IDisposable
 }
 
 /// <summary>
-/// Job 16: the gem packs on the Gems tab, bought through billing.
+/// The gem packs on the Gems tab, bought through billing.
 /// </summary>
 public class GemStoreTests : OnlineTest
 {
@@ -133,7 +133,7 @@ public class GemStoreTests : OnlineTest
 }
 
 /// <summary>
-/// Job 16 offline, for a player who bought the monthly pack two days ago: the Gems tab pays the
+/// Offline, for a player who bought the monthly pack two days ago: the Gems tab pays the
 /// days since, and its packs cannot be bought without the internet.
 /// </summary>
 public class MonthlyPackTests : RoundTest

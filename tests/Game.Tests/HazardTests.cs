@@ -6,7 +6,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Job 10: the hazards and props a round holds, each in a round that holds it, with the round's
+/// The hazards and props a round holds, each in a round that holds it, with the round's
 /// enemies cleared: the floor trap and the firenado, the electric puddle and its switch, the
 /// football cannon, the round's breakable items and barrels.
 /// </summary>

@@ -12,7 +12,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 and 14: the arena and round-end leaderboards and the offline score queue, with the
+/// The arena and round-end leaderboards and the offline score queue, with the
 /// local account Sam (1001, friend of Alex, 1002) signed in through the arena panel. The game server
 /// is the Parse stand-in's store, with the level rows it starts with and the scores a test puts on
 /// them; the address InternetCheck asks is answered on this machine while the test keeps it up.

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 18 in the main menu: the three active missions on the fight tab, claimed or skipped by an ad;
+/// In the main menu: the three active missions on the fight tab, claimed or skipped by an ad;
 /// and those checked in play: the kill missions by an ordinary kill, the Sewer Mutants' grabs of B41.
 /// </summary>
 public class MissionTests : RoundTest

@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Job 19 online: the offers on the Gems tab, the free currency on its timer and a video watched
+/// Online: the offers on the Gems tab, the free currency on its timer and a video watched
 /// through the ad stand-in.
 /// </summary>
 public class OfferTests : OnlineTest
@@ -47,7 +47,7 @@ public class OfferTests : OnlineTest
 }
 
 /// <summary>
-/// Job 19 offline: the video offer needs the internet, the page offers pay when the player comes
+/// Offline: the video offer needs the internet, the page offers pay when the player comes
 /// back from the page, the custom offer opens its link and the free currency comes back after its
 /// wait, the configured one (kept from an earlier run).
 /// </summary>

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 22 and 24 online: the Facebook login that keeps the save in the cloud and offers it back,
+/// Online: the Facebook login that keeps the save in the cloud and offers it back,
 /// and the forced update, with the game online through a check address on this machine.
 /// </summary>
 public class OnlineTests : GameTest

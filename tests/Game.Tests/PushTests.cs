@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Job 23: a push notification the user opens, from the push service that the boot started, to
+/// A push notification the user opens, from the push service that the boot started, to
 /// the view it names.
 /// </summary>
 public class PushTests : RoundTest

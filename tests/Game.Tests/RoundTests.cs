@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 and 6: from the loadout into Lab_Round_1, the fight to a win or a loss, the pause menu.
+/// From the loadout into Lab_Round_1, the fight to a win or a loss, the pause menu.
 /// </summary>
 public class RoundTests : RoundTest
 {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 8: the popups and panels that the code loads by name, the views and controls that the
+/// The popups and panels that the code loads by name, the views and controls that the
 /// screens place and bind, and where Settings and Support close to.
 /// </summary>
 public class ScreensTests : RoundTest

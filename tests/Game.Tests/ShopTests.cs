@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 15 in the main menu: today's weapon shop, bought with the player's first gems, the weapon
+/// In the main menu: today's weapon shop, bought with the player's first gems, the weapon
 /// found in the loadout and in the collection on the Weapons tab; the shop's rules, the collection's
-/// filter and job 16's not-enough-gems popup, which leads to the gem store.
+/// filter and the not-enough-gems popup, which leads to the gem store.
 /// </summary>
 public class WeaponShopTests : RoundTest
 {
@@ -141,7 +141,7 @@ public class WeaponShopTests : RoundTest
 }
 
 /// <summary>
-/// Job 15: the weapon box on the Weapons tab, bought with the illumi the player has collected.
+/// The weapon box on the Weapons tab, bought with the illumi the player has collected.
 /// </summary>
 public class WeaponBoxTests : RoundTest
 {
@@ -200,7 +200,7 @@ public class WeaponBoxTests : RoundTest
 }
 
 /// <summary>
-/// Job 15: the daily deal, from its poster on the Weapons tab, for a player with 200 gems: today's
+/// The daily deal, from its poster on the Weapons tab, for a player with 200 gems: today's
 /// deal, a weapon drawn by the day, at half its gem price; then, in the next run, a deal set by the
 /// remote config (kept from the run before) sells its weapon at its price.
 /// </summary>
@@ -263,7 +263,7 @@ public class DailyDealTests : RoundTest
 }
 
 /// <summary>
-/// Job 15: the poster counts the illumi collected while the Weapons tab is shown, here the monthly
+/// The poster counts the illumi collected while the Weapons tab is shown, here the monthly
 /// pack's reward that comes a second after the Gems tab was first opened.
 /// </summary>
 public class WeaponBoxPosterTests : RoundTest

@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 6 and 12 to 14 to their ends: what a won round leads to and what it banks, the continue
+/// Rounds and arenas to their ends: what a won round leads to and what it banks, the continue
 /// offer under a pause, the punch's damage and score, the charge, the pause's mute, the effects
 /// volume; the arenas' Game Over.
 /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Job 21: the tutorial, parts 1 to 4, from the title screen's Start as a new player (or one who
+/// The tutorial, parts 1 to 4, from the title screen's Start as a new player (or one who
 /// left during the tutorial) reaches it, played through the dialogs', popups' and overlay's buttons
 /// and the pad.
 /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 8: the weapons in the fight: the wheel, durability, the special legendary weapons.
+/// The weapons in the fight: the wheel, durability, the special legendary weapons.
 /// </summary>
 public class WeaponTests : FormsTest
 {
