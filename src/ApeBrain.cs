@@ -38,16 +38,17 @@ public class ApeBrain : EnemyBase {
         if (!BlockState.IsInvisible || TransformationController.IsTransformationOn)
         {
 
-            // Subtracted here so the block checks see the new value; restored before
+            // Life after this hit; it is applied here only on the block path, otherwise
             // base.TakeDamage applies it.
-            life -= value;
+            float remaining = life - value;
 
-            enemyUI.healthBar.UpdateHealth(life);
+            enemyUI.healthBar.UpdateHealth(remaining);
 
-            if (life > 0)
+            if (remaining > 0)
             {
-                if (life < BlockState.LowHealth && BlockState.LowHealthBehaviorCounter > 0)
+                if (remaining < BlockState.LowHealth && BlockState.LowHealthBehaviorCounter > 0)
                 {
+                    life = remaining;
                     // Recorded only once; later low-health hits keep the first time until
                     // Resurrect resets it.
                     if (startCharging == 0)
@@ -60,13 +61,11 @@ public class ApeBrain : EnemyBase {
                 }
                 else
                 {
-                    life += value;
                     base.TakeDamage(value, damageType);
                 }
             }
             else
             {
-                life += value;
                 base.TakeDamage(value, damageType);
             }
         }

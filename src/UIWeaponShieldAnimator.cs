@@ -30,15 +30,14 @@ public class UIWeaponShieldAnimator : MonoBehaviour
 			// Each frame closes a deltaTime share of the remaining gap: 100 toward 200 at 0.0167
 			// gives 101.67, slowing near the end.
 			points = Mathf.Lerp(points, totalPoints, Time.deltaTime);
-			counter.text = Mathf.FloorToInt(points).ToString();
 			// Lerp only approaches the target, so counting stops once within one point of it
 			// and the counter shows the total.
 			if (Mathf.Abs(totalPoints - points) < 1f)
 			{
 				points = totalPoints;
-				counter.text = Mathf.FloorToInt(points).ToString();
 				giveWeaponPoints = false;
 			}
+			counter.text = Mathf.FloorToInt(points).ToString();
 		}
 	}
 
