@@ -15,7 +15,7 @@ public class AdsConfig
 	const string cardRerollKey = "wep_reroll_rewarded";
 	const string slotUnlockKey = "wep_slot_unlock_rewarded";
 	const string continueKey = "continue_rewarded";
-	const string dailyBonusKey = "continue_rewarded";
+	const string dailyBonusKey = "daily_bonus_rewarded";
 	const string titleScreenKey = "title_screen";
 	const string mainMenuKey = "main_menu";
 	const string gameOverHomeKey = "gameover_home";
@@ -64,7 +64,7 @@ public class AdsConfig
 	public static void Init()
 	{
 		// A cap of -1 means uncapped. showAd blocks only at exactly 0, and counting down from -1
-		// never reaches 0. Zones built with a cap of 0 or less are also not prefetched when
+		// never reaches 0. Zones built with a cap of 0 are also not prefetched when
 		// constructed.
 		freeCurrencyAdzone = new Adzone(freeCurrencyKey, newAdHandler.AdType.REWARDED, _dailyCap : -1);
 		skipMissionAdzone = new Adzone(skipMissionKey, newAdHandler.AdType.REWARDED, _dailyCap : getDailyCap(skipMissionKey, ConfigurationLoader.Configuration.skip_mission_rewarded));

@@ -37,7 +37,7 @@ public class Adzone
 		isTimed = _isTimed;
 		dailyCap = _dailyCap;
 
-		if (_dailyCap > 0)
+		if (_dailyCap != 0)
 			newAdHandler.FetchAD(this);
 
 		enforced = false;

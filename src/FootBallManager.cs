@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Forwards round and pause events to every cannon below it, including inactive ones.
+/// Forwards round and pause events to every active cannon below it; an inactive one has not woken.
 /// </summary>
 public class FootBallManager : MonoBehaviour, EventListener {
 
 	private FootBallCannon[] cannons;
 
 	private void Awake() {
-		cannons = GetComponentsInChildren<FootBallCannon>(true);
+		cannons = GetComponentsInChildren<FootBallCannon>();
 		Eve.Listen<E_RoundState>(RoundCompleted, this);
 		Eve.Listen<E_GameIsPaused>(GameIsPaused, this);
 	}

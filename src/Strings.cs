@@ -7,7 +7,7 @@ public class PanelNames
     public const string WEAPON_BOX = "Weapon Box Panel";
     public const string WEAPON_SELECTION = "Weapon Selection Panel";
     public const string BEASTS_EQUIP = "Beasts equip";
-    public const string LEVEL_SELECTION = "Weapon Selection Panel";
+    public const string LEVEL_SELECTION = "Level Selection Panel";
     public const string PAUSE = "Pause Panel";
     public const string SUPPORT = "Support Panel";
     public const string TITLE_SCREEN = "Title Screen Panel";

@@ -41,11 +41,16 @@ public class AdCapTests : MenuMissionsTest
     {
         ConfigurationLoader.Configuration.skip_mission_rewarded = 2;
         MobileSaveLoadManager.SaveData<GameConfiguration>(FileNames.Configuration, ConfigurationLoader.Configuration);
+        // A continue was watched earlier today.
+        GameDataLoader.SaveAdCap("continue_rewarded", 4);
     }
 
     [Fact]
     public void TheSkipAdZoneRefusesAfterItsDailyCapAlsoAfterARestartAndAllowsAgainTheNextDay()
     {
+        // Each zone reads its own cap: the daily bonus keeps the config's.
+        Assert.Equal(4, AdsConfig.continueAdzone.dailyCap);
+        Assert.Equal(ConfigurationLoader.Configuration.daily_bonus_rewarded, AdsConfig.dailyBonusAdzone.dailyCap);
         EngineLoop.Run(1f);
         Cards[1].watchVideo.GetComponent<Button>().Press();
         EngineLoop.Run(1f);
